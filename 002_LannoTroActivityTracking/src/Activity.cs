@@ -8,7 +8,22 @@ namespace LannoTro.ActivityTracking
 		Unknown = 0,
 		NoActivity = 1,
 		Locked = 2,
-		LockedOther = 3
+		LockedOther = 3,
+		// The names the RCB add-in reads: most are 002's states under another name.
+		None = Unknown,
+		Unlocked = NoActivity,
+		LockedByCurrentUser = Locked,
+		LockedByCurrentUserForCurrentApplication = Locked,
+		// Held by this user with edits not yet saved (every contract edit takes the lock).
+		Pending = Locked,
+		Void = Locked,
+		LockedByOtherUser = LockedOther,
+		LockedByOtherApplicationOrOtherUsers = LockedOther,
+		LockedOut = LockedOther,
+		// Set by the RCB contract factory: shown again after a save or delete, held by nobody.
+		View = 4,
+		// Set by the RCB contract factory while a contract is being deleted.
+		Deleted = 5
 	}
 
 	/// <summary>

@@ -2,9 +2,9 @@ using System;
 using LannoTro.GPFramework;
 // Requires Jalvanix.DexToNET to be added as a reference.
 using Jalvanix.DexToNET;
-using MIMEMEX.DataAccess;
+using RCB.DataAccess;
 
-namespace MIMEMEX
+namespace RCB
 {
     public class AccountLookup : DexLookupWindow
     {

@@ -1,9 +1,9 @@
 using LannoTro.GPFramework;
 // Requires Jalvanix.DexToNET to be added as a reference.
 using Jalvanix.DexToNET;
-using MIMEMEX.DataAccess;
+using RCB.DataAccess;
 
-namespace MIMEMEX
+namespace RCB
 {
     public class CommentIdLookup : DexLookupWindow
     {

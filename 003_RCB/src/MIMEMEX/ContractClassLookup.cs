@@ -1,9 +1,9 @@
 using LannoTro.GPFramework;
 // Requires Jalvanix.DexToNET to be added as a reference.
 using Jalvanix.DexToNET;
-using MIMEMEX.DataAccess;
+using RCB.DataAccess;
 
-namespace MIMEMEX
+namespace RCB
 {
     public class ContractClassLookup : DexLookupWindow
     {
@@ -27,7 +27,7 @@ namespace MIMEMEX
             }
             // This form belongs to the add-in's own product, not the main product, so the script
             // must run against the same product.
-            DexForm lookupForm = hostApplication.Products[MIMEMEXConstants.DexMIMEMEXProductId].Forms["ME_Contract_Class_Lookup"];
+            DexForm lookupForm = hostApplication.Products[RCBConstants.DexRCBProductId].Forms["ME_Contract_Class_Lookup"];
             DexWindow lookupWindow = lookupForm.Windows["ME_Contract_Class_Lookup"];
             DexScrollingWindow lookupScroll = lookupForm.ScrollingWindows["Contract_Class_Lookup_Scroll"];
             DexWindowField lookupField = lookupScroll.Fields["ME_Contract_Class"];
@@ -47,7 +47,7 @@ namespace MIMEMEX
                 script.Append("run script 'Redisplay Button' " +
                     "of window ME_Contract_Class_Lookup " +
                     "of form ME_Contract_Class_Lookup;\r\n");
-                script.Execute(hostApplication.Products[MIMEMEXConstants.DexMIMEMEXProductId]);
+                script.Execute(hostApplication.Products[RCBConstants.DexRCBProductId]);
             }
         }
 

@@ -2,9 +2,9 @@ using System;
 using LannoTro.GPFramework;
 // Requires Jalvanix.DexToNET to be added as a reference.
 using Jalvanix.DexToNET;
-using MIMEMEX.DataAccess;
+using RCB.DataAccess;
 
-namespace MIMEMEX
+namespace RCB
 {
     public class ContractLookupInquiry : DexLookupWindow
     {
@@ -48,7 +48,7 @@ namespace MIMEMEX
                 _lookup.Dispose();
                 _lookup = null;
             }
-            DexForm lookupForm = hostApplication.Products[MIMEMEXConstants.DexMIMEMEXProductId].Forms["ME_Contract_Number_Lookup"];
+            DexForm lookupForm = hostApplication.Products[RCBConstants.DexRCBProductId].Forms["ME_Contract_Number_Lookup"];
             DexWindow lookupWindow = lookupForm.Windows["ME_Contract_Number_Lookup"];
             DexScrollingWindow lookupScroll = lookupForm.ScrollingWindows["Contract_Number_Lookup_Scroll"];
             DexWindowField lookupField = lookupScroll.Fields["ME_Contract_Number"];
@@ -69,7 +69,7 @@ namespace MIMEMEX
                 // warning instead of being thrown to the caller.
                 try
                 {
-                    script.Execute(hostApplication.Products[MIMEMEXConstants.DexMIMEMEXProductId]);
+                    script.Execute(hostApplication.Products[RCBConstants.DexRCBProductId]);
                 }
                 catch
                 {

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace MIMEMEX {
+namespace RCB {
     [global::System.Diagnostics.DebuggerNonUserCode()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     internal class Icons16x16 {

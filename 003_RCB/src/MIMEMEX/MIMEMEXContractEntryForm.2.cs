@@ -10,18 +10,18 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using LannoTro.ActivityTracking;
-using MIMEMEX.DataAccess;
+using RCB.DataAccess;
 using Jalvanix.DexToNET;
 using Jalvanix.DexToNET.Handlers;
 using LannoTro.GPFramework;
 
-namespace MIMEMEX {
-	public partial class MIMEMEXContractEntryForm : MIMEMEXBaseForm {
+namespace RCB {
+	public partial class RCBContractEntryForm : RCBBaseForm {
 		private void contractSelected(DexWindowField selection) {
 			// A Cancel from HandleChanges keeps the current contract and its unsaved edits. An
 			// empty selection also loads nothing.
 			if ((this.HandleChanges(true) != DialogResult.Cancel) && (selection.Value.ToString().Length > 0)) {
-				this.BindToContract(ThisApplication.MIMEMEXDataSession.Contracts.Load((string)selection.Value));
+				this.BindToContract(ThisApplication.RCBDataSession.Contracts.Load((string)selection.Value));
 			}
 		}
 
@@ -34,7 +34,7 @@ namespace MIMEMEX {
 						// A lookup applies to exactly one line. With no row or several rows
 						// selected, nothing opens.
 						if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-						MIMEMEXContractLine ProductionLine = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+						RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 						if (ProductionLine == null) return;
 						if (ProductionLine.ItemIsNonInventory) return; //disable the Unit of Measure button for a non inventory item
 					// The line's item and price level are passed to the lookup together with the
@@ -48,7 +48,7 @@ namespace MIMEMEX {
 		private void unitOfMeasureSelected(DexWindowField selection) {
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
 			if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-			MIMEMEXContractLine ProductionLine = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 			if (ProductionLine == null) return;
 			try {
 				ProductionLine.UnitOfMeasureId = (string)selection.Value;
@@ -76,7 +76,7 @@ namespace MIMEMEX {
 		private void commentIdDetailSelected(DexWindowField selection) {
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
 			if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-			MIMEMEXContractLine sl = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			RCBContractLine sl = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 			try {
 				if (sl == null) {
 					// With no row under the selection, a new line is added to the contract so the
@@ -104,7 +104,7 @@ namespace MIMEMEX {
 				return;
 			}
 
-			MIMEMEXContractLine myRow = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			RCBContractLine myRow = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 
 			if (myRow == null) {
 				return;
@@ -151,7 +151,7 @@ namespace MIMEMEX {
 					script.Append(";\r\n");
 
 					//Get the current comment lines and copy them out
-					script.Append("call MIMEMEX_GetCommentText, l_comment, l_contractnumber, l_sequencenumber, l_comment_flag, l_comment_text;\r\n");
+					script.Append("call RCB_GetCommentText, l_comment, l_contractnumber, l_sequencenumber, l_comment_flag, l_comment_text;\r\n");
 
 					script.Append("open form ME_Contract_Comments;\r\n");
 
@@ -159,7 +159,7 @@ namespace MIMEMEX {
 
 					script.Append("set 'Comment Text' of window ME_Contract_Comments of form ME_Contract_Comments to l_comment_text;\r\n");
 
-					script.Execute(this.HostApplication.Products[MIMEMEXConstants.DexMIMEMEXProductId]);
+					script.Execute(this.HostApplication.Products[RCBConstants.DexRCBProductId]);
 
 					// The entry form stays disabled while the comment window is open; only
 					// commentDetailWindow_Closing enables it again, so the user cannot change the
@@ -187,7 +187,7 @@ namespace MIMEMEX {
 			if ((selectedRows == null) || (selectedRows.Length != 1)) {  // Only if a single row is selected
 				return;
 			}
-			MIMEMEXContractLine ProductionLine = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 
 			if (ProductionLine == null) {
 				return;
@@ -238,7 +238,7 @@ namespace MIMEMEX {
 							script.Append(ProductionLine.LineSequence);
 							script.Append(";\r\n");
 
-							script.Append("call MIMEMEX_UpdateLineCMT,\r\n");
+							script.Append("call RCB_UpdateLineCMT,\r\n");
 							script.Append("l_comment");
 							script.Append(",\r\n");
 							script.Append("l_contractnumber");
@@ -246,7 +246,7 @@ namespace MIMEMEX {
 							script.Append("l_sequencenumber");
 							script.Append(",\r\n");
 							// The window's text field and the four comment line fields are passed
-							// as escaped literals, in the order MIMEMEX_UpdateLineCMT takes them,
+							// as escaped literals, in the order RCB_UpdateLineCMT takes them,
 							// with the flag variable last.
 							script.AppendEscapedString(Mywindow.Fields["Comment Text"].Value.ToString());
 							script.Append(",\r\n");
@@ -262,7 +262,7 @@ namespace MIMEMEX {
 							script.Append(";\r\n");
 
 							script.AddBooleanReturnStatement("l_commentlineflag");
-							script.Execute(this.HostApplication.Products[MIMEMEXConstants.DexMIMEMEXProductId]);
+							script.Execute(this.HostApplication.Products[RCBConstants.DexRCBProductId]);
 							// The script's return statement writes l_commentlineflag into slot 0
 							// of the one-slot data handler. The line's flag mirrors whether the
 							// update call reported comment lines.
@@ -306,7 +306,7 @@ namespace MIMEMEX {
 		private void priceLevelDetailSelected(DexWindowField selection) {
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
 			if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-			MIMEMEXContractLine ProductionLine = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 			if (ProductionLine == null) return;
 			try {
 				ProductionLine.PriceLevelId = (string)selection.Value;
@@ -358,7 +358,7 @@ namespace MIMEMEX {
 				case "lookup":
 					int[] selectedRows = contractLineGridView.GetSelectedRows();
 					if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-					MIMEMEXContractLine ProductionLine = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+					RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 					if (ProductionLine == null) return;
 					AddressLookup.Open(this.HostApplication, customerIdTextbox.Text,
 						customerNameTextbox.Text, ProductionLine.ShipAddressCode, shipToAddressCodeSelected);
@@ -369,7 +369,7 @@ namespace MIMEMEX {
 		private void shipToAddressCodeSelected(DexWindowField selection) {
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
 			if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-			MIMEMEXContractLine ProductionLine = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 			if (ProductionLine == null) return;
 			try {
 				ProductionLine.ShipAddressCode = (string)selection.Value;
@@ -392,7 +392,7 @@ namespace MIMEMEX {
 			strValue = Mytextbox.EditValue;
 
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
-			MIMEMEXContractLine ProductionLine = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 
 			// Clearing the ship address also clears the shipping method and tax schedule, since
 			// those values belong to the address.
@@ -410,7 +410,7 @@ namespace MIMEMEX {
 			strValue = Mytextbox.EditValue;
 
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
-			MIMEMEXContractLine ProductionLine = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 
 			// Clearing the shipping method also clears the tax schedule, but the address is kept.
 			if (strValue.ToString() == string.Empty) {
@@ -448,7 +448,7 @@ namespace MIMEMEX {
 					int[] selectedRows = contractLineGridView.GetSelectedRows();
 					if ((selectedRows == null) || (selectedRows.Length != 1)) return;
 
-					MIMEMEXContractLine ProductionLine = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+					RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 					if (ProductionLine == null) return;
 
 					SalespersonLookup.Open(this.HostApplication,
@@ -466,7 +466,7 @@ namespace MIMEMEX {
 			if (_contract.SalespersonId != (string)selection.Value) {
 				int[] selectedRows = contractLineGridView.GetSelectedRows();
 				if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-				MIMEMEXContractLine ProductionLine = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+				RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 				if (ProductionLine == null) return;
 				try {
 					ProductionLine.SalespersonId = (string)selection.Value;
@@ -493,7 +493,7 @@ namespace MIMEMEX {
 		private void ItemClassCodeSelected(DexWindowField selection) {
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
 			if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-			MIMEMEXContractLine ProductionLine = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 			if (ProductionLine == null) return;
 			try {
 				ProductionLine.ItemClassCode = (string)selection.Value;
@@ -520,7 +520,7 @@ namespace MIMEMEX {
 		private void shipMethodSelected(DexWindowField selection) {
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
 			if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-			MIMEMEXContractLine ProductionLine = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 			if (ProductionLine == null) return;
 			try {
 				ProductionLine.ShippingMethodId = (string)selection.Value;
@@ -545,7 +545,7 @@ namespace MIMEMEX {
 		private void taxSheduleSelected(DexWindowField selection) {
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
 			if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-			MIMEMEXContractLine ProductionLine = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 			if (ProductionLine == null) return;
 			try {
 				ProductionLine.TaxScheduleId = (string)selection.Value;
@@ -583,7 +583,7 @@ namespace MIMEMEX {
 					int[] selectedRows = contractLineGridView.GetSelectedRows();
 					if ((selectedRows == null) || (selectedRows.Length != 1)) return;
 
-					MIMEMEXContractLine ProductionLine = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+					RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 					if (ProductionLine == null) return;
 
 					TerritoryLookup.Open(this.HostApplication,
@@ -599,7 +599,7 @@ namespace MIMEMEX {
 			if (_contract.SalesTerritoryId != (string)selection.Value) {
 				int[] selectedRows = contractLineGridView.GetSelectedRows();
 				if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-				MIMEMEXContractLine ProductionLine = (MIMEMEXContractLine)contractLineGridView.GetRow(selectedRows[0]);
+				RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 				if (ProductionLine == null) return;
 				try {
 					ProductionLine.SalesTerritoryId = (string)selection.Value;
@@ -639,7 +639,7 @@ namespace MIMEMEX {
 						script.Append("run script 'Address Code' of window RM_Customer_Address of form RM_Customer_Address;\r\n");
 					}
 					// This script runs in the main product, unlike the comment scripts, which run
-					// in the MIMEMEX product.
+					// in the RCB product.
 					script.Execute(this.HostApplication.MainProduct);
 				}
 			}

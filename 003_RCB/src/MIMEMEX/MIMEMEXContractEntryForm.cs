@@ -12,13 +12,13 @@ using DevExpress.XtraGrid.Views.BandedGrid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using LannoTro.GPFramework;
-using MIMEMEX.DataAccess;
+using RCB.DataAccess;
 using System.Windows.Forms;
 using Jalvanix.DexToNET;
 
-namespace MIMEMEX
+namespace RCB
 {
-    public partial class MIMEMEXContractEntryForm : MIMEMEXBaseForm
+    public partial class RCBContractEntryForm : RCBBaseForm
     {
         /// <summary>
         /// All line item detail change.
@@ -31,7 +31,7 @@ namespace MIMEMEX
             for (var i = 0; i < contractLineGridView.RowCount; i++)
             {
                 var grid = contractLineGridView.GetVisibleRowHandle(i);
-                var line = (MIMEMEXContractLine) contractLineGridView.GetRow(grid);
+                var line = (RCBContractLine) contractLineGridView.GetRow(grid);
                 // A null row ends the whole pass, not just this line. Every later row is left
                 // unchanged.
                 if(line == null) return;
@@ -47,7 +47,7 @@ namespace MIMEMEX
                     continue;
                 // Opening the line-detail form for each line gives each line a fresh host window
                 // before its fields are filled.
-                HostApplication.Products[MIMEMEXConstants.DexMIMEMEXProductId]
+                HostApplication.Products[RCBConstants.DexRCBProductId]
                            .Forms["ME_Recurring_Contract_Entry_DotNet_LineItem"].Open();
                 var window = LineItemDetailWindow;
                 window.Fields["ME_Contract_Number"].Value = _contract.ContractNumber;
@@ -74,7 +74,7 @@ namespace MIMEMEX
                 window.Fields["PriceLevel"].Value = line.PriceLevelId;
                 window.Fields["Salesperson ID"].Value = line.SalespersonId;
                 window.Fields["Sales Territory"].Value = line.SalesTerritoryId;
-                window.Fields["MIMEMEX_CommentLineFlag"].Value = line.CommentLineFlag;
+                window.Fields["RCB_CommentLineFlag"].Value = line.CommentLineFlag;
                 window.Fields["Comment ID"].Value = line.CommentId;
                 window.Fields["Unit Cost"].Value = line.UnitCost;
                 window.Fields["Markdown Amount"].Value = line.MarkdownAmount;
@@ -111,11 +111,11 @@ namespace MIMEMEX
                 window.Fields["ME_Continuous_Billing"].Value = line.ContinuousBilling;
                 window.Fields["ME_Number_of_Payments"].Value = line.NumberOfPayments;
                 window.Fields["ME_Number_Times_Billed"].Value = line.NumberOfTimesBilled;
-                MIMEMEXFormUtils.SetDexDateField(window.Fields["ME_Billing_Start_Date"], line.BillingStartDate);
-                MIMEMEXFormUtils.SetDexDateField(window.Fields["ME_Billing_End_Date"], line.BillingEndDate);
-                MIMEMEXFormUtils.SetDexDateField(window.Fields["ME_Last_Billed_Date"], line.LastBilledDate);
-                MIMEMEXFormUtils.SetDexDateField(window.Fields["ME_Next_Billed_Date"], line.NextBilledDate);
-                MIMEMEXFormUtils.SetDexDateField(window.Fields["Markdown End Date"], line.MarkdownDate);
+                RCBFormUtils.SetDexDateField(window.Fields["ME_Billing_Start_Date"], line.BillingStartDate);
+                RCBFormUtils.SetDexDateField(window.Fields["ME_Billing_End_Date"], line.BillingEndDate);
+                RCBFormUtils.SetDexDateField(window.Fields["ME_Last_Billed_Date"], line.LastBilledDate);
+                RCBFormUtils.SetDexDateField(window.Fields["ME_Next_Billed_Date"], line.NextBilledDate);
+                RCBFormUtils.SetDexDateField(window.Fields["Markdown End Date"], line.MarkdownDate);
                 // This host script fills the window's display-only data, which has no .NET field
                 // to set. That data is the currency and quantity decimal formats from the item,
                 // the note setup, and the sales, markdown and cost account numbers and
@@ -172,7 +172,7 @@ end if;
                        "hide '(L) Comment Edited' of window ME_Line_Item_Detail of form ME_Recurring_Contract_Entry_DotNet_LineItem;\r\n");
                     // The script runs against the add-in dictionary, so the form and window names
                     // it refers to must exist there.
-                    s.Execute(ThisApplication.MIMEMEXDictionary);
+                    s.Execute(ThisApplication.RCBDictionary);
                 }
 
                 // The account indexes are written after the script runs and their change events
@@ -231,7 +231,7 @@ end if;
                 line.SalespersonId = window.Fields["Salesperson ID"].Value as string;
                 line.SalesTerritoryId = window.Fields["Sales Territory"].Value as string;
                 line.CommentId = window.Fields["Comment ID"].Value as string;
-                line.CommentLineFlag = (bool)window.Fields["MIMEMEX_CommentLineFlag"].Value;
+                line.CommentLineFlag = (bool)window.Fields["RCB_CommentLineFlag"].Value;
                 line.UnitCost = (decimal) window.Fields["Unit Cost"].Value;
                 line.MarkdownType = (MarkdownType)(short)window.Fields["Markdown Type"].Value;
                 line.ShippingMethodId = window.Fields["Shipping Method"].Value as string;

@@ -1,26 +1,26 @@
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using LannoTro.GPFramework;
-using MIMEMEX.DataAccess;
+using RCB.DataAccess;
 using LannoTro.ActivityTracking;
 using DevExpress.XtraEditors;
 using Jalvanix.DexToNET;
 using DevExpress.XtraEditors.Repository;
 
-namespace MIMEMEX
+namespace RCB
 {
-    public partial class MIMEMEXContractEntryFormInquiry : MIMEMEXBaseForm
+    public partial class RCBBaseForm
     {
-	static MIMEMEXContractEntryFormInquiry()
+	static RCBBaseForm()
 	{
 	}
 
 	/// <summary>
 	/// Signatures for callbacks that hand a contract, or a request to open a note, to a method on
-	/// this form.
+	/// the deriving form.
 	/// </summary>
-	private delegate void ContractHandler(MIMEMEX.DataAccess.MIMEMEXContract contract);
-	private delegate void OpenNoteHandler();
+	protected delegate void ContractHandler(RCB.DataAccess.RCBContract contract);
+	protected delegate void OpenNoteHandler();
     }
    
     

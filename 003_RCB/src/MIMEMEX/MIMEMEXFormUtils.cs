@@ -15,11 +15,11 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 
 using System.Globalization;
-using MIMEMEX.DataAccess;
+using RCB.DataAccess;
 
-namespace MIMEMEX
+namespace RCB
 {
-    class MIMEMEXFormUtils
+    class RCBFormUtils
     {
         public static void SetFieldProperties(TextEdit field, short maxLength, FormatOptions options)
         {
@@ -132,7 +132,7 @@ namespace MIMEMEX
 
             // NullDate is the constant that this class also treats as "no date" in the popup
             // handler and in SetDexDateField. All three must agree.
-            dateEdit.NullDate = MIMEMEXConstants.EmptyDate;
+            dateEdit.NullDate = RCBConstants.EmptyDate;
 
             dateEdit.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.DateTimeAdvancingCaret;
 
@@ -153,7 +153,7 @@ namespace MIMEMEX
                         // value, so a date the user already entered is kept. The sender is cast to
                         // DateEdit, so this handler fits only repository items hosted in a
                         // DateEdit.
-                        if ((s as DateEdit).DateTime == MIMEMEXConstants.EmptyDate)
+                        if ((s as DateEdit).DateTime == RCBConstants.EmptyDate)
                         {
                             (s as DateEdit).DateTime = getDefaultDate();
                         }
@@ -741,7 +741,7 @@ namespace MIMEMEX
         public static void SetDexDateField(DexWindowField dexWindowField, DateTime dateValue)
         {
             // An empty-date value clears the host field instead of writing the constant into it.
-            if (dateValue == MIMEMEXConstants.EmptyDate)
+            if (dateValue == RCBConstants.EmptyDate)
             {
                 dexWindowField.Clear();
             }

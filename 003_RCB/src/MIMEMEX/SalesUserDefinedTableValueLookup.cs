@@ -3,7 +3,7 @@ using LannoTro.GPFramework;
 // Requires Jalvanix.DexToNET to be added as a reference.
 using Jalvanix.DexToNET;
 
-namespace MIMEMEX
+namespace RCB
 {
     public class SalesUserDefinedTableValueLookup : DexLookupWindow
     {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
-using RCBDAO;
 
 namespace RCB
 {

@@ -20,7 +20,6 @@ namespace RCB {
 	using Navigator = DevExpress.XtraEditors.NavigatorButtons;
 	using LannoTro.GPFramework;
 	using LannoTro.GPFramework.DataEntry;
-	using LannoTro.Data;
 	using RCB.DataAccess;
 	using LannoTro.ActivityTracking;
 

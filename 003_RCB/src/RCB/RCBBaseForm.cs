@@ -1,0 +1,72 @@
+using System;
+using Jalvanix.DexToNET;
+using Jalvanix.DexToNET.Forms;
+using LannoTro.GPFramework;
+using RCB.DataAccess;
+
+namespace RCB
+{
+    /// <summary>
+    /// Base of the add-in's forms: a .NET form that the host shows in place of one of its own
+    /// windows (DexMDIChildForm.Show(DexApplication) takes the container window and raises the
+    /// LoadingInHostApplication and LoadedInHostApplication steps).
+    /// </summary>
+    public partial class RCBBaseForm : DexMDIChildForm
+    {
+        private AddIn _thisApplication = new AddIn();
+
+        /// <summary>
+        /// The host the add-in was started in.
+        /// </summary>
+        public DexApplication HostApplication
+        {
+            get { return global::RCB.ThisApplication.HostApplication; }
+        }
+
+        /// <summary>
+        /// The add-in as the forms see it, so that this.ThisApplication reaches the add-in's
+        /// session and dictionaries.
+        /// </summary>
+        protected AddIn ThisApplication
+        {
+            get { return _thisApplication; }
+        }
+
+        /// <summary>
+        /// Hands the members of the static class RCB.ThisApplication to the forms.
+        /// </summary>
+        protected class AddIn
+        {
+            public DexMDIChildForm ActiveForm
+            {
+                get { return global::RCB.ThisApplication.ActiveForm; }
+                set { global::RCB.ThisApplication.ActiveForm = value; }
+            }
+
+            public DexApplication HostApplication
+            {
+                get { return global::RCB.ThisApplication.HostApplication; }
+            }
+
+            public GPSession GPSession
+            {
+                get { return global::RCB.ThisApplication.GPSession; }
+            }
+
+            public RCBDataSession RCBDataSession
+            {
+                get { return global::RCB.ThisApplication.RCBDataSession; }
+            }
+
+            public DexProduct RCBDictionary
+            {
+                get { return global::RCB.ThisApplication.RCBDictionary; }
+            }
+
+            public DexProduct PTDictionary
+            {
+                get { return global::RCB.ThisApplication.PTDictionary; }
+            }
+        }
+    }
+}

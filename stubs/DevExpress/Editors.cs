@@ -1,0 +1,439 @@
+// Plain stand-in for the DevExpress WinForms controls (DevExpress.XtraEditors): the edit controls the
+// RCB forms use, built on Windows Forms text boxes, buttons and check boxes. Each shows and takes its
+// EditValue and raises the events the forms hook.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+    /// <summary>Holds the appearance that edits take when they are disabled.</summary>
+    public class StyleController : Component, ISupportInitialize
+    {
+        private readonly AppearanceObject _appearanceDisabled = new AppearanceObject();
+
+        public StyleController() { }
+        public StyleController(IContainer container) { container.Add(this); }
+
+        public AppearanceObject AppearanceDisabled { get { return _appearanceDisabled; } }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public abstract class BaseEdit : Control
+    {
+        private object _editValue;
+        private RepositoryItem _properties;
+
+        protected BaseEdit()
+        {
+            SetProperties(CreateProperties());
+        }
+
+        public StyleController StyleController { get; set; }
+        public bool IsModified { get; set; }
+
+        public RepositoryItem Properties { get { return _properties; } }
+
+        public event EventHandler EditValueChanged
+        {
+            add { _properties.EditValueChanged += value; }
+            remove { _properties.EditValueChanged -= value; }
+        }
+
+        [Bindable(true)]
+        public object EditValue
+        {
+            get { return _editValue; }
+            set
+            {
+                if (Equals(_editValue, value)) return;
+                _editValue = value;
+                ShowEditValue();
+                _properties.RaiseEditValueChanged(this);
+            }
+        }
+
+        protected abstract RepositoryItem CreateProperties();
+
+        /// <summary>Shows the edit value in the inner control.</summary>
+        protected abstract void ShowEditValue();
+
+        /// <summary>Applies the settings of Properties to the inner control.</summary>
+        protected virtual void ApplyProperties() { }
+
+        /// <summary>Stores a value the user entered.</summary>
+        protected void SetValueFromUser(object value)
+        {
+            if (Equals(_editValue, value)) return;
+            _editValue = value;
+            IsModified = true;
+            _properties.RaiseEditValueChanged(this);
+        }
+
+        private void SetProperties(RepositoryItem properties)
+        {
+            _properties = properties;
+            _properties.PropertiesChanged += delegate { ApplyProperties(); };
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            base.OnLeave(e);
+            _properties.RaiseLeave(this);
+        }
+    }
+
+    public class TextEdit : BaseEdit
+    {
+        protected readonly TextBox Box;
+        private bool _showing;
+
+        public TextEdit()
+        {
+            Box = new TextBox();
+            Box.Dock = DockStyle.Fill;
+            Box.TextChanged += Box_TextChanged;
+            Box.KeyDown += delegate(object sender, KeyEventArgs e) { OnBoxKeyDown(e); };
+            Box.Leave += delegate { ShowEditValue(); };
+            Controls.Add(Box);
+            Size = new Size(100, 20);
+            ApplyProperties();
+        }
+
+        public new RepositoryItemTextEdit Properties { get { return (RepositoryItemTextEdit)base.Properties; } }
+
+        public override string Text
+        {
+            get { return Box == null ? "" : Box.Text; }
+            set { EditValue = value; }
+        }
+
+        public override void ResetText() { EditValue = null; }
+
+        protected override RepositoryItem CreateProperties() { return new RepositoryItemTextEdit(); }
+
+        protected string DisplayText { get { return Properties.GetDisplayText(EditValue); } }
+
+        protected override void ShowEditValue()
+        {
+            if (Box == null) return;
+            _showing = true;
+            Box.Text = DisplayText;
+            _showing = false;
+            OnTextChanged(EventArgs.Empty);
+        }
+
+        protected override void ApplyProperties()
+        {
+            if (Box == null) return;
+            RepositoryItemTextEdit p = Properties;
+            Box.MaxLength = p.MaxLength > 0 ? p.MaxLength : 32767;
+            Box.CharacterCasing = p.CharacterCasing;
+            Box.ReadOnly = p.ReadOnly || IsTextReadOnly;
+            Box.BorderStyle = p.BorderStyle == BorderStyles.NoBorder ? BorderStyle.None : BorderStyle.Fixed3D;
+            if (!p.Appearance.BackColor.IsEmpty) Box.BackColor = p.Appearance.BackColor;
+            if (p.Appearance.TextOptions.HAlignment == HorzAlignment.Far) Box.TextAlign = HorizontalAlignment.Right;
+            else if (p.Appearance.TextOptions.HAlignment == HorzAlignment.Center) Box.TextAlign = HorizontalAlignment.Center;
+            else Box.TextAlign = HorizontalAlignment.Left;
+        }
+
+        /// <summary>True when the editor takes no typed text (a drop-down that only lists values).</summary>
+        protected virtual bool IsTextReadOnly { get { return false; } }
+
+        protected virtual void OnBoxKeyDown(KeyEventArgs e)
+        {
+            Properties.RaiseKeyDown(this, e);
+            if (!e.Handled) OnKeyDown(e);
+        }
+
+        private void Box_TextChanged(object sender, EventArgs e)
+        {
+            if (_showing) return;
+            SetValueFromUser(Properties.ParseText(this, Box.Text));
+            OnTextChanged(EventArgs.Empty);
+        }
+    }
+
+    public class ButtonEdit : TextEdit
+    {
+        private readonly ToolTip _toolTip = new ToolTip();
+
+        public ButtonEdit()
+        {
+            ApplyProperties();
+        }
+
+        public new RepositoryItemButtonEdit Properties { get { return (RepositoryItemButtonEdit)base.Properties; } }
+
+        public event ButtonPressedEventHandler ButtonClick
+        {
+            add { Properties.ButtonClick += value; }
+            remove { Properties.ButtonClick -= value; }
+        }
+
+        public event ButtonPressedEventHandler ButtonPressed
+        {
+            add { Properties.ButtonPressed += value; }
+            remove { Properties.ButtonPressed -= value; }
+        }
+
+        protected override RepositoryItem CreateProperties() { return new RepositoryItemButtonEdit(); }
+
+        protected override bool IsTextReadOnly { get { return Properties.TextEditStyle != TextEditStyles.Standard; } }
+
+        protected override void ApplyProperties()
+        {
+            base.ApplyProperties();
+            if (Box == null) return;
+            Box.Visible = Properties.TextEditStyle != TextEditStyles.HideTextEditor;
+            for (int i = Controls.Count - 1; i >= 0; i--)
+                if (Controls[i] is Button) Controls.RemoveAt(i);
+            foreach (EditorButton editorButton in Properties.Buttons)
+            {
+                if (!editorButton.Visible) continue;
+                Button button = new Button();
+                button.TabStop = false;
+                button.Enabled = editorButton.Enabled;
+                button.Dock = editorButton.IsLeft ? DockStyle.Left : DockStyle.Right;
+                button.Width = editorButton.Width > 0 ? editorButton.Width : 20;
+                button.FlatStyle = FlatStyle.Flat;
+                if (editorButton.Image != null) button.Image = editorButton.Image;
+                else button.Text = ButtonText(editorButton);
+                if (!string.IsNullOrEmpty(editorButton.ToolTip)) _toolTip.SetToolTip(button, editorButton.ToolTip);
+                EditorButton pressed = editorButton;
+                button.Click += delegate { PerformClick(pressed); };
+                Controls.Add(button);
+            }
+            Box.BringToFront();
+        }
+
+        /// <summary>Presses an editor button, as a click on it does.</summary>
+        public virtual void PerformClick(EditorButton button)
+        {
+            Properties.RaiseButtonClick(this, button);
+        }
+
+        protected override void OnBoxKeyDown(KeyEventArgs e)
+        {
+            foreach (EditorButton button in Properties.Buttons)
+            {
+                if (button.Visible && button.Enabled && button.Shortcut != null && button.Shortcut.Key != Keys.None && button.Shortcut.Key == e.KeyData)
+                {
+                    e.Handled = true;
+                    PerformClick(button);
+                    return;
+                }
+            }
+            base.OnBoxKeyDown(e);
+        }
+
+        private static string ButtonText(EditorButton button)
+        {
+            if (!string.IsNullOrEmpty(button.Caption)) return button.Caption;
+            switch (button.Kind)
+            {
+                case ButtonPredefines.Combo: return "\u25BC";
+                case ButtonPredefines.Delete: return "X";
+                default: return "...";
+            }
+        }
+    }
+
+    public class HyperLinkEdit : ButtonEdit
+    {
+        public HyperLinkEdit()
+        {
+            Box.ForeColor = Color.Blue;
+            Box.Font = new Font(Box.Font, FontStyle.Underline);
+            Box.Cursor = Cursors.Hand;
+            Box.Click += delegate { OpenLinkClicked(); };
+        }
+
+        public event OpenLinkEventHandler OpenLink;
+
+        private void OpenLinkClicked()
+        {
+            if (!Enabled || OpenLink == null) return;
+            OpenLink(this, new OpenLinkEventArgs(EditValue));
+        }
+    }
+
+    public class DateEdit : ButtonEdit
+    {
+        public new RepositoryItemDateEdit Properties { get { return (RepositoryItemDateEdit)base.Properties; } }
+
+        public DateTime DateTime
+        {
+            get { return EditValue is DateTime ? (DateTime)EditValue : (Properties.NullDate is DateTime ? (DateTime)Properties.NullDate : DateTime.MinValue); }
+            set { EditValue = value; }
+        }
+
+        protected override RepositoryItem CreateProperties() { return new RepositoryItemDateEdit(); }
+
+        public override void PerformClick(EditorButton button)
+        {
+            base.PerformClick(button);
+            if (button.Kind == ButtonPredefines.Combo || Equals(button.Tag, "calendar")) ShowPopup();
+        }
+
+        /// <summary>Drops a calendar below the edit; picking a day sets the date.</summary>
+        public void ShowPopup()
+        {
+            if (Properties.ReadOnly || !Properties.RaiseQueryPopUp(this)) return;
+            MonthCalendar calendar = new MonthCalendar();
+            calendar.MaxSelectionCount = 1;
+            if (!Properties.IsNull(EditValue) && EditValue is DateTime) calendar.SetDate(DateTime);
+            ToolStripDropDown dropDown = new ToolStripDropDown();
+            ToolStripControlHost host = new ToolStripControlHost(calendar);
+            dropDown.Items.Add(host);
+            calendar.DateSelected += delegate(object sender, DateRangeEventArgs e)
+            {
+                dropDown.Close();
+                SetValueFromUser(e.Start.Date);
+                ShowEditValue();
+            };
+            dropDown.Show(this, new Point(0, Height));
+        }
+    }
+
+    public class CalcEdit : ButtonEdit
+    {
+        public new RepositoryItemCalcEdit Properties { get { return (RepositoryItemCalcEdit)base.Properties; } }
+
+        protected override RepositoryItem CreateProperties() { return new RepositoryItemCalcEdit(); }
+    }
+
+    public class ComboBoxEdit : ButtonEdit
+    {
+        public new RepositoryItemComboBox Properties { get { return (RepositoryItemComboBox)base.Properties; } }
+
+        public event EventHandler SelectedIndexChanged
+        {
+            add { Properties.SelectedIndexChanged += value; }
+            remove { Properties.SelectedIndexChanged -= value; }
+        }
+
+        public int SelectedIndex
+        {
+            get { return Properties.Items.IndexOf(EditValue); }
+            set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value] : null; }
+        }
+
+        public object SelectedItem
+        {
+            get { return SelectedIndex >= 0 ? EditValue : null; }
+            set { EditValue = value; }
+        }
+
+        protected override RepositoryItem CreateProperties()
+        {
+            RepositoryItemComboBox properties = new RepositoryItemComboBox();
+            properties.EditValueChanged += delegate { properties.RaiseSelectedIndexChanged(this); };
+            return properties;
+        }
+
+        public override void PerformClick(EditorButton button)
+        {
+            base.PerformClick(button);
+            if (button.Kind == ButtonPredefines.Combo) ShowPopup();
+        }
+
+        /// <summary>Lists the items below the edit; picking one sets the value.</summary>
+        public void ShowPopup()
+        {
+            if (Properties.ReadOnly) return;
+            ContextMenuStrip menu = new ContextMenuStrip();
+            foreach (object item in Properties.Items)
+            {
+                object picked = item;
+                ToolStripMenuItem menuItem = new ToolStripMenuItem(Convert.ToString(item));
+                menuItem.Checked = Equals(item, EditValue);
+                menuItem.Click += delegate
+                {
+                    SetValueFromUser(picked);
+                    ShowEditValue();
+                };
+                menu.Items.Add(menuItem);
+            }
+            menu.Show(this, new Point(0, Height));
+        }
+    }
+
+    public class CheckEdit : BaseEdit
+    {
+        private readonly CheckBox _box;
+        private bool _showing;
+
+        public CheckEdit()
+        {
+            _box = new CheckBox();
+            _box.Dock = DockStyle.Fill;
+            _box.CheckedChanged += Box_CheckedChanged;
+            Controls.Add(_box);
+            Size = new Size(75, 19);
+            EditValue = false;
+            ApplyProperties();
+        }
+
+        public new RepositoryItemCheckEdit Properties { get { return (RepositoryItemCheckEdit)base.Properties; } }
+
+        public event EventHandler CheckedChanged
+        {
+            add { Properties.CheckedChanged += value; }
+            remove { Properties.CheckedChanged -= value; }
+        }
+
+        [Bindable(true)]
+        public bool Checked
+        {
+            get { return EditValue is bool && (bool)EditValue; }
+            set { EditValue = value; }
+        }
+
+        public override string Text
+        {
+            get { return Properties.Caption; }
+            set { Properties.Caption = value; }
+        }
+
+        protected override RepositoryItem CreateProperties()
+        {
+            RepositoryItemCheckEdit properties = new RepositoryItemCheckEdit();
+            properties.EditValueChanged += delegate { properties.RaiseCheckedChanged(this); };
+            return properties;
+        }
+
+        protected override void ShowEditValue()
+        {
+            if (_box == null) return;
+            _showing = true;
+            _box.Checked = Checked;
+            _showing = false;
+        }
+
+        protected override void ApplyProperties()
+        {
+            if (_box == null) return;
+            _box.Text = Properties.Caption;
+            _box.AutoCheck = !Properties.ReadOnly;
+            _box.RightToLeft = RightToLeft;
+        }
+
+        protected override void OnRightToLeftChanged(EventArgs e)
+        {
+            base.OnRightToLeftChanged(e);
+            ApplyProperties();
+        }
+
+        private void Box_CheckedChanged(object sender, EventArgs e)
+        {
+            if (!_showing) SetValueFromUser(_box.Checked);
+        }
+    }
+}

@@ -1,0 +1,449 @@
+// Plain stand-in for the DevExpress WinForms controls (DevExpress.XtraGrid.Views.*): a view shows the
+// rows of its data source in a Windows Forms DataGridView through its visible columns, answers for
+// its rows by row handle (the row's index in the list), and raises the events the RCB forms hook.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedCell, ShowForFocusedRow, ShowOnlyInEditor }
+
+    public enum ScrollVisibility { Auto, Always, Never }
+
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        {
+            PrevFocusedRowHandle = prevFocusedRowHandle;
+            FocusedRowHandle = focusedRowHandle;
+        }
+        public int PrevFocusedRowHandle { get; private set; }
+        public int FocusedRowHandle { get; private set; }
+    }
+
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+
+    public class ValidateRowEventArgs : EventArgs
+    {
+        public ValidateRowEventArgs(int rowHandle, object row) { RowHandle = rowHandle; Row = row; Valid = true; }
+        public int RowHandle { get; private set; }
+        public object Row { get; private set; }
+        public bool Valid { get; set; }
+        public string ErrorText { get; set; }
+    }
+
+    public delegate void ValidateRowEventHandler(object sender, ValidateRowEventArgs e);
+
+    public class CellValueChangedEventArgs : EventArgs
+    {
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value) { RowHandle = rowHandle; Column = column; Value = value; }
+        public int RowHandle { get; private set; }
+        public GridColumn Column { get; private set; }
+        public object Value { get; private set; }
+    }
+
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+
+    public class CustomColumnDisplayTextEventArgs : EventArgs
+    {
+        public CustomColumnDisplayTextEventArgs(int rowHandle, GridColumn column, object value, string displayText)
+        {
+            RowHandle = rowHandle; Column = column; Value = value; DisplayText = displayText;
+        }
+        public int RowHandle { get; private set; }
+        public GridColumn Column { get; private set; }
+        public object Value { get; private set; }
+        public string DisplayText { get; set; }
+    }
+
+    public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
+
+    public class RowCellCustomDrawEventArgs : EventArgs
+    {
+        public RowCellCustomDrawEventArgs(int rowHandle, GridColumn column, object cellValue, string displayText)
+        {
+            RowHandle = rowHandle; Column = column; CellValue = cellValue; DisplayText = displayText;
+            Appearance = new AppearanceObject();
+        }
+        public int RowHandle { get; private set; }
+        public GridColumn Column { get; private set; }
+        public object CellValue { get; private set; }
+        public string DisplayText { get; set; }
+        public AppearanceObject Appearance { get; private set; }
+    }
+
+    public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
+
+    public abstract class BaseView : Component, ISupportInitialize
+    {
+        private GridControl _gridControl;
+
+        public string Name { get; set; }
+        public string ViewCaption { get; set; }
+
+        public GridControl GridControl
+        {
+            get { return _gridControl; }
+            set { _gridControl = value; }
+        }
+
+        public virtual void BeginInit() { }
+        public virtual void EndInit() { }
+    }
+
+    public class ColumnView : BaseView
+    {
+        private readonly GridColumnCollection _columns;
+        private DataGridView _grid;
+        private object _dataSource;
+        private int _focusedRowHandle = GridControl.InvalidRowHandle;
+        private bool _rebuilding;
+
+        public ColumnView()
+        {
+            _columns = new GridColumnCollection(this);
+        }
+
+        public event FocusedRowChangedEventHandler FocusedRowChanged;
+        public event ValidateRowEventHandler ValidateRow;
+        public event CellValueChangedEventHandler CellValueChanged;
+        public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
+        public event InvalidValueExceptionEventHandler InvalidValueException;
+        public event BaseContainerValidateEditorEventHandler ValidatingEditor;
+        public event CancelEventHandler ShowingEditor;
+        public event EventHandler Click;
+        public event MouseEventHandler MouseDown;
+        public event EventHandler Layout;
+
+        public GridColumnCollection Columns { get { return _columns; } }
+
+        /// <summary>The data grid that shows this view's rows.</summary>
+        internal DataGridView Grid
+        {
+            get
+            {
+                if (_grid == null) CreateGrid();
+                return _grid;
+            }
+        }
+
+        internal IList List
+        {
+            get { return _dataSource == null ? null : ListBindingHelper.GetList(_dataSource) as IList; }
+        }
+
+        internal object DataSource
+        {
+            get { return _dataSource; }
+            set
+            {
+                _dataSource = value;
+                if (_grid != null) _grid.DataSource = value;
+                _focusedRowHandle = RowCount > 0 ? 0 : GridControl.InvalidRowHandle;
+            }
+        }
+
+        public int RowCount { get { IList list = List; return list == null ? 0 : list.Count; } }
+        public int DataRowCount { get { return RowCount; } }
+
+        public int FocusedRowHandle
+        {
+            get
+            {
+                if (_grid != null && _grid.CurrentCell != null)
+                    return _grid.Rows[_grid.CurrentCell.RowIndex].IsNewRow ? GridControl.NewItemRowHandle : _grid.CurrentCell.RowIndex;
+                return _focusedRowHandle;
+            }
+            set
+            {
+                int previous = FocusedRowHandle;
+                _focusedRowHandle = value;
+                if (_grid != null && value >= 0 && value < _grid.Rows.Count)
+                {
+                    int column = _grid.CurrentCell != null ? _grid.CurrentCell.ColumnIndex : FirstVisibleColumn();
+                    if (column >= 0) _grid.CurrentCell = _grid.Rows[value].Cells[column];
+                }
+                if (previous != value) OnFocusedRowChanged(previous, value);
+            }
+        }
+
+        public GridColumn FocusedColumn
+        {
+            get
+            {
+                if (_grid == null || _grid.CurrentCell == null) return null;
+                return _grid.Columns[_grid.CurrentCell.ColumnIndex].Tag as GridColumn;
+            }
+            set
+            {
+                if (_grid == null || _grid.CurrentCell == null) return;
+                foreach (DataGridViewColumn column in _grid.Columns)
+                    if (column.Tag == value) _grid.CurrentCell = _grid.Rows[_grid.CurrentCell.RowIndex].Cells[column.Index];
+            }
+        }
+
+        public bool IsValidRowHandle(int rowHandle) { return rowHandle >= 0 && rowHandle < RowCount; }
+
+        public object GetRow(int rowHandle)
+        {
+            return IsValidRowHandle(rowHandle) ? List[rowHandle] : null;
+        }
+
+        public DataRow GetDataRow(int rowHandle)
+        {
+            DataRowView rowView = GetRow(rowHandle) as DataRowView;
+            return rowView == null ? null : rowView.Row;
+        }
+
+        public object GetFocusedRow() { return GetRow(FocusedRowHandle); }
+
+        public int GetRowHandle(int listSourceRowIndex) { return IsValidRowHandle(listSourceRowIndex) ? listSourceRowIndex : GridControl.InvalidRowHandle; }
+
+        public int GetVisibleRowHandle(int rowVisibleIndex) { return GetRowHandle(rowVisibleIndex); }
+
+        public bool IsNewItemRow(int rowHandle) { return rowHandle == GridControl.NewItemRowHandle; }
+
+        public int[] GetSelectedRows()
+        {
+            int focused = FocusedRowHandle;
+            return IsValidRowHandle(focused) ? new int[] { focused } : new int[0];
+        }
+
+        public object GetRowCellValue(int rowHandle, GridColumn column) { return GetRowCellValue(rowHandle, column.FieldName); }
+
+        public object GetRowCellValue(int rowHandle, string fieldName)
+        {
+            object row = GetRow(rowHandle);
+            PropertyDescriptor property = FindProperty(fieldName);
+            return row == null || property == null ? null : property.GetValue(row);
+        }
+
+        public object GetFocusedRowCellValue(GridColumn column) { return GetRowCellValue(FocusedRowHandle, column); }
+        public object GetFocusedRowCellValue(string fieldName) { return GetRowCellValue(FocusedRowHandle, fieldName); }
+
+        public void SetRowCellValue(int rowHandle, GridColumn column, object value)
+        {
+            object row = GetRow(rowHandle);
+            PropertyDescriptor property = FindProperty(column.FieldName);
+            if (row == null || property == null) return;
+            property.SetValue(row, value);
+            RefreshRow(rowHandle);
+            if (CellValueChanged != null) CellValueChanged(this, new CellValueChangedEventArgs(rowHandle, column, value));
+        }
+
+        public void SetRowCellValue(int rowHandle, string fieldName, object value)
+        {
+            GridColumn column = _columns[fieldName];
+            if (column != null) SetRowCellValue(rowHandle, column, value);
+        }
+
+        public void RefreshRow(int rowHandle)
+        {
+            if (_grid != null && rowHandle >= 0 && rowHandle < _grid.Rows.Count) _grid.InvalidateRow(rowHandle);
+        }
+
+        public void RefreshData()
+        {
+            BindingSource bindingSource = _dataSource as BindingSource;
+            if (bindingSource != null) bindingSource.ResetBindings(false);
+            else if (_grid != null)
+            {
+                _grid.DataSource = null;
+                _grid.DataSource = _dataSource;
+            }
+        }
+
+        public void DeleteSelectedRows()
+        {
+            IList list = List;
+            int focused = FocusedRowHandle;
+            if (list == null || !IsValidRowHandle(focused) || list.IsReadOnly || list.IsFixedSize) return;
+            list.RemoveAt(focused);
+            if (!(list is IBindingList)) RefreshData();
+        }
+
+        public void ShowEditor()
+        {
+            if (_grid != null && _grid.CurrentCell != null) _grid.BeginEdit(true);
+        }
+
+        public void Focus()
+        {
+            if (_grid != null) _grid.Focus();
+        }
+
+        /// <summary>Rebuilds the grid's columns after the view's columns changed.</summary>
+        internal virtual void ColumnsChanged()
+        {
+            if (_grid == null || _rebuilding) return;
+            _rebuilding = true;
+            try
+            {
+                _grid.Columns.Clear();
+                foreach (GridColumn column in VisibleColumns())
+                {
+                    DataGridViewColumn gridColumn = column.ColumnEdit is RepositoryItemCheckEdit
+                        ? (DataGridViewColumn)new DataGridViewCheckBoxColumn()
+                        : new DataGridViewTextBoxColumn();
+                    gridColumn.DataPropertyName = column.FieldName;
+                    gridColumn.HeaderText = column.Caption ?? column.FieldName;
+                    gridColumn.Width = Math.Max(column.Width, 20);
+                    gridColumn.ReadOnly = !column.IsEditable;
+                    gridColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
+                    gridColumn.ToolTipText = column.ToolTip;
+                    gridColumn.Tag = column;
+                    _grid.Columns.Add(gridColumn);
+                }
+                ApplyOptions(_grid);
+            }
+            finally
+            {
+                _rebuilding = false;
+            }
+            if (Layout != null) Layout(this, EventArgs.Empty);
+        }
+
+        /// <summary>The columns the grid shows, in the order it shows them.</summary>
+        internal virtual List<GridColumn> VisibleColumns()
+        {
+            List<GridColumn> visible = _columns.Items.FindAll(c => c.Visible);
+            List<GridColumn> ordered = new List<GridColumn>(visible);
+            ordered.Sort((a, b) => a.VisibleIndex != b.VisibleIndex ? a.VisibleIndex.CompareTo(b.VisibleIndex) : visible.IndexOf(a).CompareTo(visible.IndexOf(b)));
+            return ordered;
+        }
+
+        internal virtual void ApplyOptions(DataGridView grid) { }
+
+        internal virtual void OnGridCreated(DataGridView grid) { }
+
+        protected void OnFocusedRowChanged(int previous, int current)
+        {
+            if (FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs(previous, current));
+        }
+
+        private PropertyDescriptor FindProperty(string fieldName)
+        {
+            if (_dataSource == null || fieldName == null) return null;
+            PropertyDescriptorCollection properties = ListBindingHelper.GetListItemProperties(_dataSource);
+            return properties.Find(fieldName, false);
+        }
+
+        private int FirstVisibleColumn()
+        {
+            foreach (DataGridViewColumn column in _grid.Columns) if (column.Visible) return column.Index;
+            return -1;
+        }
+
+        private GridColumn ColumnAt(int columnIndex)
+        {
+            return columnIndex >= 0 && columnIndex < _grid.Columns.Count ? _grid.Columns[columnIndex].Tag as GridColumn : null;
+        }
+
+        private int RowHandleAt(int rowIndex)
+        {
+            return rowIndex >= 0 && rowIndex < _grid.Rows.Count && _grid.Rows[rowIndex].IsNewRow ? GridControl.NewItemRowHandle : rowIndex;
+        }
+
+        private void CreateGrid()
+        {
+            _grid = new DataGridView();
+            _grid.AutoGenerateColumns = false;
+            _grid.AllowUserToAddRows = false;
+            _grid.AllowUserToDeleteRows = false;
+            _grid.MultiSelect = false;
+            _grid.RowHeadersWidth = 24;
+            _grid.BackgroundColor = SystemColors.Window;
+            _grid.Dock = DockStyle.Fill;
+            ColumnsChanged();
+            _grid.DataSource = _dataSource;
+
+            int lastRow = GridControl.InvalidRowHandle;
+            _grid.CurrentCellChanged += delegate
+            {
+                int current = FocusedRowHandle;
+                if (current != lastRow)
+                {
+                    int previous = lastRow;
+                    lastRow = current;
+                    _focusedRowHandle = current;
+                    OnFocusedRowChanged(previous, current);
+                }
+            };
+            _grid.CellValueChanged += delegate(object sender, DataGridViewCellEventArgs e)
+            {
+                if (CellValueChanged == null || e.RowIndex < 0) return;
+                CellValueChanged(this, new CellValueChangedEventArgs(RowHandleAt(e.RowIndex), ColumnAt(e.ColumnIndex), _grid[e.ColumnIndex, e.RowIndex].Value));
+            };
+            _grid.CellValidating += delegate(object sender, DataGridViewCellValidatingEventArgs e)
+            {
+                if (ValidatingEditor == null || !_grid.IsCurrentCellDirty) return;
+                BaseContainerValidateEditorEventArgs args = new BaseContainerValidateEditorEventArgs(e.FormattedValue);
+                ValidatingEditor(this, args);
+                _grid.Rows[e.RowIndex].ErrorText = args.Valid ? "" : args.ErrorText;
+                e.Cancel = !args.Valid;
+            };
+            _grid.RowValidating += delegate(object sender, DataGridViewCellCancelEventArgs e)
+            {
+                if (ValidateRow == null || !_grid.IsCurrentRowDirty) return;
+                int handle = RowHandleAt(e.RowIndex);
+                ValidateRowEventArgs args = new ValidateRowEventArgs(handle, GetRow(handle));
+                ValidateRow(this, args);
+                _grid.Rows[e.RowIndex].ErrorText = args.Valid ? "" : args.ErrorText;
+                e.Cancel = !args.Valid;
+            };
+            _grid.DataError += delegate(object sender, DataGridViewDataErrorEventArgs e)
+            {
+                e.ThrowException = false;
+                Exception source = e.Exception is System.Reflection.TargetInvocationException && e.Exception.InnerException != null ? e.Exception.InnerException : e.Exception;
+                InvalidValueExceptionEventArgs args = new InvalidValueExceptionEventArgs(new EditorValueException(source, source.Message), null);
+                if (InvalidValueException != null) InvalidValueException(this, args);
+                if (args.ExceptionMode == ExceptionMode.DisplayError) MessageBox.Show(_grid, args.ErrorText);
+                e.Cancel = args.ExceptionMode != ExceptionMode.Ignore;
+            };
+            _grid.CellFormatting += delegate(object sender, DataGridViewCellFormattingEventArgs e)
+            {
+                if (e.RowIndex < 0) return;
+                OnCellFormatting(e, RowHandleAt(e.RowIndex), ColumnAt(e.ColumnIndex));
+            };
+            _grid.CellBeginEdit += delegate(object sender, DataGridViewCellCancelEventArgs e)
+            {
+                CancelEventArgs args = new CancelEventArgs();
+                if (ShowingEditor != null) ShowingEditor(this, args);
+                if (!args.Cancel) args.Cancel = !CanEditCell(RowHandleAt(e.RowIndex), ColumnAt(e.ColumnIndex));
+                e.Cancel = args.Cancel;
+            };
+            _grid.Click += delegate { if (Click != null) Click(this, EventArgs.Empty); };
+            _grid.MouseDown += delegate(object sender, MouseEventArgs e) { if (MouseDown != null) MouseDown(this, e); };
+            OnGridCreated(_grid);
+        }
+
+        internal virtual void OnCellFormatting(DataGridViewCellFormattingEventArgs e, int rowHandle, GridColumn column)
+        {
+            if (column == null) return;
+            RepositoryItem edit = column.ColumnEdit;
+            if (edit != null && !(edit is RepositoryItemCheckEdit))
+            {
+                e.Value = edit.GetDisplayText(e.Value);
+                e.FormattingApplied = true;
+            }
+            if (CustomColumnDisplayText != null && !(e.Value is bool))
+            {
+                CustomColumnDisplayTextEventArgs args = new CustomColumnDisplayTextEventArgs(rowHandle, column, GetRowCellValue(rowHandle, column), Convert.ToString(e.Value));
+                CustomColumnDisplayText(this, args);
+                e.Value = args.DisplayText;
+                e.FormattingApplied = true;
+            }
+        }
+
+        internal virtual bool CanEditCell(int rowHandle, GridColumn column) { return column == null || column.IsEditable; }
+    }
+}
