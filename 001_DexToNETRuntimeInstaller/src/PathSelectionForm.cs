@@ -82,9 +82,10 @@ namespace DexToNETRuntimeInstaller
                         if (((string)pathList.Items[i]).TrimEnd('\\').ToLower() == path.TrimEnd('\\').ToLower())
                         {
                               pathList.SetItemChecked(i, true);
+                              folderText.Text = "";
                               return;
                         }
-                  pathList.Items.Add(path, true);
+                  pathList.SetItemChecked(pathList.Items.Add(path), true);
                   folderText.Text = "";
             }
 

@@ -64,12 +64,12 @@ namespace DevExpress.XtraBars
         }
 
         public BarItem Item { get; private set; }
-        public BarLinkUserDefines UserDefines { get; private set; }
-        public string Caption { get; private set; }
-        public bool BeginGroup { get; private set; }
-        public bool Visible { get; private set; }
-        public int Width { get; private set; }
-        public BarItemPaintStyle PaintStyle { get; private set; }
+        internal BarLinkUserDefines UserDefines { get; private set; }
+        internal string Caption { get; private set; }
+        internal bool BeginGroup { get; private set; }
+        internal bool Visible { get; private set; }
+        internal int Width { get; private set; }
+        internal BarItemPaintStyle PaintStyle { get; private set; }
     }
 
     public class LinksInfo : IEnumerable
@@ -83,9 +83,8 @@ namespace DevExpress.XtraBars
 
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item, BarItemLink link) { Item = item; Link = link; }
+        public ItemClickEventArgs(BarItem item) { Item = item; }
         public BarItem Item { get; private set; }
-        public BarItemLink Link { get; private set; }
     }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
@@ -123,8 +122,7 @@ namespace DevExpress.XtraBars
             if (Manager != null) Manager.PressedLink = link;
             try
             {
-                if (ItemClick != null) ItemClick(this, new ItemClickEventArgs(this, link));
-                if (Manager != null) Manager.RaiseItemClick(this, link);
+                if (ItemClick != null) ItemClick(this, new ItemClickEventArgs(this));
             }
             finally
             {
@@ -235,13 +233,19 @@ namespace DevExpress.XtraBars
                 box.SelectedIndexChanged += delegate { EditValue = box.SelectedItem; };
                 _host = box;
             }
+            else if (!CanOpenEdit || Edit == null || Edit.ReadOnly)
+            {
+                ToolStripLabel label = new ToolStripLabel();
+                label.AutoSize = false;
+                label.Width = width;
+                label.TextAlign = ContentAlignment.MiddleLeft;
+                _host = label;
+            }
             else
             {
                 ToolStripTextBox box = new ToolStripTextBox();
-                box.ReadOnly = !CanOpenEdit || Edit == null || Edit.ReadOnly;
                 box.Width = width;
-                box.BorderStyle = BorderStyle.None;
-                box.TextChanged += delegate { if (!box.ReadOnly && box.Focused) EditValue = box.Text; };
+                box.TextChanged += delegate { if (box.Focused) EditValue = box.Text; };
                 _host = box;
             }
             Track(_host, info);
@@ -263,7 +267,7 @@ namespace DevExpress.XtraBars
             {
                 if (!Equals(combo.SelectedItem, _editValue)) combo.SelectedItem = _editValue;
             }
-            else if (_host != null && !((ToolStripTextBox)_host).Focused)
+            else if (_host != null && !(_host is ToolStripTextBox && ((ToolStripTextBox)_host).Focused))
             {
                 _host.Text = _editValue == null ? "" : Convert.ToString(_editValue);
             }
@@ -395,8 +399,6 @@ namespace DevExpress.XtraBars
         public BarManager() { _items = new BarManagerItems(this); }
         public BarManager(IContainer container) : this() { container.Add(this); }
 
-        public event ItemClickEventHandler ItemClick;
-
         public Bars Bars { get { return _bars; } }
         public BarManagerItems Items { get { return _items; } }
         public BarDockControls DockControls { get { return _dockControls; } }
@@ -431,11 +433,6 @@ namespace DevExpress.XtraBars
         {
             _initializing = false;
             BuildBars();
-        }
-
-        internal void RaiseItemClick(BarItem item, BarItemLink link)
-        {
-            if (ItemClick != null) ItemClick(this, new ItemClickEventArgs(item, link));
         }
 
         /// <summary>Puts each bar as a tool strip into the dock control on its side of the form.</summary>

@@ -32,10 +32,21 @@ namespace DevExpress.XtraEditors
 
         protected BaseEdit()
         {
+            SetStyle(ControlStyles.Selectable, false);
             SetProperties(CreateProperties());
         }
 
-        public StyleController StyleController { get; set; }
+        /// <summary>The Windows Forms control inside that takes the focus and the typing.</summary>
+        protected abstract Control InnerControl { get; }
+
+        public new bool Focus() { return InnerControl.Focus(); }
+
+        public new bool TabStop
+        {
+            get { return InnerControl.TabStop; }
+            set { InnerControl.TabStop = value; }
+        }
+
         public bool IsModified { get; set; }
 
         public RepositoryItem Properties { get { return _properties; } }
@@ -55,6 +66,7 @@ namespace DevExpress.XtraEditors
                 if (Equals(_editValue, value)) return;
                 _editValue = value;
                 ShowEditValue();
+                OnEditValueChanged();
                 _properties.RaiseEditValueChanged(this);
             }
         }
@@ -73,13 +85,37 @@ namespace DevExpress.XtraEditors
             if (Equals(_editValue, value)) return;
             _editValue = value;
             IsModified = true;
+            OnUserChangedValue();
+            OnEditValueChanged();
             _properties.RaiseEditValueChanged(this);
+        }
+
+        protected virtual void OnUserChangedValue() { }
+
+        /// <summary>Raises the editor's own change events (before EditValueChanged).</summary>
+        protected virtual void OnEditValueChanged() { }
+
+        /// <summary>Makes the editor work with the given settings (a grid column's editor).</summary>
+        internal void AssignProperties(RepositoryItem properties)
+        {
+            if (_properties == properties) return;
+            _properties.PropertiesChanged -= Properties_Changed;
+            SetProperties(properties);
+            ApplyProperties();
         }
 
         private void SetProperties(RepositoryItem properties)
         {
             _properties = properties;
-            _properties.PropertiesChanged += delegate { ApplyProperties(); };
+            _properties.PropertiesChanged += Properties_Changed;
+        }
+
+        private void Properties_Changed(object sender, EventArgs e) { ApplyProperties(); }
+
+        protected override void OnValidated(EventArgs e)
+        {
+            base.OnValidated(e);
+            IsModified = false;
         }
 
         protected override void OnLeave(EventArgs e)
@@ -89,10 +125,44 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class TextEdit : BaseEdit
+    /// <summary>A text box editor; it (or the matching subclass) is also the in-place editor of grid
+    /// cells whose column editor is a text edit.</summary>
+    public class TextEdit : BaseEdit, IDataGridViewEditingControl
     {
         protected readonly TextBox Box;
         private bool _showing;
+        private DataGridView _editingGrid;
+
+        DataGridView IDataGridViewEditingControl.EditingControlDataGridView { get { return _editingGrid; } set { _editingGrid = value; } }
+        object IDataGridViewEditingControl.EditingControlFormattedValue { get { return Text; } set { Text = Convert.ToString(value); } }
+        int IDataGridViewEditingControl.EditingControlRowIndex { get; set; }
+        bool IDataGridViewEditingControl.EditingControlValueChanged { get; set; }
+        Cursor IDataGridViewEditingControl.EditingPanelCursor { get { return Cursors.Default; } }
+        bool IDataGridViewEditingControl.RepositionEditingControlOnValueChange { get { return false; } }
+        void IDataGridViewEditingControl.ApplyCellStyleToEditingControl(DataGridViewCellStyle style) { Box.Font = style.Font; }
+        object IDataGridViewEditingControl.GetEditingControlFormattedValue(DataGridViewDataErrorContexts context)
+        {
+            return DevExpress.XtraGrid.Views.Base.EditorCell.ValueOf(this, _editingGrid == null ? null : _editingGrid.CurrentCell);
+        }
+        void IDataGridViewEditingControl.PrepareEditingControlForEdit(bool selectAll) { if (selectAll) Box.SelectAll(); Box.Focus(); }
+
+        bool IDataGridViewEditingControl.EditingControlWantsInputKey(Keys keyData, bool dataGridViewWantsInputKey)
+        {
+            switch (keyData & Keys.KeyCode)
+            {
+                case Keys.Left: case Keys.Right: case Keys.Home: case Keys.End: case Keys.Delete: case Keys.Back:
+                    return true;
+                default:
+                    return !dataGridViewWantsInputKey;
+            }
+        }
+
+        protected override void OnUserChangedValue()
+        {
+            if (_editingGrid == null) return;
+            ((IDataGridViewEditingControl)this).EditingControlValueChanged = true;
+            _editingGrid.NotifyCurrentCellDirty(true);
+        }
 
         public TextEdit()
         {
@@ -107,6 +177,8 @@ namespace DevExpress.XtraEditors
         }
 
         public new RepositoryItemTextEdit Properties { get { return (RepositoryItemTextEdit)base.Properties; } }
+
+        protected override Control InnerControl { get { return Box; } }
 
         public override string Text
         {
@@ -146,6 +218,17 @@ namespace DevExpress.XtraEditors
         /// <summary>True when the editor takes no typed text (a drop-down that only lists values).</summary>
         protected virtual bool IsTextReadOnly { get { return false; } }
 
+        internal void SelectAllText() { Box.SelectAll(); }
+
+        /// <summary>Starts the text over with the key that opened the editor in a grid cell.</summary>
+        internal void TypeChar(char c)
+        {
+            Box.Focus();
+            if (Box.ReadOnly) return;
+            Box.Text = c.ToString();
+            Box.SelectionStart = Box.Text.Length;
+        }
+
         protected virtual void OnBoxKeyDown(KeyEventArgs e)
         {
             Properties.RaiseKeyDown(this, e);
@@ -177,12 +260,6 @@ namespace DevExpress.XtraEditors
             remove { Properties.ButtonClick -= value; }
         }
 
-        public event ButtonPressedEventHandler ButtonPressed
-        {
-            add { Properties.ButtonPressed += value; }
-            remove { Properties.ButtonPressed -= value; }
-        }
-
         protected override RepositoryItem CreateProperties() { return new RepositoryItemButtonEdit(); }
 
         protected override bool IsTextReadOnly { get { return Properties.TextEditStyle != TextEditStyles.Standard; } }
@@ -202,7 +279,8 @@ namespace DevExpress.XtraEditors
                 button.Enabled = editorButton.Enabled;
                 button.Dock = editorButton.IsLeft ? DockStyle.Left : DockStyle.Right;
                 button.Width = editorButton.Width > 0 ? editorButton.Width : 20;
-                button.FlatStyle = FlatStyle.Flat;
+                button.Padding = Padding.Empty;
+                button.Font = new Font(button.Font.FontFamily, 6.5f);
                 if (editorButton.Image != null) button.Image = editorButton.Image;
                 else button.Text = ButtonText(editorButton);
                 if (!string.IsNullOrEmpty(editorButton.ToolTip)) _toolTip.SetToolTip(button, editorButton.ToolTip);
@@ -238,7 +316,7 @@ namespace DevExpress.XtraEditors
             if (!string.IsNullOrEmpty(button.Caption)) return button.Caption;
             switch (button.Kind)
             {
-                case ButtonPredefines.Combo: return "\u25BC";
+                case ButtonPredefines.Combo: return "v";
                 case ButtonPredefines.Delete: return "X";
                 default: return "...";
             }
@@ -283,7 +361,7 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>Drops a calendar below the edit; picking a day sets the date.</summary>
-        public void ShowPopup()
+        private void ShowPopup()
         {
             if (Properties.ReadOnly || !Properties.RaiseQueryPopUp(this)) return;
             MonthCalendar calendar = new MonthCalendar();
@@ -306,18 +384,21 @@ namespace DevExpress.XtraEditors
     {
         public new RepositoryItemCalcEdit Properties { get { return (RepositoryItemCalcEdit)base.Properties; } }
 
+        [Bindable(true)]
+        public decimal Value
+        {
+            get { return EditValue == null || EditValue == DBNull.Value ? 0m : Convert.ToDecimal(EditValue); }
+            set { EditValue = value; }
+        }
+
         protected override RepositoryItem CreateProperties() { return new RepositoryItemCalcEdit(); }
     }
 
     public class ComboBoxEdit : ButtonEdit
     {
-        public new RepositoryItemComboBox Properties { get { return (RepositoryItemComboBox)base.Properties; } }
+        private int _lastIndex = -1;
 
-        public event EventHandler SelectedIndexChanged
-        {
-            add { Properties.SelectedIndexChanged += value; }
-            remove { Properties.SelectedIndexChanged -= value; }
-        }
+        public new RepositoryItemComboBox Properties { get { return (RepositoryItemComboBox)base.Properties; } }
 
         public int SelectedIndex
         {
@@ -327,15 +408,18 @@ namespace DevExpress.XtraEditors
 
         public object SelectedItem
         {
-            get { return SelectedIndex >= 0 ? EditValue : null; }
+            get { return EditValue; }
             set { EditValue = value; }
         }
 
-        protected override RepositoryItem CreateProperties()
+        protected override RepositoryItem CreateProperties() { return new RepositoryItemComboBox(); }
+
+        protected override void OnEditValueChanged()
         {
-            RepositoryItemComboBox properties = new RepositoryItemComboBox();
-            properties.EditValueChanged += delegate { properties.RaiseSelectedIndexChanged(this); };
-            return properties;
+            int index = SelectedIndex;
+            if (index == _lastIndex) return;
+            _lastIndex = index;
+            Properties.RaiseSelectedIndexChanged(this);
         }
 
         public override void PerformClick(EditorButton button)
@@ -345,7 +429,7 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>Lists the items below the edit; picking one sets the value.</summary>
-        public void ShowPopup()
+        private void ShowPopup()
         {
             if (Properties.ReadOnly) return;
             ContextMenuStrip menu = new ContextMenuStrip();
@@ -383,11 +467,7 @@ namespace DevExpress.XtraEditors
 
         public new RepositoryItemCheckEdit Properties { get { return (RepositoryItemCheckEdit)base.Properties; } }
 
-        public event EventHandler CheckedChanged
-        {
-            add { Properties.CheckedChanged += value; }
-            remove { Properties.CheckedChanged -= value; }
-        }
+        protected override Control InnerControl { get { return _box; } }
 
         [Bindable(true)]
         public bool Checked
@@ -402,12 +482,9 @@ namespace DevExpress.XtraEditors
             set { Properties.Caption = value; }
         }
 
-        protected override RepositoryItem CreateProperties()
-        {
-            RepositoryItemCheckEdit properties = new RepositoryItemCheckEdit();
-            properties.EditValueChanged += delegate { properties.RaiseCheckedChanged(this); };
-            return properties;
-        }
+        protected override RepositoryItem CreateProperties() { return new RepositoryItemCheckEdit(); }
+
+        protected override void OnEditValueChanged() { Properties.RaiseCheckedChanged(this); }
 
         protected override void ShowEditValue()
         {

@@ -38,11 +38,15 @@ namespace DevExpress.XtraGrid.Columns
 
         public GridColumn() { Width = 75; }
 
+        private string _caption;
+        private string _toolTip;
+        private int _width;
+
         public string Name { get; set; }
-        public string Caption { get; set; }
         public string FieldName { get; set; }
-        public string ToolTip { get; set; }
-        public int Width { get; set; }
+        public string Caption { get { return _caption; } set { _caption = value; if (View != null) View.ColumnChanged(this); } }
+        public string ToolTip { get { return _toolTip; } set { _toolTip = value; if (View != null) View.ColumnChanged(this); } }
+        public int Width { get { return _width; } set { _width = value; if (View != null) View.ColumnChanged(this); } }
         public int MinWidth { get; set; }
         public int MaxWidth { get; set; }
         public RepositoryItem ColumnEdit { get; set; }

@@ -276,7 +276,8 @@ namespace DevExpress.XtraGrid
                 Button button = new Button();
                 button.Size = new Size(24, 20);
                 button.Margin = new Padding(1, 1, 0, 0);
-                button.FlatStyle = FlatStyle.Flat;
+                button.Padding = Padding.Empty;
+                button.Font = new Font(button.Font.FontFamily, 6.5f);
                 button.TabStop = false;
                 ImageList images = _embeddedNavigator.Images;
                 if (navigatorButton.ImageIndex >= 0 && navigatorButton.ImageIndex < images.Images.Count) button.Image = images.Images[navigatorButton.ImageIndex];

@@ -27,10 +27,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
     public class GridHitInfo
     {
-        public int RowHandle { get; internal set; }
         public GridColumn Column { get; internal set; }
-        public bool InRow { get; internal set; }
-        public bool InRowCell { get; internal set; }
         public bool InColumnPanel { get; internal set; }
     }
 }
@@ -122,10 +119,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class PopupMenuShowingEventArgs : EventArgs
     {
-        public PopupMenuShowingEventArgs(Point point, GridHitInfo hitInfo) { Point = point; HitInfo = hitInfo; }
+        public PopupMenuShowingEventArgs(Point point) { Point = point; }
         public GridViewMenu Menu { get; set; }
         public Point Point { get; private set; }
-        public GridHitInfo HitInfo { get; private set; }
     }
 
     public delegate void PopupMenuShowingEventHandler(object sender, PopupMenuShowingEventArgs e);
@@ -270,10 +266,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected GridHitInfo FillHitInfo(GridHitInfo info, Point point)
         {
             DataGridView.HitTestInfo hit = Grid.HitTest(point.X, point.Y);
-            info.RowHandle = hit.RowIndex >= 0 ? hit.RowIndex : GridControl.InvalidRowHandle;
             info.Column = hit.ColumnIndex >= 0 ? Grid.Columns[hit.ColumnIndex].Tag as GridColumn : null;
-            info.InRowCell = hit.Type == DataGridViewHitTestType.Cell;
-            info.InRow = hit.RowIndex >= 0;
             info.InColumnPanel = hit.Type == DataGridViewHitTestType.ColumnHeader;
             return info;
         }
@@ -325,7 +318,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 PressedColumn = null;
                 if (e.Button != MouseButtons.Right || PopupMenuShowing == null) return;
-                PopupMenuShowing(this, new PopupMenuShowingEventArgs(e.Location, CalcHitInfo(e.Location)));
+                PopupMenuShowing(this, new PopupMenuShowingEventArgs(e.Location));
             };
             grid.RowHeaderMouseDoubleClick += delegate(object sender, DataGridViewCellMouseEventArgs e)
             {
@@ -337,22 +330,24 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             base.OnCellFormatting(e, rowHandle, column);
             if (CustomDrawCell == null || column == null) return;
-            RowCellCustomDrawEventArgs args = new RowCellCustomDrawEventArgs(rowHandle, column, GetRowCellValue(rowHandle, column), Convert.ToString(e.Value));
+            RowCellCustomDrawEventArgs args = new RowCellCustomDrawEventArgs(rowHandle, column, Convert.ToString(e.Value));
             CustomDrawCell(this, args);
             if (!args.Appearance.BackColor.IsEmpty) e.CellStyle.BackColor = args.Appearance.BackColor;
             if (!args.Appearance.ForeColor.IsEmpty) e.CellStyle.ForeColor = args.Appearance.ForeColor;
         }
 
+        internal override RepositoryItem ResolveEditor(int rowHandle, GridColumn column)
+        {
+            if (CustomRowCellEdit == null) return column.ColumnEdit;
+            CustomRowCellEditEventArgs args = new CustomRowCellEditEventArgs(rowHandle, column, column.ColumnEdit);
+            CustomRowCellEdit(this, args);
+            return args.RepositoryItem;
+        }
+
         internal override bool CanEditCell(int rowHandle, GridColumn column)
         {
             if (column == null) return true;
-            RepositoryItem edit = column.ColumnEdit;
-            if (CustomRowCellEdit != null)
-            {
-                CustomRowCellEditEventArgs args = new CustomRowCellEditEventArgs(rowHandle, column, edit);
-                CustomRowCellEdit(this, args);
-                edit = args.RepositoryItem;
-            }
+            RepositoryItem edit = ResolveEditor(rowHandle, column);
             return column.OptionsColumn.AllowEdit && !column.OptionsColumn.ReadOnly && (edit == null || !edit.ReadOnly);
         }
 

@@ -43,16 +43,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public delegate void ValidateRowEventHandler(object sender, ValidateRowEventArgs e);
 
-    public class CellValueChangedEventArgs : EventArgs
-    {
-        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value) { RowHandle = rowHandle; Column = column; Value = value; }
-        public int RowHandle { get; private set; }
-        public GridColumn Column { get; private set; }
-        public object Value { get; private set; }
-    }
-
-    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
-
     public class CustomColumnDisplayTextEventArgs : EventArgs
     {
         public CustomColumnDisplayTextEventArgs(int rowHandle, GridColumn column, object value, string displayText)
@@ -69,14 +59,13 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class RowCellCustomDrawEventArgs : EventArgs
     {
-        public RowCellCustomDrawEventArgs(int rowHandle, GridColumn column, object cellValue, string displayText)
+        public RowCellCustomDrawEventArgs(int rowHandle, GridColumn column, string displayText)
         {
-            RowHandle = rowHandle; Column = column; CellValue = cellValue; DisplayText = displayText;
+            RowHandle = rowHandle; Column = column; DisplayText = displayText;
             Appearance = new AppearanceObject();
         }
         public int RowHandle { get; private set; }
         public GridColumn Column { get; private set; }
-        public object CellValue { get; private set; }
         public string DisplayText { get; set; }
         public AppearanceObject Appearance { get; private set; }
     }
@@ -107,6 +96,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private object _dataSource;
         private int _focusedRowHandle = GridControl.InvalidRowHandle;
         private bool _rebuilding;
+        private bool _initializing;
 
         public ColumnView()
         {
@@ -115,7 +105,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public event FocusedRowChangedEventHandler FocusedRowChanged;
         public event ValidateRowEventHandler ValidateRow;
-        public event CellValueChangedEventHandler CellValueChanged;
         public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
         public event InvalidValueExceptionEventHandler InvalidValueException;
         public event BaseContainerValidateEditorEventHandler ValidatingEditor;
@@ -148,7 +137,7 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 _dataSource = value;
                 if (_grid != null) _grid.DataSource = value;
-                _focusedRowHandle = RowCount > 0 ? 0 : GridControl.InvalidRowHandle;
+                ReportFocusedRow(RowCount > 0 ? 0 : GridControl.InvalidRowHandle);
             }
         }
 
@@ -165,14 +154,12 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             set
             {
-                int previous = FocusedRowHandle;
-                _focusedRowHandle = value;
                 if (_grid != null && value >= 0 && value < _grid.Rows.Count)
                 {
                     int column = _grid.CurrentCell != null ? _grid.CurrentCell.ColumnIndex : FirstVisibleColumn();
                     if (column >= 0) _grid.CurrentCell = _grid.Rows[value].Cells[column];
                 }
-                if (previous != value) OnFocusedRowChanged(previous, value);
+                ReportFocusedRow(value);
             }
         }
 
@@ -191,7 +178,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        public bool IsValidRowHandle(int rowHandle) { return rowHandle >= 0 && rowHandle < RowCount; }
+        internal bool IsValidRowHandle(int rowHandle) { return rowHandle >= 0 && rowHandle < RowCount; }
 
         public object GetRow(int rowHandle)
         {
@@ -203,8 +190,6 @@ namespace DevExpress.XtraGrid.Views.Base
             DataRowView rowView = GetRow(rowHandle) as DataRowView;
             return rowView == null ? null : rowView.Row;
         }
-
-        public object GetFocusedRow() { return GetRow(FocusedRowHandle); }
 
         public int GetRowHandle(int listSourceRowIndex) { return IsValidRowHandle(listSourceRowIndex) ? listSourceRowIndex : GridControl.InvalidRowHandle; }
 
@@ -229,22 +214,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public object GetFocusedRowCellValue(GridColumn column) { return GetRowCellValue(FocusedRowHandle, column); }
         public object GetFocusedRowCellValue(string fieldName) { return GetRowCellValue(FocusedRowHandle, fieldName); }
-
-        public void SetRowCellValue(int rowHandle, GridColumn column, object value)
-        {
-            object row = GetRow(rowHandle);
-            PropertyDescriptor property = FindProperty(column.FieldName);
-            if (row == null || property == null) return;
-            property.SetValue(row, value);
-            RefreshRow(rowHandle);
-            if (CellValueChanged != null) CellValueChanged(this, new CellValueChangedEventArgs(rowHandle, column, value));
-        }
-
-        public void SetRowCellValue(int rowHandle, string fieldName, object value)
-        {
-            GridColumn column = _columns[fieldName];
-            if (column != null) SetRowCellValue(rowHandle, column, value);
-        }
 
         public void RefreshRow(int rowHandle)
         {
@@ -281,19 +250,40 @@ namespace DevExpress.XtraGrid.Views.Base
             if (_grid != null) _grid.Focus();
         }
 
+        public override void BeginInit() { _initializing = true; }
+
+        public override void EndInit()
+        {
+            _initializing = false;
+            ColumnsChanged();
+        }
+
+        /// <summary>Shows a column's new caption, width or tool tip.</summary>
+        internal void ColumnChanged(GridColumn column)
+        {
+            if (_grid == null || _rebuilding || _initializing) return;
+            foreach (DataGridViewColumn gridColumn in _grid.Columns)
+            {
+                if (gridColumn.Tag != column) continue;
+                gridColumn.HeaderText = column.Caption ?? column.FieldName;
+                gridColumn.Width = Math.Max(column.Width, 20);
+                gridColumn.ToolTipText = column.ToolTip;
+            }
+        }
+
         /// <summary>Rebuilds the grid's columns after the view's columns changed.</summary>
         internal virtual void ColumnsChanged()
         {
-            if (_grid == null || _rebuilding) return;
+            if (_grid == null || _rebuilding || _initializing) return;
             _rebuilding = true;
             try
             {
                 _grid.Columns.Clear();
                 foreach (GridColumn column in VisibleColumns())
                 {
-                    DataGridViewColumn gridColumn = column.ColumnEdit is RepositoryItemCheckEdit
-                        ? (DataGridViewColumn)new DataGridViewCheckBoxColumn()
-                        : new DataGridViewTextBoxColumn();
+                    DataGridViewColumn gridColumn = column.ColumnEdit is RepositoryItemCheckEdit ? new DataGridViewCheckBoxColumn()
+                        : column.ColumnEdit is RepositoryItemTextEdit ? new DataGridViewColumn(new EditorCell())
+                        : (DataGridViewColumn)new DataGridViewTextBoxColumn();
                     gridColumn.DataPropertyName = column.FieldName;
                     gridColumn.HeaderText = column.Caption ?? column.FieldName;
                     gridColumn.Width = Math.Max(column.Width, 20);
@@ -325,8 +315,12 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual void OnGridCreated(DataGridView grid) { }
 
-        protected void OnFocusedRowChanged(int previous, int current)
+        /// <summary>Raises FocusedRowChanged when the focused row is another than the one last reported.</summary>
+        private void ReportFocusedRow(int current)
         {
+            int previous = _focusedRowHandle;
+            if (previous == current) return;
+            _focusedRowHandle = current;
             if (FocusedRowChanged != null) FocusedRowChanged(this, new FocusedRowChangedEventArgs(previous, current));
         }
 
@@ -366,22 +360,9 @@ namespace DevExpress.XtraGrid.Views.Base
             ColumnsChanged();
             _grid.DataSource = _dataSource;
 
-            int lastRow = GridControl.InvalidRowHandle;
             _grid.CurrentCellChanged += delegate
             {
-                int current = FocusedRowHandle;
-                if (current != lastRow)
-                {
-                    int previous = lastRow;
-                    lastRow = current;
-                    _focusedRowHandle = current;
-                    OnFocusedRowChanged(previous, current);
-                }
-            };
-            _grid.CellValueChanged += delegate(object sender, DataGridViewCellEventArgs e)
-            {
-                if (CellValueChanged == null || e.RowIndex < 0) return;
-                CellValueChanged(this, new CellValueChangedEventArgs(RowHandleAt(e.RowIndex), ColumnAt(e.ColumnIndex), _grid[e.ColumnIndex, e.RowIndex].Value));
+                if (_grid.CurrentCell != null) ReportFocusedRow(FocusedRowHandle);
             };
             _grid.CellValidating += delegate(object sender, DataGridViewCellValidatingEventArgs e)
             {
@@ -421,6 +402,14 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (!args.Cancel) args.Cancel = !CanEditCell(RowHandleAt(e.RowIndex), ColumnAt(e.ColumnIndex));
                 e.Cancel = args.Cancel;
             };
+            _grid.KeyPress += delegate(object sender, KeyPressEventArgs e)
+            {
+                // The key that started the edit goes on into the in-place editor.
+                DevExpress.XtraEditors.TextEdit edit = _grid.EditingControl as DevExpress.XtraEditors.TextEdit;
+                if (edit == null || char.IsControl(e.KeyChar)) return;
+                edit.TypeChar(e.KeyChar);
+                e.Handled = true;
+            };
             _grid.Click += delegate { if (Click != null) Click(this, EventArgs.Empty); };
             _grid.MouseDown += delegate(object sender, MouseEventArgs e) { if (MouseDown != null) MouseDown(this, e); };
             OnGridCreated(_grid);
@@ -445,5 +434,83 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         internal virtual bool CanEditCell(int rowHandle, GridColumn column) { return column == null || column.IsEditable; }
+
+        /// <summary>The editor of the given cell.</summary>
+        internal virtual RepositoryItem ResolveEditor(int rowHandle, GridColumn column) { return column.ColumnEdit; }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    /// <summary>A grid cell edited in place by the text edit, button edit, date edit, calc edit or combo
+    /// box that matches its column's editor, so the editor's buttons, events and parsing work in the grid.</summary>
+    internal class EditorCell : DataGridViewTextBoxCell
+    {
+        private RepositoryItemTextEdit Item
+        {
+            get
+            {
+                GridColumn column = OwningColumn == null ? null : OwningColumn.Tag as GridColumn;
+                if (column == null) return null;
+                return (column.View == null ? column.ColumnEdit : column.View.ResolveEditor(RowIndex, column)) as RepositoryItemTextEdit;
+            }
+        }
+
+        public override Type EditType
+        {
+            get
+            {
+                RepositoryItemTextEdit item = Item;
+                if (item is RepositoryItemDateEdit) return typeof(DevExpress.XtraEditors.DateEdit);
+                if (item is RepositoryItemCalcEdit) return typeof(DevExpress.XtraEditors.CalcEdit);
+                if (item is RepositoryItemComboBox) return typeof(DevExpress.XtraEditors.ComboBoxEdit);
+                if (item is RepositoryItemButtonEdit) return typeof(DevExpress.XtraEditors.ButtonEdit);
+                return typeof(DevExpress.XtraEditors.TextEdit);
+            }
+        }
+
+        public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
+        {
+            DevExpress.XtraEditors.TextEdit edit = DataGridView.EditingControl as DevExpress.XtraEditors.TextEdit;
+            if (edit == null) return;
+            RepositoryItemTextEdit item = Item;
+            if (item != null) edit.AssignProperties(item);
+            edit.EditValue = GetValue(rowIndex);
+            edit.IsModified = false;
+            edit.SelectAllText();
+        }
+
+        /// <summary>The editor's edit value (parsed by the editor and its ParseEditValue handlers) as
+        /// a value of the cell's type, or the editor's text when it is none.</summary>
+        internal static object ValueOf(DevExpress.XtraEditors.TextEdit edit, DataGridViewCell cell)
+        {
+            object value = edit.EditValue;
+            Type valueType = cell == null || cell.ValueType == null ? typeof(object) : cell.ValueType;
+            Type type = Nullable.GetUnderlyingType(valueType) ?? valueType;
+            if (value == null || value == DBNull.Value)
+            {
+                if (!valueType.IsValueType || type != valueType) return null;
+            }
+            else if (type.IsInstanceOfType(value)) return value;
+            else if (value is IConvertible && !type.IsEnum && typeof(IConvertible).IsAssignableFrom(type))
+            {
+                try { return Convert.ChangeType(value, type); }
+                catch (FormatException) { }
+            }
+            return edit.Text;
+        }
+
+        /// <summary>Takes the editor's value rather than parsing its text again.</summary>
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+        {
+            DevExpress.XtraEditors.TextEdit edit = DataGridView == null ? null : DataGridView.EditingControl as DevExpress.XtraEditors.TextEdit;
+            if (edit != null && !(formattedValue is string)) return formattedValue;
+            if (edit != null)
+            {
+                object value = ValueOf(edit, this);
+                if (!(value is string)) return value;
+            }
+            return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+        }
     }
 }

@@ -130,7 +130,6 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         public event ButtonPressedEventHandler ButtonClick;
-        public event ButtonPressedEventHandler ButtonPressed;
 
         public EditorButtonCollection Buttons { get { return _buttons; } }
         public BorderStyles ButtonsStyle { get; set; }
@@ -147,9 +146,7 @@ namespace DevExpress.XtraEditors.Repository
 
         internal void RaiseButtonClick(object editor, EditorButton button)
         {
-            ButtonPressedEventArgs e = new ButtonPressedEventArgs(button);
-            if (ButtonPressed != null) ButtonPressed(editor, e);
-            if (ButtonClick != null) ButtonClick(editor, e);
+            if (ButtonClick != null) ButtonClick(editor, new ButtonPressedEventArgs(button));
         }
     }
 

@@ -30,7 +30,7 @@ namespace GPHost
 
         public CompanyDatabase(string path, DexDictionary dictionary)
         {
-            _path = Path.GetFullPath(path);
+            _path = System.IO.Path.GetFullPath(path);
             _dictionary = dictionary;
         }
 
@@ -95,18 +95,10 @@ namespace GPHost
             }
         }
 
-        /// <summary>An open connection with the company file attached as dbo.</summary>
+        /// <summary>A new connection (closed; it opens on Open or on its first command) to the company file.</summary>
         public IDbConnection CreateConnection()
         {
-            SqliteConnection connection = new SqliteConnection("Data Source=:memory:;Version=3;Default Timeout=10");
-            connection.Open();
-            using (SqliteCommand attach = connection.CreateCommand())
-            {
-                attach.CommandText = "ATTACH DATABASE @file AS dbo";
-                attach.Parameters.Add(new SqliteParameter("@file", _path));
-                attach.ExecuteNonQuery();
-            }
-            return new HostDbConnection(connection);
+            return new HostDbConnection(_path);
         }
 
         #region Dexterity table access (used by the script runner)
@@ -207,24 +199,38 @@ namespace GPHost
     /// <summary>Connection handed out to the add-in: passes everything to SQLite, rewriting TOP n.</summary>
     public sealed class HostDbConnection : IDbConnection
     {
-        private readonly SqliteConnection _inner;
+        private readonly string _file;
+        private SqliteConnection _inner;
 
-        public HostDbConnection(SqliteConnection inner)
+        public HostDbConnection(string file)
         {
-            _inner = inner;
+            _file = file;
         }
 
-        public string ConnectionString { get { return _inner.ConnectionString; } set { } }
-        public int ConnectionTimeout { get { return _inner.ConnectionTimeout; } }
-        public string Database { get { return _inner.Database; } }
-        public ConnectionState State { get { return _inner.State; } }
-        public IDbTransaction BeginTransaction() { return _inner.BeginTransaction(); }
-        public IDbTransaction BeginTransaction(IsolationLevel il) { return _inner.BeginTransaction(il); }
+        /// <summary>Opens an in-memory main database and attaches the company file as dbo.</summary>
+        public void Open()
+        {
+            if (_inner != null) return;
+            _inner = new SqliteConnection("Data Source=:memory:;Version=3;Default Timeout=10");
+            _inner.Open();
+            using (SqliteCommand attach = _inner.CreateCommand())
+            {
+                attach.CommandText = "ATTACH DATABASE @file AS dbo";
+                attach.Parameters.Add(new SqliteParameter("@file", _file));
+                attach.ExecuteNonQuery();
+            }
+        }
+
+        public string ConnectionString { get { return "Data Source=" + _file; } set { } }
+        public int ConnectionTimeout { get { return 10; } }
+        public string Database { get { return "dbo"; } }
+        public ConnectionState State { get { return _inner == null ? ConnectionState.Closed : ConnectionState.Open; } }
+        public IDbTransaction BeginTransaction() { Open(); return _inner.BeginTransaction(); }
+        public IDbTransaction BeginTransaction(IsolationLevel il) { Open(); return _inner.BeginTransaction(il); }
         public void ChangeDatabase(string databaseName) { }
-        public void Close() { _inner.Close(); }
-        public void Open() { }
-        public IDbCommand CreateCommand() { return new HostDbCommand(_inner.CreateCommand()); }
-        public void Dispose() { _inner.Dispose(); }
+        public void Close() { if (_inner != null) { _inner.Dispose(); _inner = null; } }
+        public IDbCommand CreateCommand() { Open(); return new HostDbCommand(_inner.CreateCommand()); }
+        public void Dispose() { Close(); }
     }
 
     /// <summary>Command of a HostDbConnection. SQL text is kept as given except SELECT TOP n.</summary>

@@ -16,6 +16,7 @@ namespace GPHost
         public string Name;
         public string PhysicalName;
         public DexType Type;
+        public int ArraySize;
 
         public Type SystemType { get { return DexTypes.SystemType(Type); } }
     }
@@ -53,8 +54,11 @@ namespace GPHost
         public bool IsScrolling;
         public List<FieldDef> Fields = new List<FieldDef>();
 
+        /// <summary>A field by name; "NAME[I]" finds the array field NAME.</summary>
         public FieldDef Field(string name)
         {
+            int bracket = name.IndexOf('[');
+            if (bracket > 0) name = name.Substring(0, bracket);
             return Fields.Find(f => string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase));
         }
     }
@@ -137,7 +141,7 @@ namespace GPHost
                         }
                         else
                         {
-                            window.Fields.Add(new FieldDef { Name = t[1], PhysicalName = t[1], Type = (DexType)t[2][0] });
+                            window.Fields.Add(new FieldDef { Name = t[1], PhysicalName = t[1], Type = (DexType)t[2][0], ArraySize = t.Count > 3 ? int.Parse(t[3]) : 0 });
                         }
                         break;
                     case "key":

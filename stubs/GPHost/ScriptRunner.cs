@@ -28,7 +28,7 @@ namespace GPHost
         {
             public TK Kind;
             public string Text;
-            public override string ToString() { return Kind == TK.Name ? "'" + Text + "'" : Text; }
+            public override string ToString() { return Kind == TK.Name ? "'" + Text + "'" : Kind == TK.Str ? "\"" + Text + "\"" : Text; }
         }
 
         /// <summary>Table buffer of one script: field values, record read, position and range.</summary>
@@ -612,20 +612,10 @@ namespace GPHost
                 Expect("form");
                 form = NameToken();
             }
-            List<string> args = new List<string>();
-            while (Accept(","))
-            {
-                if (Accept("table") || Accept("file") || Accept("window") || Accept("form"))
-                {
-                    args.Add(NameToken());
-                    continue;
-                }
-                object v = Expression(run);
-                args.Add(Convert.ToString(v, CultureInfo.InvariantCulture));
-            }
-            Accept(";");
+            // The arguments are only logged: out parameters keep their (empty) values.
+            string args = SkipStatement().TrimStart(',', ' ');
             if (!run) return;
-            _runtime.Log("call (not rebuilt, neutral result): " + proc + (form != null ? " of form " + form : "") + " (" + string.Join(", ", args.ToArray()) + ")");
+            _runtime.Log("call (not rebuilt, neutral result): " + proc + (form != null ? " of form " + form : "") + " (" + args + ")");
             if (form != null)
             {
                 _runtime.RaiseProcedure(_productId, form, proc);

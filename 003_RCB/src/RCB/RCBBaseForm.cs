@@ -1,4 +1,5 @@
 using System;
+using DevExpress.XtraEditors;
 using Jalvanix.DexToNET;
 using Jalvanix.DexToNET.Forms;
 using LannoTro.GPFramework;
@@ -14,6 +15,7 @@ namespace RCB
     public partial class RCBBaseForm : DexMDIChildForm
     {
         private AddIn _thisApplication = new AddIn();
+        private StyleController _defaultStyleController = new StyleController();
 
         /// <summary>
         /// The host the add-in was started in.
@@ -21,6 +23,14 @@ namespace RCB
         public DexApplication HostApplication
         {
             get { return global::RCB.ThisApplication.HostApplication; }
+        }
+
+        /// <summary>
+        /// The style the forms' disabled edits take.
+        /// </summary>
+        protected StyleController DefaultStyleController
+        {
+            get { return _defaultStyleController; }
         }
 
         /// <summary>

@@ -56,7 +56,7 @@ namespace RCB
             this.deferralDocumentNumberRepositoryTextEdit = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
             this.markdownRecognitionAccountGridColumn = new DevExpress.XtraGrid.Columns.GridColumn();
             this.billingMarkdownRecognitionAccountRepositoryButtonEdit = new DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit();
-            this.deferralMarkdownAccountGridColumn = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.c = new DevExpress.XtraGrid.Columns.GridColumn();
             this.deferralMarkdownAccountRepositoryButtonEdit = new DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit();
             this.contractLineDistributionAccGridView = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.SalesAccountGridColumn = new DevExpress.XtraGrid.Columns.GridColumn();

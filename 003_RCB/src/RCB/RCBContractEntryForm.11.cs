@@ -8,18 +8,9 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using LannoTro.GPFramework;
-using LannoTro.GPFramework.Common;
-using LannoTro.GPFramework.UserControls;
-using LannoTro.GPFramework.Utils;
-using LannoTro.GPFramework.Windows;
-using RCB.Common;
-using RCB.DataAccess.Constants;
-using RCB.DataAccess.Models;
-using RCB.DataAccess.Models.Reporting;
 using System;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using LannoTro.GPFramework.Enums;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraEditors.Repository;
 

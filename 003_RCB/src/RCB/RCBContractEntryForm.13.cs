@@ -8,8 +8,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils;
 
 using LannoTro.GPFramework;
-using LannoTro.ActivityTracking.BusinessActivity;
-using LannoTro.ActivityTracking.Constants;
 
 namespace RCB
 {

@@ -11,9 +11,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using LannoTro.GPFramework;
-using LannoTro.GPFramework.ContractRegistration;
-using LannoTro.GPFramework.RelatedUserDefinedTables;
-using RCB.Controls;
 using Jalvanix.DexToNET;
 
 namespace RCB

@@ -12,7 +12,6 @@ using Jalvanix.DexToNET;
 using Jalvanix.DexToNET.Handlers;
 using RCB.DataAccess;
 using System.ComponentModel;
-using Jalvanix.DexToNET.Builders;
 using System.Runtime.InteropServices;
 using LannoTro.ActivityTracking;
 

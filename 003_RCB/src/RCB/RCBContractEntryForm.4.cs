@@ -694,7 +694,7 @@ namespace RCB
                 // enabling based on deferral setup done earlier.
                 try
                 {
-                    DexProduct api = HostApplication.Products[RCBConstants.DexREDProductId].Application;
+                    DexApplication api = HostApplication.Products[RCBConstants.DexREDProductId].Application;
                 }
                 catch
                 {

@@ -16,10 +16,8 @@ namespace RCB {
 	using DevExpress.XtraEditors.Repository;
 	using DevExpress.XtraEditors.Controls;
 	using DevExpress.LookAndFeel;
-	using LannoTro.GPFramework.Data;
 	using Navigator = DevExpress.XtraEditors.NavigatorButtons;
 	using LannoTro.GPFramework;
-	using LannoTro.GPFramework.DataEntry;
 	using RCB.DataAccess;
 	using LannoTro.ActivityTracking;
 

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using LannoTro;
 using System.Windows.Forms;
 using RCB.DataAccess;
-using RCB.DataAccess.Query;
 using Jalvanix.DexToNET;
 using LannoTro.ActivityTracking;
-using RCB.DataAccess.Query.Base_Query;
-using RCB.DataAccess.Validation;
-using RCB.DataAccess.Helpers;
 using DevExpress.XtraGrid.Views.Base;
 
 namespace RCB

@@ -15,7 +15,6 @@ using DevExpress.XtraGrid.Views;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using RCBDAO.DatabaseDataModel;
 
 namespace RCB
 {

@@ -8,7 +8,6 @@ using DevExpress.XtraBars;
 using RCB.DataAccess;
 using Jalvanix.DexToNET;
 using Jalvanix.DexToNET.Handlers;
-using Jalvanix.DexToNET.Resources;
 using Jalvanix.DexToNET.Interface;
 using LannoTro.GPFramework;
 using LannoTro.ActivityTracking;

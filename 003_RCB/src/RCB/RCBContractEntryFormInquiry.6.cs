@@ -49,7 +49,7 @@ namespace RCB
                     return;
                 }
                 DexProduct product = HostApplication.Products[RCBConstants.DexRCBProductId];
-                DexDataForm productForm = product.Forms["ME_Recurring_Contract_Inquiry_DotNet"];
+                DexForm productForm = product.Forms["ME_Recurring_Contract_Inquiry_DotNet"];
                 contractLineGridView.OptionsView.ShowBands = false;
                 contractLineGridView.OptionsSelection.EnableAppearanceFocusedRow = false;
                 contractLineGridView.OptionsView.EnableAppearanceEvenRow = true;

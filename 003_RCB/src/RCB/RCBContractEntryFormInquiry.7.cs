@@ -140,7 +140,7 @@ namespace RCB
         {
             if( _contract != null )
             {
-                _contract.CancelEdit();
+                ((IEditableObject)_contract).CancelEdit();
             }
 
             // The application-wide active form reference is cleared only when it still points at
@@ -278,7 +278,7 @@ namespace RCB
                 // Billing day only means something for month-based frequencies. It is read-only
                 // for an empty frequency or one that is not month-based.
                 if( line == null || line.LineBillingFrequency == RCBDAO.BillingFrequency.Empty
-                    || !line.LineBillingFrequency.MonthBasedBillingFrequency() )
+                    || !RCBDAO.BillingFrequency.MonthBasedBillingFrequency(line.LineBillingFrequency) )
                     contractLineGridView.FocusedColumn.ColumnEdit.ReadOnly = true;
                 else
                     contractLineGridView.FocusedColumn.ColumnEdit.ReadOnly = false;
@@ -517,7 +517,7 @@ namespace RCB
             {
                 // CancelEdit drops the current contract's pending edits before the new blank
                 // contract replaces it.
-                _contract.CancelEdit();
+                ((IEditableObject)_contract).CancelEdit();
             }
 
             BindToContract( ThisApplication.RCBDataSession.Contracts.New( false ) );

@@ -17,20 +17,12 @@ using DevExpress.XtraTab;
 using DevExpress.XtraPrinting;
 
 using LannoTro.ActivityTracking;
-using LannoTro.DataAccess;
 using LannoTro.GPFramework;
-using LannoTro.Time;
-using LannoTro.User;
-using LannoTro.Utilities;
-using LannoTro.Utilities.TableAccess;
 
 using RCB.DataAccess;
 
 using Jalvanix.DexToNET;
 using Jalvanix.DexToNET.Handlers;
-using Jalvanix.DexToNET.Runtime;
-using Jalvanix.DexToNET.Widgets;
-using Jalvanix.DexToNET.GUI;
 using DevExpress.XtraGrid.Views.Printing;
 
 namespace RCB

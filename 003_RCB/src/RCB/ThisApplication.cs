@@ -1,10 +1,8 @@
 using System;
 using System.Windows;
 using LannoTro.ActivityTracking;
-using LannoTro.DataBinding;
 using LannoTro.GPFramework;
 using LannoTro.GPFramework.Dex;
-using LannoTro.Validation;
 using RCB;
 using RCB.DataAccess;
 using RCB.DataAccess.Dex;

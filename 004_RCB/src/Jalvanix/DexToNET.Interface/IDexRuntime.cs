@@ -12,6 +12,7 @@
  *   Locals (always first, one line each):
  *     local boolean NAME;   local integer NAME;   local long NAME;   local currency NAME;
  *     local string NAME;    local text NAME;      local date NAME;
+ *     local 'DATA TYPE' NAME;   (a dictionary data type, e.g. local 'ME_Contract_Number' l_c;)
  *
  *   Names:
  *     table    'TABLE'                       (the table's technical name in single quotes)

@@ -74,6 +74,11 @@ namespace Jalvanix.DexToNET
 			get { return _application.Runtime.GetProductName(_id); }
 		}
 
+		public string GetMessage(int messageId)
+		{
+			return _application.Runtime.GetMessage(_id, messageId);
+		}
+
 		public DexFormCollection Forms
 		{
 			get { return _forms; }

@@ -15,7 +15,7 @@ namespace Jalvanix.DexToNET
 		DexFieldValue[] _childFieldValues;
 
 		/// <summary>
-		/// Child values are built recursively with indices 0 to ChildCount-1.
+		/// Child values are built recursively; the field's children are numbered from 1.
 		/// </summary>
 		public DexFieldValue(IDexField field)
 		{
@@ -25,7 +25,7 @@ namespace Jalvanix.DexToNET
 				_childFieldValues = new DexFieldValue[field.ChildCount];
 				for (int i = 0; i < field.ChildCount; i++)
 				{
-					_childFieldValues[i] = new DexFieldValue(field[i]);
+					_childFieldValues[i] = new DexFieldValue(field[i + 1]);
 				}
 			}
 		}

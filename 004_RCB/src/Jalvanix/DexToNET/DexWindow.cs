@@ -287,6 +287,18 @@ namespace Jalvanix.DexToNET
 			_window.Runtime.RunFieldChange(_window.ProductId, _window.Form.Name, _window.Name, _name);
 		}
 
+		/// <summary>
+		/// Sets the field to the empty value of its type, by a script: clear FIELD;
+		/// </summary>
+		public void Clear()
+		{
+			using (DexScript script = _window.Form.Product.Application.CreateScript())
+			{
+				script.Append("clear " + QualifiedName + ";\r\n");
+				script.Execute(_window.Form.Product);
+			}
+		}
+
 		public void Focus()
 		{
 			_window.Runtime.FocusField(_window.ProductId, _window.Form.Name, _window.Name, _name);

@@ -1,27 +1,25 @@
 using System;
 using System.Runtime.Serialization;
-using Encore.Core.Exceptions;
-using MIMEMEX.DataAccess.Resources;
 
-namespace MIMEMEX.DataAccess
+namespace RCB.DataAccess
 {
     /// <summary>
     /// An invalid Id has been provided to a Constructor or DataAccess function.
     /// </summary>
-    public class MIMEMEXIdDoesNotExistException : MIMEMEXDataException
+    public class RCBIdDoesNotExistException : RCBDataException
     {
         #region Constructors
         /// <summary>
         /// Initializes a new instance of the MIMEMEXIdDoesNotExistException class.
         /// </summary>
-        public MIMEMEXIdDoesNotExistException() { }
+        public RCBIdDoesNotExistException() { }
 
         /// <summary>
         /// Initializes a new instance of the MIMEMEXIdDoesNotExistException class.
         /// </summary>
         /// <param name="fieldName">The name of the field that the invalid Id was provided as.</param>
         /// <param name="message">The message to include in the exception message or <c>null</c>.</param>
-        public MIMEMEXIdDoesNotExistException(string fieldName, string message)
+        public RCBIdDoesNotExistException(string fieldName, string message)
             : base(fieldName, message)
         { }
 
@@ -30,7 +28,7 @@ namespace MIMEMEX.DataAccess
         /// </summary>
         /// <param name="info">Structure containing serialization information.</param>
         /// <param name="context">Structure containing serialization context.</param>
-        public MIMEMEXIdDoesNotExistException(SerializationInfo info, StreamingContext context)
+        public RCBIdDoesNotExistException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         { }
 
@@ -40,7 +38,7 @@ namespace MIMEMEX.DataAccess
         /// <param name="fieldName">The name of the field that the invalid Id was provided as.</param>
         /// <param name="message">The message to include in the exception message or <c>null</c>.</param>
         /// <param name="innerException">The inner exception or <c>null</c>.</param>
-        public MIMEMEXIdDoesNotExistException(string fieldName, string message, Exception innerException)
+        public RCBIdDoesNotExistException(string fieldName, string message, Exception innerException)
             : base(fieldName, message, innerException)
         { }
         #endregion

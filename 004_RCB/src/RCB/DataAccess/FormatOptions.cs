@@ -14,6 +14,11 @@ namespace RCB.DataAccess
         Empty = 0,
         LeftJustify = 1,
         NumericOnly = 4,
-        Uppercase = 2
+        Uppercase = 2,
+        // The names the forms use: the first two are the values above under another name.
+        UpperCase = Uppercase,
+        AnyCase = Empty,
+        IncludeDashes = 8,
+        AlignRight = 16
     }
 }

@@ -3658,6 +3658,14 @@ namespace RCB.DataAccess
             UnLock();
         }
 
+        /// <summary>
+        /// Drops the edit, as the forms call it directly.
+        /// </summary>
+        public void CancelEdit()
+        {
+            ((IEditableObject)this).CancelEdit();
+        }
+
         void IEditableObject.EndEdit()
         {
             UnLock();

@@ -5,7 +5,6 @@ using System.Reflection;
 
 using LannoTro.GPFramework;
 
-using RCB.DataAccess.Schema;
 
 namespace RCB.DataAccess
 {

@@ -193,6 +193,14 @@ namespace RCB.DataAccess
             return null;
         }
 
+        /// <summary>
+        /// The field's errors, as the forms read them beside the field.
+        /// </summary>
+        public string this[string fieldName]
+        {
+            get { return ((IDataErrorInfo)this)[fieldName]; }
+        }
+
         #region IDataErrorInfo Members
         string IDataErrorInfo.Error
         {

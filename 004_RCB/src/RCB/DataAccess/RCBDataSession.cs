@@ -1,8 +1,6 @@
-using Dexterity.Bridge;
 
 using LannoTro.GPFramework;
 
-using RCB.DataAccess.Schema;
 
 namespace RCB.DataAccess
 {

@@ -1428,11 +1428,11 @@ namespace RCB.DataAccess
 
     Boolean ValidateUserDefinedDateLabel01()
     {
-      ClearDataErrors("UserDefinedTextLabel03");
+      ClearDataErrors("UserDefinedDateLabel01");
       String userDefinedTextLabel03 = (String)_dataRow["User_Defined_Prompt03"];
       if (userDefinedTextLabel03.Length > 30)
       {
-        AddDataError(new RCBDataException("UserDefinedTextLabel03", Warnings.LengthCannotBeGreaterThan30Chars));
+        AddDataError(new RCBDataException("UserDefinedDateLabel01", Warnings.LengthCannotBeGreaterThan30Chars));
         return false;
       }
       return true;
@@ -1440,11 +1440,11 @@ namespace RCB.DataAccess
 
     Boolean ValidateUserDefinedDateLabel02()
     {
-      ClearDataErrors("UserDefinedTextLabel04");
+      ClearDataErrors("UserDefinedDateLabel02");
       String userDefinedTextLabel04 = (String)_dataRow["User_Defined_Prompt04"];
       if (userDefinedTextLabel04.Length > 30)
       {
-        AddDataError(new RCBDataException("UserDefinedTextLabel04", Warnings.LengthCannotBeGreaterThan30Chars));
+        AddDataError(new RCBDataException("UserDefinedDateLabel02", Warnings.LengthCannotBeGreaterThan30Chars));
         return false;
       }
       return true;
@@ -1452,11 +1452,11 @@ namespace RCB.DataAccess
    
     Boolean ValidateUserDefinedNumericLabel01()
     {
-      ClearDataErrors("UserDefinedTextLabel05");
+      ClearDataErrors("UserDefinedNumericLabel01");
       String userDefinedTextLabel05 = (String)_dataRow["User_Defined_Prompt05"];
       if (userDefinedTextLabel05.Length > 30)
       {
-        AddDataError(new RCBDataException("UserDefinedTextLabel05", Warnings.LengthCannotBeGreaterThan30Chars));
+        AddDataError(new RCBDataException("UserDefinedNumericLabel01", Warnings.LengthCannotBeGreaterThan30Chars));
         return false;
       }
       return true;
@@ -1464,11 +1464,11 @@ namespace RCB.DataAccess
 
     Boolean ValidateUserDefinedNumericLabel02()
     {
-      ClearDataErrors("UserDefinedTextLabel06");
+      ClearDataErrors("UserDefinedNumericLabel02");
       String userDefinedTextLabel06 = (String)_dataRow["User_Defined_Prompt06"];
       if (userDefinedTextLabel06.Length > 30)
       {
-        AddDataError(new RCBDataException("UserDefinedTextLabel06", Warnings.LengthCannotBeGreaterThan30Chars));
+        AddDataError(new RCBDataException("UserDefinedNumericLabel02", Warnings.LengthCannotBeGreaterThan30Chars));
         return false;
       }
       return true;
@@ -1476,11 +1476,11 @@ namespace RCB.DataAccess
 
     Boolean ValidateUserDefinedCBLabel01()
     {
-      ClearDataErrors("UserDefinedTextLabel07");
+      ClearDataErrors("UserDefinedCBLabel01");
       String userDefinedTextLabel07 = (String)_dataRow["User_Defined_Prompt07"];
       if (userDefinedTextLabel07.Length > 30)
       {
-        AddDataError(new RCBDataException("UserDefinedTextLabel07", Warnings.LengthCannotBeGreaterThan30Chars));
+        AddDataError(new RCBDataException("UserDefinedCBLabel01", Warnings.LengthCannotBeGreaterThan30Chars));
         return false;
       }
       return true;
@@ -1488,11 +1488,11 @@ namespace RCB.DataAccess
 
     Boolean ValidateUserDefinedCBLabel02()
     {
-      ClearDataErrors("UserDefinedTextLabel08");
+      ClearDataErrors("UserDefinedCBLabel02");
       String userDefinedTextLabel08 = (String)_dataRow["User_Defined_Prompt08"];
       if (userDefinedTextLabel08.Length > 30)
       {
-        AddDataError(new RCBDataException("UserDefinedTextLabel08", Warnings.LengthCannotBeGreaterThan30Chars));
+        AddDataError(new RCBDataException("UserDefinedCBLabel02", Warnings.LengthCannotBeGreaterThan30Chars));
         return false;
       }
       return true;

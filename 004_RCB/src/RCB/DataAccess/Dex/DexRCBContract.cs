@@ -1,5 +1,4 @@
 using Jalvanix.DexToNET;
-using RCB.DataAccess.Dex.Common;
 using System.Data;
 
 namespace RCB.DataAccess.Dex

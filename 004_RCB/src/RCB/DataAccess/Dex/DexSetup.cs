@@ -92,8 +92,14 @@ namespace RCB.DataAccess.Dex {
 			dr["User_Defined_Prompt07"] = "";
 			dr["User_Defined_Prompt08"] = "";
 			dr["CrtDefInOpenPer"] = false;
-			dr["EBS_ItemDescription"] = (short)ItemDescription.ItemDescID;
+			dr["VALNOTEC_ItemDescription"] = (short)ItemDescription.ItemDescID;
 			dr["ME_Rollback_AllowMulti"] = false;
+			dr["DocumentCreationGrouping"] = (short)0;
+			dr["Default_Item_Class_on_Co"] = false;
+			dr["ME_Enable_ItemClassGroup"] = false;
+			dr["ME_Rollback_OptionsRG"] = (short)0;
+			dr["ME_Enable_End_Contract"] = false;
+			dr["ME_End_Contract_Options"] = (short)0;
 			dt.Rows.Add(dr);
 
 			// Row index 0 assumes the table held no rows, so the new row is the first one. If a
