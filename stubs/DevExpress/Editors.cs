@@ -134,7 +134,7 @@ namespace DevExpress.XtraEditors
         private DataGridView _editingGrid;
 
         DataGridView IDataGridViewEditingControl.EditingControlDataGridView { get { return _editingGrid; } set { _editingGrid = value; } }
-        object IDataGridViewEditingControl.EditingControlFormattedValue { get { return Text; } set { Text = Convert.ToString(value); } }
+        object IDataGridViewEditingControl.EditingControlFormattedValue { get { return Text; } set { Text = Convert.ToString(value); Box.SelectAll(); } }
         int IDataGridViewEditingControl.EditingControlRowIndex { get; set; }
         bool IDataGridViewEditingControl.EditingControlValueChanged { get; set; }
         Cursor IDataGridViewEditingControl.EditingPanelCursor { get { return Cursors.Default; } }

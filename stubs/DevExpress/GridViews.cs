@@ -402,6 +402,22 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (!args.Cancel) args.Cancel = !CanEditCell(RowHandleAt(e.RowIndex), ColumnAt(e.ColumnIndex));
                 e.Cancel = args.Cancel;
             };
+            _grid.KeyDown += delegate(object sender, KeyEventArgs e)
+            {
+                // A button's shortcut pressed on a cell opens the cell's editor and presses the button.
+                GridColumn column = _grid.CurrentCell == null ? null : ColumnAt(_grid.CurrentCell.ColumnIndex);
+                RepositoryItemButtonEdit item = column == null ? null : ResolveEditor(FocusedRowHandle, column) as RepositoryItemButtonEdit;
+                if (item == null) return;
+                foreach (EditorButton button in item.Buttons)
+                {
+                    if (button.Shortcut == null || button.Shortcut.Key == Keys.None || button.Shortcut.Key != e.KeyData) continue;
+                    e.Handled = true;
+                    if (!_grid.IsCurrentCellInEditMode) _grid.BeginEdit(true);
+                    DevExpress.XtraEditors.ButtonEdit edit = _grid.EditingControl as DevExpress.XtraEditors.ButtonEdit;
+                    if (edit != null) edit.PerformClick(button);
+                    return;
+                }
+            };
             _grid.KeyPress += delegate(object sender, KeyPressEventArgs e)
             {
                 // The key that started the edit goes on into the in-place editor.

@@ -224,7 +224,8 @@ namespace RCB
         private void processHoldIdSelected(DexWindowField selection)
         {
             _options.ProcessHoldId = (string)selection.Value;
-            optionsBindingSource.ResetCurrentItem();
+            // The bindings read the record again, so the edit shows the hold and its error.
+            optionsBindingSource.ResetBindings(false);
         }
     }
 }
