@@ -141,6 +141,7 @@ namespace DevExpress.XtraBars
 
         internal ToolStripItem Track(ToolStripItem item, LinkPersistInfo info)
         {
+            _shown.RemoveAll(shown => shown.Owner == null);
             item.Tag = info;
             _shown.Add(item);
             Show(item);

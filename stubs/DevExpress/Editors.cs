@@ -16,8 +16,8 @@ namespace DevExpress.XtraEditors
     {
         private readonly AppearanceObject _appearanceDisabled = new AppearanceObject();
 
-        public StyleController() { }
-        public StyleController(IContainer container) { container.Add(this); }
+        public StyleController() { _appearanceDisabled.BackColor = SystemColors.Control; }
+        public StyleController(IContainer container) : this() { container.Add(this); }
 
         public AppearanceObject AppearanceDisabled { get { return _appearanceDisabled; } }
 
@@ -209,7 +209,9 @@ namespace DevExpress.XtraEditors
             Box.CharacterCasing = p.CharacterCasing;
             Box.ReadOnly = p.ReadOnly || IsTextReadOnly;
             Box.BorderStyle = p.BorderStyle == BorderStyles.NoBorder ? BorderStyle.None : BorderStyle.Fixed3D;
-            if (!p.Appearance.BackColor.IsEmpty) Box.BackColor = p.Appearance.BackColor;
+            Color back = p.Appearance.BackColor;
+            if (back.A < 255 && !back.IsEmpty) back = Parent != null ? Parent.BackColor : SystemColors.Control;
+            if (!back.IsEmpty) Box.BackColor = back;
             if (p.Appearance.TextOptions.HAlignment == HorzAlignment.Far) Box.TextAlign = HorizontalAlignment.Right;
             else if (p.Appearance.TextOptions.HAlignment == HorzAlignment.Center) Box.TextAlign = HorizontalAlignment.Center;
             else Box.TextAlign = HorizontalAlignment.Left;

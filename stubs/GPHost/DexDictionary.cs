@@ -52,6 +52,7 @@ namespace GPHost
         public FormDef Form;
         public string Name;
         public bool IsScrolling;
+        public bool Hidden;
         public List<FieldDef> Fields = new List<FieldDef>();
 
         /// <summary>A field by name; "NAME[I]" finds the array field NAME.</summary>
@@ -126,7 +127,7 @@ namespace GPHost
                         break;
                     case "window":
                     case "scroll":
-                        window = new WindowDef { Form = form, Name = t[1], IsScrolling = t[0] == "scroll" };
+                        window = new WindowDef { Form = form, Name = t[1], IsScrolling = t[0] == "scroll", Hidden = t.Count > 2 && t[2] == "hidden" };
                         form.Windows.Add(window);
                         break;
                     case "table":

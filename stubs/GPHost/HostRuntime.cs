@@ -272,6 +272,9 @@ namespace GPHost
             return state;
         }
 
+        /// <summary>All forms used so far.</summary>
+        internal IEnumerable<FormState> FormStates { get { return _forms.Values; } }
+
         /// <summary>The form of a window named in a script ("of window W [of form F]").</summary>
         internal FormState FormOfWindow(short productId, string form, string window)
         {

@@ -28,6 +28,7 @@ namespace GPHost
         private readonly ToolStripStatusLabel _status = new ToolStripStatusLabel { Spring = true, TextAlign = ContentAlignment.MiddleLeft };
         private readonly ListBox _log = new ListBox { Dock = DockStyle.Bottom, Height = 110, IntegralHeight = false };
         private readonly ToolStripMenuItem _additional = new ToolStripMenuItem("Additional") { Visible = false };
+        private readonly ToolStripMenuItem _openWindows = new ToolStripMenuItem("Windows");
         private object _addIn;
 
         public MainWindow(HostRuntime runtime, string addInPath, string openAtStart, string controlNumber)
@@ -57,6 +58,8 @@ namespace GPHost
             }
             menu.Items.Add(file);
             menu.Items.Add(windows);
+            menu.Items.Add(_openWindows);
+            BuildWindowsMenu();
             menu.Items.Add(_additional);
             MainMenuStrip = menu;
 
@@ -101,6 +104,13 @@ namespace GPHost
                 {
                     throw new System.IO.FileNotFoundException("file not found");
                 }
+                // Assemblies the add-in names by name only (e.g. resource readers) are found beside it.
+                string addInFolder = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(_addInPath));
+                AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
+                {
+                    string file = System.IO.Path.Combine(addInFolder, new AssemblyName(e.Name).Name + ".dll");
+                    return System.IO.File.Exists(file) ? Assembly.LoadFrom(file) : null;
+                };
                 Assembly assembly = Assembly.LoadFrom(_addInPath);
                 Type type = assembly.GetType("RCB.ThisApplication", true);
                 _addIn = Activator.CreateInstance(type);
@@ -149,6 +159,7 @@ namespace GPHost
         {
             if (e.Kind != Jalvanix.DexToNET.Interface.DexRuntimeEventKind.WindowLoaded && e.Kind != Jalvanix.DexToNET.Interface.DexRuntimeEventKind.WindowClosed) return;
             FormState form = _runtime.Form(e.ProductId, e.Form);
+            if (IsHandleCreated) BeginInvoke((Action)BuildWindowsMenu);
             DexWindowView view = null;
             foreach (Form child in MdiChildren)
             {
@@ -161,13 +172,40 @@ namespace GPHost
             }
             if (Array.Exists(HookedWindows, h => string.Equals(h[1], e.Form, StringComparison.OrdinalIgnoreCase)) || form.Definition == null) return;
             WindowDef window = form.Definition.Window(e.Window, false);
-            if (window == null) return;
+            if (window != null && !window.Hidden) ShowWindow(form, window);
+        }
+
+        private void ShowWindow(FormState form, WindowDef window)
+        {
+            DexWindowView view = null;
+            foreach (Form child in MdiChildren)
+            {
+                if (child is DexWindowView && ((DexWindowView)child).Shows(form, window.Name)) view = (DexWindowView)child;
+            }
             if (view == null)
             {
                 view = new DexWindowView(_runtime, form, window) { MdiParent = this };
                 view.Show();
             }
             view.Activate();
+        }
+
+        /// <summary>The Windows menu lists the open host windows (hidden ones included) to show them.</summary>
+        private void BuildWindowsMenu()
+        {
+            _openWindows.DropDownItems.Clear();
+            foreach (FormState form in _runtime.FormStates)
+            {
+                if (form.Definition == null) continue;
+                foreach (string name in form.OpenWindows)
+                {
+                    WindowDef window = form.Definition.Window(name, false);
+                    if (window == null || Array.Exists(HookedWindows, h => string.Equals(h[1], form.Name, StringComparison.OrdinalIgnoreCase))) continue;
+                    FormState f = form;
+                    _openWindows.DropDownItems.Add(window.Name + "  (" + form.Name + ")", null, (s, e) => ShowWindow(f, window));
+                }
+            }
+            if (_openWindows.DropDownItems.Count == 0) _openWindows.DropDownItems.Add(new ToolStripMenuItem("(no open windows)") { Enabled = false });
         }
 
         private void BuildAdditionalMenu()

@@ -98,7 +98,7 @@ namespace RCB
                 // otherwise it is captioned as deferral, and a different one of columns 2 and 3 is
                 // shown. These columns are addressed by index, so reordering the view's column
                 // collection changes which columns these lines affect.
-                if (defSetup == null || defSetup.SalesPostingType == PPCalculationMethod.Empty)
+                if (defSetup == null || defSetup.SalesPostingType == PPCalculationMethod.Empty.Value)
                 {
                     contractLineAdditionalDetailGridView.Columns[2].Visible = true;
                     contractLineAdditionalDetailGridView.Columns[3].Visible = false;

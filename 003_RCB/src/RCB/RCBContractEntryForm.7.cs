@@ -754,9 +754,9 @@ namespace RCB
                     try
                     {
                         // If a contract with this number already exists it is loaded in place of
-                        // the new one; if loading fails the new contract stays as entered.
+                        // the new one; a free number (Load gives null) or a failed load keeps the new contract.
                         RCBContract Contract = ThisApplication.RCBDataSession.Contracts.Load(contractNumberTextBox.Text);
-                        BindToContract(Contract);
+                        if (Contract != null) BindToContract(Contract);
                         IsContractModified = false;
                         return;
                     }

@@ -175,7 +175,6 @@ namespace RCB
             // saveButton
             // 
             this.saveButton.Caption = Messages.BarSaveButton;
-            this.saveButton.Hint = Messages.BarSaveButtonTooltip;
             this.saveButton.Id = 0;
             this.saveButton.Name = "saveButton";
             this.saveButton.ItemClick += new ItemClickEventHandler(this.saveButton_ItemClick);

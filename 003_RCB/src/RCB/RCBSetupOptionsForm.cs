@@ -224,8 +224,9 @@ namespace RCB
         private void processHoldIdSelected(DexWindowField selection)
         {
             _options.ProcessHoldId = (string)selection.Value;
-            // The bindings read the record again, so the edit shows the hold and its error.
-            optionsBindingSource.ResetBindings(false);
+            // The edit reads the hold back from the record; the other edits keep what was typed.
+            processHoldIdTextBox.DataBindings["EditValue"].ReadValue();
+            DataBinding_BindingComplete(null, new BindingCompleteEventArgs(null, BindingCompleteState.Success, BindingCompleteContext.ControlUpdate));
         }
     }
 }

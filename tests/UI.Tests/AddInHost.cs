@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using RCB;
+
+// The add-in keeps the host and its sessions in static fields, so its tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace UI.Tests.Inquiry
+{
+    /// <summary>
+    /// The add-in started as the host starts it (Startup, AfterStartup) over a fresh seeded company
+    /// of the host stand-in's runtime. Open raises a hooked host window's Loaded event, as GP does.
+    /// </summary>
+    internal sealed class AddInHost : IDisposable
+    {
+        private const BindingFlags Members = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+        private readonly string _db = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
+        private readonly ThisApplication _addIn = new ThisApplication();
+
+        public AddInHost()
+        {
+            Runtime = new GPHost.HostRuntime(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dictionary.txt"), _db);
+            Runtime.Log = s => Log.Add(s);
+            _addIn.Startup(Runtime);
+            _addIn.AfterStartup();
+        }
+
+        public GPHost.HostRuntime Runtime { get; private set; }
+
+        /// <summary>What the runtime logged (calls it does not rebuild, skipped statements).</summary>
+        public readonly List<string> Log = new List<string>();
+
+        public void Open(string form, string window, string controlNumber)
+        {
+            if (controlNumber != null)
+            {
+                Runtime.SetFieldValue(504, form, window, "(L) Temp Control Number", controlNumber);
+            }
+            Runtime.CloseWindow(504, form, window);
+            Runtime.OpenWindow(504, form, window);
+            Application.DoEvents();
+        }
+
+        public T Form<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().LastOrDefault();
+        }
+
+        public static object Get(object target, string member)
+        {
+            Type type = target as Type ?? target.GetType();
+            object instance = target is Type ? null : target;
+            for (; type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(member, Members | BindingFlags.DeclaredOnly);
+                if (field != null) return field.GetValue(instance);
+                PropertyInfo property = type.GetProperty(member, Members | BindingFlags.DeclaredOnly);
+                if (property != null) return property.GetValue(instance, null);
+            }
+            throw new MissingMemberException(member);
+        }
+
+        /// <summary>Calls a form's own (private) method or event handler.</summary>
+        public static object Call(object target, string method, params object[] args)
+        {
+            MethodInfo info = target.GetType().GetMethods(Members).First(m => m.Name == method && m.GetParameters().Length == args.Length);
+            try
+            {
+                return info.Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        public object Scalar(string sql)
+        {
+            using (var connection = ThisApplication.HostApplication.CreateDbConnection(Jalvanix.DexToNET.DefaultDb.GreatPlains))
+            {
+                connection.Open();
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = sql;
+                    return command.ExecuteScalar();
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (Form form in Application.OpenForms.OfType<RCBBaseForm>().ToArray())
+            {
+                form.Dispose();
+            }
+            _addIn.Shutdown();
+            File.Delete(_db);
+        }
+    }
+
+    /// <summary>
+    /// Closes the modal message boxes and ask dialogs the forms show while it lives, pressing the
+    /// ask dialog's button number Answer, and keeps their texts.
+    /// </summary>
+    internal sealed class Dialogs : IDisposable
+    {
+        private readonly Timer _timer = new Timer { Interval = 50 };
+        public readonly List<string> Texts = new List<string>();
+        public int Answer = 1;
+
+        public Dialogs()
+        {
+            _timer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                {
+                    FieldInfo messageBoxText = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (messageBoxText != null)
+                    {
+                        Texts.Add((string)messageBoxText.GetValue(dialog));
+                        dialog.Close();
+                    }
+                    else
+                    {
+                        Texts.Add(string.Join("\n", dialog.Controls.OfType<Label>().Select(l => l.Text)));
+                        dialog.Controls.OfType<Button>().ElementAt(Answer - 1).PerformClick();
+                    }
+                }
+            };
+            _timer.Start();
+        }
+
+        public void Dispose()
+        {
+            _timer.Dispose();
+        }
+    }
+}
