@@ -207,13 +207,17 @@ namespace GPHost
             return product;
         }
 
-        /// <summary>A table of the product, else of the main product (as scripts of a product see them).</summary>
+        /// <summary>A table of the product, else of the main product, else of another product.</summary>
         internal TableDef FindTable(short productId, string name)
         {
             TableDef table;
             if (Product(productId).Tables.TryGetValue(name, out table)) return table;
-            Product(MainProductId).Tables.TryGetValue(name, out table);
-            return table;
+            if (Product(MainProductId).Tables.TryGetValue(name, out table)) return table;
+            foreach (ProductDef product in _dictionary.Products.Values)
+            {
+                if (product.Tables.TryGetValue(name, out table)) return table;
+            }
+            return null;
         }
 
         /// <summary>The first field of that name in the product's (or the main product's) tables and windows.</summary>

@@ -15,7 +15,12 @@ namespace GPHost
         {
             string baseDir = AppDomain.CurrentDomain.BaseDirectory;
             string db = Setting("GPHOST_DB", "CompanyDatabase", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".gphost", "company.db"));
-            string addIn = Setting("GPHOST_ADDIN", "AddIn", Path.Combine(baseDir, "RCB.dll"));
+            // Default: RCB.dll beside GPHost.exe, else the add-in's own build output beside this one
+            // (artifacts/bin/GPHost/debug -> artifacts/bin/RCB/debug).
+            string addInDefault = Path.Combine(baseDir, "RCB.dll");
+            string sibling = Path.GetFullPath(Path.Combine(baseDir, "..", "..", "RCB", new DirectoryInfo(baseDir).Name, "RCB.dll"));
+            if (!File.Exists(addInDefault) && File.Exists(sibling)) addInDefault = sibling;
+            string addIn = Setting("GPHOST_ADDIN", "AddIn", addInDefault);
             string open = null, control = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {

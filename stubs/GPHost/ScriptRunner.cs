@@ -86,7 +86,7 @@ namespace GPHost
             _pos = 0;
             try
             {
-                Block(true, "");
+                Block(true);
                 if (Peek.Kind != TK.End)
                 {
                     throw Error("unexpected " + Peek);
@@ -218,7 +218,7 @@ namespace GPHost
         #region Statements
 
         /// <summary>Runs (or, with run false, only reads) statements up to "end", "else" or the end.</summary>
-        private void Block(bool run, string owner)
+        private void Block(bool run)
         {
             while (Peek.Kind != TK.End && !IsWord(Peek, "end") && !IsWord(Peek, "else") && !IsWord(Peek, "elseif"))
             {
@@ -318,13 +318,13 @@ namespace GPHost
                 object cond = Expression(run && !taken);
                 Expect("then");
                 bool doIt = run && !taken && Truth(cond);
-                Block(doIt, "if");
+                Block(doIt);
                 taken |= doIt;
                 if (Accept("elseif")) continue;
                 if (Accept("else"))
                 {
                     if (IsWord(Peek, "if")) { Next(); continue; }
-                    Block(run && !taken, "if");
+                    Block(run && !taken);
                 }
                 break;
             }
@@ -348,7 +348,7 @@ namespace GPHost
                 {
                     try
                     {
-                        Block(true, "while");
+                        Block(true);
                     }
                     catch (ExitWhile)
                     {
@@ -358,7 +358,7 @@ namespace GPHost
                 }
                 else
                 {
-                    Block(false, "while");
+                    Block(false);
                 }
                 Expect("end");
                 Expect("while");

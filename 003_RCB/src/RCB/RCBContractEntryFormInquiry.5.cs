@@ -163,6 +163,8 @@ namespace RCB
         finally
         {
           contractBindingSource.ResumeBinding();
+          // The controls read the newly bound contract (Mono's ResumeBinding does not push it).
+          contractBindingSource.ResetBindings(false);
         }
 
         // Runs after ResumeBinding so status, note icon and currency reflect the newly bound
