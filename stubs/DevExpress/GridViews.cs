@@ -149,7 +149,7 @@ namespace DevExpress.XtraGrid.Views.Base
             get
             {
                 if (_grid != null && _grid.CurrentCell != null)
-                    return _grid.Rows[_grid.CurrentCell.RowIndex].IsNewRow ? GridControl.NewItemRowHandle : _grid.CurrentCell.RowIndex;
+                    return RowHandleAt(_grid.CurrentCell.RowIndex);
                 return _focusedRowHandle;
             }
             set
@@ -217,7 +217,16 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void RefreshRow(int rowHandle)
         {
-            if (_grid != null && rowHandle >= 0 && rowHandle < _grid.Rows.Count) _grid.InvalidateRow(rowHandle);
+            if (_grid == null || rowHandle < 0 || rowHandle >= _grid.Rows.Count) return;
+            // An editor open on the row shows the row's new value (and does not write its old one back).
+            DevExpress.XtraEditors.TextEdit edit = _grid.EditingControl as DevExpress.XtraEditors.TextEdit;
+            if (edit != null && _grid.CurrentCell != null && _grid.CurrentCell.RowIndex == rowHandle)
+            {
+                GridColumn column = ColumnAt(_grid.CurrentCell.ColumnIndex);
+                if (column != null) edit.EditValue = GetRowCellValue(rowHandle, column);
+                edit.IsModified = false;
+            }
+            _grid.InvalidateRow(rowHandle);
         }
 
         public void RefreshData()
@@ -344,12 +353,13 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private int RowHandleAt(int rowIndex)
         {
-            return rowIndex >= 0 && rowIndex < _grid.Rows.Count && _grid.Rows[rowIndex].IsNewRow ? GridControl.NewItemRowHandle : rowIndex;
+            // The new-item row is a row of the list once the grid added it (entering the row).
+            return rowIndex >= 0 && rowIndex < _grid.Rows.Count && _grid.Rows[rowIndex].IsNewRow && rowIndex >= RowCount ? GridControl.NewItemRowHandle : rowIndex;
         }
 
         private void CreateGrid()
         {
-            _grid = new DataGridView();
+            _grid = new NewItemRowGrid();
             _grid.AutoGenerateColumns = false;
             _grid.AllowUserToAddRows = false;
             _grid.AllowUserToDeleteRows = false;
@@ -458,6 +468,31 @@ namespace DevExpress.XtraGrid.Views.Base
 
 namespace DevExpress.XtraGrid.Views.Base
 {
+    /// <summary>The view's data grid. Entering its new-item row adds one row to the list. Mono's grid
+    /// moves onto the new-item row again while it adds (the list's position changes) and right after a
+    /// cell of the added row is committed; neither move adds another row.</summary>
+    internal class NewItemRowGrid : DataGridView
+    {
+        private bool _adding;
+        private bool _committedNewRow;
+
+        protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
+        {
+            bool committed = _committedNewRow;
+            _committedNewRow = false;
+            if (_adding || committed) return;
+            _adding = true;
+            try { base.OnUserAddedRow(e); }
+            finally { _adding = false; }
+        }
+
+        protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+        {
+            _committedNewRow = e.RowIndex >= 0 && Rows[e.RowIndex].IsNewRow;
+            base.OnCellEndEdit(e);
+        }
+    }
+
     /// <summary>A grid cell edited in place by the text edit, button edit, date edit, calc edit or combo
     /// box that matches its column's editor, so the editor's buttons, events and parsing work in the grid.</summary>
     internal class EditorCell : DataGridViewTextBoxCell

@@ -25,6 +25,9 @@ namespace UI.Tests.Inquiry
         {
             Runtime = new GPHost.HostRuntime(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dictionary.txt"), _db);
             Runtime.Log = s => Log.Add(s);
+            // The host's main window: the MDI parent of the forms and the queue of QueueInvoke.
+            Runtime.MainForm = new Form { IsMdiContainer = true, Size = new System.Drawing.Size(1100, 800) };
+            Runtime.MainForm.Show();
             _addIn.Startup(Runtime);
             _addIn.AfterStartup();
         }
@@ -78,6 +81,14 @@ namespace UI.Tests.Inquiry
             }
         }
 
+        /// <summary>Validates a control as leaving it does (its bindings write, then Validated runs).</summary>
+        public static void Leave(Control control)
+        {
+            Call(control, "OnValidating", new System.ComponentModel.CancelEventArgs());
+            Call(control, "OnValidated", EventArgs.Empty);
+            Application.DoEvents();
+        }
+
         public object Scalar(string sql)
         {
             using (var connection = ThisApplication.HostApplication.CreateDbConnection(Jalvanix.DexToNET.DefaultDb.GreatPlains))
@@ -93,11 +104,13 @@ namespace UI.Tests.Inquiry
 
         public void Dispose()
         {
+            Application.DoEvents();
             foreach (Form form in Application.OpenForms.OfType<RCBBaseForm>().ToArray())
             {
                 form.Dispose();
             }
             _addIn.Shutdown();
+            Runtime.MainForm.Dispose();
             File.Delete(_db);
         }
     }

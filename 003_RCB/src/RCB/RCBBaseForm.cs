@@ -26,6 +26,21 @@ namespace RCB
         }
 
         /// <summary>
+        /// Shows the form for the host window being opened. The loading steps run once per form:
+        /// a form that is already showing (the host opened its window again) is only brought to
+        /// the front, so its bindings and menu extras are not set up twice.
+        /// </summary>
+        public new void Show(DexApplication hostApplication)
+        {
+            if (Visible)
+            {
+                Activate();
+                return;
+            }
+            base.Show(hostApplication);
+        }
+
+        /// <summary>
         /// The style the forms' disabled edits take.
         /// </summary>
         protected StyleController DefaultStyleController

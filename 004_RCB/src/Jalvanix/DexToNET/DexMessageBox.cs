@@ -106,14 +106,15 @@ namespace Jalvanix.DexToNET
 					Button button = new Button();
 					button.Text = captions[i];
 					button.SetBounds(left, 92, 120, 26);
-					// The dialog's result carries the button's position.
-					button.DialogResult = (DialogResult)(100 + i + 1);
+					// The dialog's result carries the button's position (1 OK, 2 Cancel, 3 Abort: values
+					// a form accepts).
+					button.DialogResult = (DialogResult)(i + 1);
 					dialog.Controls.Add(button);
 					left += 128;
 				}
 
 				DialogResult result = dialog.ShowDialog(application.Runtime.MainForm);
-				return (AskDialogResult)((int)result - 100);
+				return (AskDialogResult)(int)result;
 			}
 		}
 	}

@@ -1,0 +1,315 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraGrid.Views.Grid;
+using RCB;
+using RCB.DataAccess;
+using UI.Tests.Inquiry;
+using Xunit;
+
+namespace UI.Tests.Lines
+{
+    /// <summary>
+    /// Contract Entry's lines, deferrals and distribution accounts, run through the form's own grid,
+    /// editors and handlers; the host windows the form hands over to answer through the stand-in runtime.
+    /// </summary>
+    public class EntryLinesTests
+    {
+        private static RCBContractEntryForm Open(AddInHost host)
+        {
+            ThisApplication.RCBDataSession.Options.Save(ThisApplication.RCBDataSession.Options.New());
+            host.Open("ME_Recurring_Contract_Entry_DotNet", "ME_Recurring_Invoice_Maintenance", null);
+            RCBContractEntryForm form = host.Form<RCBContractEntryForm>();
+            Control customer = (Control)AddInHost.Get(form, "customerIdTextbox");
+            customer.Text = "BLUEHARBOR";
+            AddInHost.Call(customer, "OnValidating", new CancelEventArgs());
+            AddInHost.Call(customer, "OnValidated", EventArgs.Empty);
+            return form;
+        }
+
+        private static RCBContract Contract(RCBContractEntryForm form)
+        {
+            return (RCBContract)AddInHost.Get(form, "_contract");
+        }
+
+        private static DataGridView Grid(RCBContractEntryForm form)
+        {
+            return (DataGridView)AddInHost.Get(AddInHost.Get(form, "contractLineGridView"), "Grid");
+        }
+
+        /// <summary>Puts the grid's current cell on a row (the new-item row when row is -1) and column,
+        /// as a click does, and opens the cell's editor.</summary>
+        private static TextEdit Edit(RCBContractEntryForm form, int row, string property)
+        {
+            DataGridView grid = Grid(form);
+            int column = grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == property).Index;
+            grid.CurrentCell = grid.Rows[row < 0 ? grid.Rows.Count - 1 : row].Cells[column];
+            grid.BeginEdit(true);
+            return grid.EditingControl as TextEdit;
+        }
+
+        /// <summary>Types a cell's text and leaves the cell.</summary>
+        private static void TypeCell(RCBContractEntryForm form, int row, string property, string text)
+        {
+            TextEdit edit = Edit(form, row, property);
+            edit.Controls.OfType<TextBox>().Single().Text = text;
+            Grid(form).EndEdit();
+            Application.DoEvents();
+        }
+
+        /// <summary>Presses the button of an edit that has the given tag ("lookup", "expansion").</summary>
+        private static void Press(ButtonEdit edit, string tag)
+        {
+            edit.PerformClick(edit.Properties.Buttons.Cast<EditorButton>().First(b => (string)b.Tag == tag));
+            Application.DoEvents();
+        }
+
+        /// <summary>The user picks a value in an open host lookup window and presses its Select button.</summary>
+        private static void Select(AddInHost host, short product, string form, string scroll, string field, string value)
+        {
+            host.Runtime.SetFieldValue(product, form, scroll, field, value);
+            host.Runtime.RunFieldChange(product, form, host.Runtime.GetWindowNames(product, form)[0], "Select Button");
+            Application.DoEvents();
+        }
+
+        private static void Focus(RCBContractEntryForm form, int row)
+        {
+            ((GridView)AddInHost.Get(form, "contractLineGridView")).FocusedRowHandle = row;
+        }
+
+        /// <summary>A contract for BLUEHARBOR with one ROUTER-100 line typed into the new-item row, focused.</summary>
+        private static RCBContractLine OneLine(AddInHost host, out RCBContractEntryForm form)
+        {
+            form = Open(host);
+            TypeCell(form, -1, "ItemNumber", "ROUTER-100");
+            Focus(form, 0);
+            return Contract(form).Lines[0];
+        }
+
+        /// <summary>Clicks a button with the given tag of a form's edit or grid editor handler.</summary>
+        private static void Click(RCBContractEntryForm form, string handler, string tag)
+        {
+            AddInHost.Call(form, handler, null, new ButtonPressedEventArgs(new EditorButton { Tag = tag }));
+            Application.DoEvents();
+        }
+
+        private static string Text(string resourceClass, string name)
+        {
+            return (string)AddInHost.Get(typeof(ThisApplication).Assembly.GetType("RCB." + resourceClass), name);
+        }
+
+        [Fact]
+        public void ALineIsAddedThroughTheNewItemRowByTypingItsItemAndQuantity()
+        {
+            using (var host = new AddInHost())
+            using (var dialogs = new Dialogs())
+            {
+                RCBContractEntryForm form = Open(host);
+
+                TypeCell(form, -1, "ItemNumber", "HOSTING-WEB");
+                TypeCell(form, 0, "ItemQuantity", "3");
+
+                RCBContractLine line = Contract(form).Lines.Cast<RCBContractLine>().Single();
+                Assert.Equal("Web hosting", line.ItemDescription);
+                Assert.Equal("MAIN", line.SiteId);
+                Assert.Equal(3m, line.ItemQuantity);
+                Assert.Empty(dialogs.Texts);
+            }
+        }
+
+        [Fact]
+        public void TheItemUnitOfMeasureAndPriceLevelLookupsFillTheLine()
+        {
+            using (var host = new AddInHost())
+            using (var dialogs = new Dialogs())
+            {
+                RCBContractEntryForm form = Open(host);
+
+                Press((ButtonEdit)Edit(form, -1, "ItemNumber"), "lookup");
+                Select(host, 0, "IV_Item_Number_Lookup", "IV_Item_Number_Scroll", "Item Number", "ROUTER-100");
+                RCBContractLine line = Contract(form).Lines.Cast<RCBContractLine>().Single();
+                Assert.Equal("ROUTER-100", line.ItemNumber);
+
+                Focus(form, 0);
+                Press((ButtonEdit)Edit(form, 0, "UnitOfMeasureId"), "lookup");
+                Select(host, 0, "ivItemPriceListUofmLookup", "LookupScroll", "U Of M", "Year");
+                Assert.Equal("Year", line.UnitOfMeasureId);
+
+                Press((ButtonEdit)Edit(form, 0, "PriceLevelId"), "lookup");
+                Select(host, 0, "IV_Price_Level_Lookup", "Price_Level_Lookup_Scroll", "PriceLevel", "WHOLESALE");
+                Assert.Equal("WHOLESALE", line.PriceLevelId);
+                Assert.Empty(dialogs.Texts);
+            }
+        }
+            [Fact]
+        public void ShowingEditorKeepsUnitPriceForContractPricesAndBillingDayForMonthlyFrequencies()
+        {
+            using (var host = new AddInHost())
+            using (var dialogs = new Dialogs())
+            {
+                RCBContractEntryForm form;
+                RCBContractLine line = OneLine(host, out form);
+
+                Edit(form, 0, "UnitPrice");
+                Assert.False(Grid(form).IsCurrentCellInEditMode);
+                line.IsContractPrice = true;
+                Edit(form, 0, "UnitPrice");
+                Assert.True(Grid(form).IsCurrentCellInEditMode);
+
+                Edit(form, 0, "BillingDay");
+                var billingDay = (DevExpress.XtraGrid.Columns.GridColumn)AddInHost.Get(form, "billingDayGridColumn");
+                Assert.True(billingDay.ColumnEdit.ReadOnly);
+                line.LineBillingFrequency = BillingFrequency.Monthly;
+                Edit(form, 0, "BillingDay");
+                Assert.False(billingDay.ColumnEdit.ReadOnly);
+            }
+        }
+
+        [Fact]
+        public void LineItemDetailOpensWithTheLineAndItsSaveTakesTheValuesBack()
+        {
+            using (var host = new AddInHost())
+            using (var dialogs = new Dialogs())
+            {
+                RCBContractEntryForm form;
+                RCBContractLine line = OneLine(host, out form);
+                const string LineItem = "ME_Recurring_Contract_Entry_DotNet_LineItem", Detail = "ME_Line_Item_Detail";
+
+                Press((ButtonEdit)Edit(form, 0, "ItemNumber"), "expansion");
+
+                Assert.True(host.Runtime.IsWindowOpen(504, LineItem, Detail));
+                Assert.False(form.Enabled);
+                Assert.Equal("ROUTER-100", host.Runtime.GetFieldValue(504, LineItem, Detail, "Item Number"));
+                Assert.Equal("MAIN", host.Runtime.GetFieldValue(504, LineItem, Detail, "Location Code"));
+                host.Runtime.SetFieldValue(504, LineItem, Detail, "QTY", 4m);
+                host.Runtime.SetFieldValue(504, LineItem, Detail, "U Of M", "Each");
+                host.Runtime.SetFieldValue(504, LineItem, Detail, "(L) SaveToRCE", true);
+                host.Runtime.RunFieldChange(504, LineItem, Detail, "(L) SaveToRCE");
+                host.Runtime.CloseWindow(504, LineItem, Detail);
+
+                Assert.Equal(4m, line.ItemQuantity);
+                Assert.Equal("Each", line.UnitOfMeasureId);
+                Assert.True(form.Enabled);
+            }
+        }
+
+        [Fact]
+        public void MarkdownOpensTheHostWindowAndItsOkTakesTheMarkdownBack()
+        {
+            using (var host = new AddInHost())
+            using (var dialogs = new Dialogs())
+            {
+                RCBContractEntryForm form;
+                RCBContractLine line = OneLine(host, out form);
+
+                Press((ButtonEdit)Edit(form, 0, "MarkdownAmount"), "expansion");
+
+                Assert.True(host.Runtime.IsWindowOpen(504, "ME_Markdown_Amount", "ME_Markdown_Amount"));
+                Assert.Contains(host.Log, l => l.Contains("OPEN of form ME_Markdown_Amount") && l.Contains("\"ROUTER-100\""));
+                host.Runtime.SetFieldValue(504, "ME_Markdown_Amount", "ME_Markdown_Amount", "Markdown Type", (short)1);
+                host.Runtime.SetFieldValue(504, "ME_Markdown_Amount", "ME_Markdown_Amount", "Markdown Amount", 2.5m);
+                host.Runtime.SetFieldValue(504, "ME_Markdown_Amount", "ME_Markdown_Amount", "Markdown End Date", new DateTime(2027, 6, 30));
+                host.Runtime.RunFieldChange(504, "ME_Markdown_Amount", "ME_Markdown_Amount", "OK Button");
+                host.Runtime.CloseWindow(504, "ME_Markdown_Amount", "ME_Markdown_Amount");
+
+                Assert.Equal(2.5m, line.MarkdownAmount);
+                Assert.Equal(MarkdownType.Amount, line.MarkdownType);
+                Assert.Equal(new DateTime(2027, 6, 30), line.MarkdownDate);
+                Assert.True(form.Enabled);
+            }
+        }
+
+        [Fact]
+        public void DeferRevenueIsRefusedWithoutDeferralSetupAndTakesTheSetupMethodWithIt()
+        {
+            using (var host = new AddInHost())
+            using (var dialogs = new Dialogs())
+            {
+                RCBContractEntryForm form;
+                RCBContractLine line = OneLine(host, out form);
+                var check = new CheckEdit { EditValue = true };
+
+                AddInHost.Call(form, "deferRevenueRepositoryCheckEdit_CheckedChanged", check, EventArgs.Empty);
+                Assert.False(line.DeferRevenue);
+                Assert.NotNull(line.GetExceptions(5));
+
+                host.Scalar("INSERT INTO [dbo].[PP100000] ([SETUPKEY], [PP_RM_Initial_Posting], [PP_Calculation_Method]) VALUES (1, 0, 2)");
+                AddInHost.Call(form, "deferRevenueRepositoryCheckEdit_CheckedChanged", check, EventArgs.Empty);
+                Assert.True(line.DeferRevenue);
+                Assert.Equal(PPCalculationMethod.EP, line.DeferredRevenueMethod);
+            }
+        }
+
+        [Fact]
+        public void TheDeferralProfileGroupLookupRefusesABlankChoiceAndItsZoomOpensTheGroup()
+        {
+            using (var host = new AddInHost())
+            using (var dialogs = new Dialogs())
+            {
+                RCBContractEntryForm form = Open(host);
+                host.Scalar("INSERT INTO [dbo].[ME50410] ([DeferralProfileGroupID], [DeferralProfileGroupDesc]) VALUES ('STD12', 'Twelve months')");
+                const string Lookup = "ME_Deferral_Profile_Group_Lookup";
+
+                Press((ButtonEdit)AddInHost.Get(form, "deferralProfileGroupIdTextBox"), "lookup");
+                Select(host, 504, Lookup, "Deferral_Profile_Group_Lookup_Scroll", "DeferralProfileGroupID", "");
+                Assert.Contains("You do not have access to this window.", dialogs.Texts);
+                Select(host, 504, Lookup, "Deferral_Profile_Group_Lookup_Scroll", "DeferralProfileGroupID", "STD12");
+                Assert.Equal("STD12", Contract(form).DeferralProfileGroupId);
+
+                AddInHost.Call(form, "deferralProfileGroupIdlinkLabel_OpenLink", null, null);
+                Assert.Contains(host.Log, l => l.Contains("OpenWindow of form DeferralProfileGroup") && l.Contains("STD12"));
+            }
+        }
+
+        [Fact]
+        public void TheSalesMarkdownAndCostOfSalesLookupsSetTheLineAccounts()
+        {
+            using (var host = new AddInHost())
+            using (var dialogs = new Dialogs())
+            {
+                RCBContractEntryForm form;
+                RCBContractLine line = OneLine(host, out form);
+
+                Click(form, "SalesAccountRepositoryItemButtonEdit_ButtonClick", "lookup");
+                Select(host, 0, "Account_Lookup", "Account_Scroll", "Account Number", "000-4100-00");
+                Click(form, "MarkdownAccountRepositoryItemButtonEdit_ButtonClick", "lookup");
+                Select(host, 0, "Account_Lookup", "Account_Scroll", "Account Number", "000-4150-00");
+                Click(form, "CostofSalesAccountRepositoryItemButtonEdit_ButtonClick", "lookup");
+                Select(host, 0, "Account_Lookup", "Account_Scroll", "Account Number", "000-5100-00");
+
+                Assert.Equal("000-4100-00", line.SalesAccount.Trim());
+                Assert.Equal("000-4150-00", line.MarkdownAccount.Trim());
+                Assert.Equal("000-5100-00", line.CostOfSalesAccount.Trim());
+            }
+        }
+
+        /// <summary>The project product's registration check refuses the menu extra, so its click
+        /// handler and the distribution button are run from behind it.</summary>
+        [Fact]
+        public void ProjectDistributionsNeedLinesAndProjectSetupThenOpenTheHostDistribution()
+        {
+            using (var host = new AddInHost())
+            using (var dialogs = new Dialogs())
+            {
+                RCBContractEntryForm form = Open(host);
+                Assert.DoesNotContain(host.Runtime.MenuItems, m => m.Caption == "Project Distributions");
+
+                AddInHost.Call(form, "projectDistributionsExtra_Click", null, EventArgs.Empty);
+                Assert.Contains(Text("Warnings", "NoLinesToDistribute"), dialogs.Texts);
+                AddInHost.Call(form, "projectTrackingDistributionButton_ItemClick", null, null);
+                Assert.Contains(Text("Warnings", "PTIsNotConfigured"), dialogs.Texts);
+
+                host.Scalar("INSERT INTO [dbo].[ME50411] ([SETUPKEY]) VALUES (1)");
+                AddInHost.Call(form, "projectTrackingDistributionButton_ItemClick", null, null);
+                Assert.Contains(host.Log, l => l.Contains("ME_Open_Job_Distribution_from_Save") && l.Contains(Contract(form).ContractNumber) && l.Contains("BLUEHARBOR"));
+                Assert.False(form.Enabled);
+                host.Runtime.OpenWindow(977, "ME_Job_Cost_Distribution", "ME_Job_Cost_Distribution");
+                host.Runtime.CloseWindow(977, "ME_Job_Cost_Distribution", "ME_Job_Cost_Distribution");
+                Assert.True(form.Enabled);
+            }
+        }
+    }
+}
