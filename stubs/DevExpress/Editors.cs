@@ -112,6 +112,25 @@ namespace DevExpress.XtraEditors
 
         private void Properties_Changed(object sender, EventArgs e) { ApplyProperties(); }
 
+        // The form's Validating handlers are kept apart from the data bindings' own: Mono's Binding sets
+        // e.Cancel = !PullData() in its handler, which would drop a Cancel set by the form's handler
+        // before it. The form's handlers run first (as they were hooked first) and their Cancel stays.
+        private CancelEventHandler _validating;
+
+        public new event CancelEventHandler Validating
+        {
+            add { _validating += value; }
+            remove { _validating -= value; }
+        }
+
+        protected override void OnValidating(CancelEventArgs e)
+        {
+            if (_validating != null) _validating(this, e);
+            bool cancel = e.Cancel;
+            base.OnValidating(e);
+            e.Cancel |= cancel;
+        }
+
         protected override void OnValidated(EventArgs e)
         {
             base.OnValidated(e);

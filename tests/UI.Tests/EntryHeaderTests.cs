@@ -14,9 +14,8 @@ namespace UI.Tests.Entry
 {
     /// <summary>
     /// Contract Entry's header jobs: comments and record note, header fields with their lookups and
-    /// zooms, the auto-payment hooks of RCB_API, and the contract's lock. The host's windows (lookups,
-    /// comment window, zoom targets) are driven as the host stand-in drives them: their fields are
-    /// set and their buttons pushed.
+    /// zooms, the RCB_API auto-payment hooks, the contract's lock. Host windows (lookups, comment
+    /// window, zoom targets) are driven as a user drives them: fields set, buttons pushed.
     /// </summary>
     public class EntryHeaderTests
     {
@@ -39,10 +38,17 @@ namespace UI.Tests.Entry
             return (RCBContract)AddInHost.Get(form, "_contract");
         }
 
+        /// <summary>Types into the edit's text box as the user does (on its tab page, shown), then
+        /// leaves the edit.</summary>
         private static void Type(RCBContractEntryForm form, string edit, string text)
         {
             Control control = (Control)AddInHost.Get(form, edit);
-            control.Text = text;
+            for (Control c = control; c.Parent != null; c = c.Parent)
+            {
+                if (c is TabPage) ((TabControl)c.Parent).SelectedTab = (TabPage)c;
+            }
+            Application.DoEvents();
+            ((Control)AddInHost.Get(control, "InnerControl")).Text = text;
             AddInHost.Leave(control);
         }
 
@@ -54,39 +60,46 @@ namespace UI.Tests.Entry
             Application.DoEvents();
         }
 
-        /// <summary>The user picks a line of a host lookup window and pushes its Select button.</summary>
-        private static void Select(AddInHost host, string form, string window, string scroll, string field, string value)
-        {
-            host.Runtime.SetFieldValue(0, form, scroll, field, value);
-            host.Runtime.RunFieldChange(0, form, window, "Select Button");
-            Application.DoEvents();
-        }
-
         private static string Text(string resources, string name)
         {
             return new ResourceManager(resources, typeof(ThisApplication).Assembly).GetString(name);
         }
 
-        /// <summary>A saved contract of the customer, with a line when an item is given, shown in the form.</summary>
+        /// <summary>A saved contract of the customer (with a line when an item is given), handed
+        /// to the form by the host.</summary>
         private static RCBContractEntryForm Saved(AddInHost host, string customer, string item = null)
         {
-            RCBContractEntryForm form = Open(host);
-            Type(form, "customerIdTextbox", customer);
+            return Open(host, SaveContract(customer, item));
+        }
+
+        private static string SaveContract(string customer, string item = null)
+        {
+            RCBDataSession session = ThisApplication.RCBDataSession;
+            RCBSetupOptions options = session.Options.New();
+            options.ProcessHoldId = "CREDIT";
+            session.Options.Save(options);
+            RCBContract contract = session.Contracts.New(true);
+            contract.CustomerNumber = customer;
             if (item != null)
             {
-                var grid = (DevExpress.XtraGrid.GridControl)AddInHost.Get(form, "lineGrid");
-                var e = new NavigatorButtonClickEventArgs(grid.EmbeddedNavigator.Buttons.Append);
-                AddInHost.Call(form, "lineGrid_EmbeddedNavigator_ButtonClick", grid, e);
-                AddInHost.Call(form, "lineGrid_EmbeddedNavigator_AfterButtonClick", grid, e);
-                Contract(form).Lines[0].ItemNumber = item;
+                RCBContractLine line = contract.Lines.Add();
+                line.ItemNumber = item;
+                line.UnitOfMeasureId = "Month";
+                line.SalesAccount = "000-4100-00";
+                line.MarkdownAccount = "000-4150-00";
+                line.CostOfSalesAccount = "000-5100-00";
+                line.IsContractPrice = true;
+                line.UnitPrice = 30m;
+                line.LineBillingFrequency = BillingFrequency.Monthly;
+                line.BillingDay = BillingDay.Day1;
+                line.BillingStartDate = new DateTime(2024, 1, 1);
             }
-            AddInHost.Call(form, "saveButton_ItemClick", null, null);
-            Application.DoEvents();
-            return form;
+            session.Contracts.Save(contract);
+            return contract.ContractNumber;
         }
 
         /// <summary>Answers the modal dialogs shown while it lives by the button with the caption
-        /// (message boxes and ask dialogs alike) and keeps their texts.</summary>
+        /// (message boxes and ask dialogs alike; none: closed) and keeps their texts.</summary>
         private sealed class Answers : IDisposable
         {
             private readonly Timer _timer = new Timer { Interval = 50 };
@@ -113,18 +126,13 @@ namespace UI.Tests.Entry
             }
         }
 
-        private static void Sql(AddInHost host, string sql)
-        {
-            host.Scalar(sql);
-        }
-
         [Fact]
         public void ACustomerOnHoldIsTakenBackWhenTheUserAnswersNo()
         {
             using (var host = new AddInHost())
             using (var answers = new Answers("No"))
             {
-                Sql(host, "UPDATE [dbo].[RM00101] SET [HOLD] = 1 WHERE [CUSTNMBR] = 'GRANITEPEAK'");
+                host.Scalar("UPDATE [dbo].[RM00101] SET [HOLD] = 1 WHERE [CUSTNMBR] = 'GRANITEPEAK'");
                 RCBContractEntryForm form = Open(host);
                 var customer = (ButtonEdit)AddInHost.Get(form, "customerIdTextbox");
                 customer.Focus();   // the user types in the field
@@ -142,9 +150,9 @@ namespace UI.Tests.Entry
         public void AnInactiveCustomerKeepsTheFieldAndItsFirstAnswerZoomsToTheCustomer()
         {
             using (var host = new AddInHost())
-            using (var answers = new Answers("Delete"))   // message 10 of the stand-in's main dictionary
+            using (var answers = new Answers("Open"))   // message 10: the first button opens the customer
             {
-                Sql(host, "UPDATE [dbo].[RM00101] SET [INACTIVE] = 1 WHERE [CUSTNMBR] = 'LAKESIDE'");
+                host.Scalar("UPDATE [dbo].[RM00101] SET [INACTIVE] = 1 WHERE [CUSTNMBR] = 'LAKESIDE'");
                 RCBContractEntryForm form = Open(host);
                 Control customer = (Control)AddInHost.Get(form, "customerIdTextbox");
                 customer.Text = "LAKESIDE";
@@ -160,17 +168,229 @@ namespace UI.Tests.Entry
         }
 
         [Fact]
-        public void TheCommentLookupSetsTheCommentId()
+        public void EachHeaderLookupHandsItsSelectionToTheContract()
+        {
+            using (var host = new AddInHost())
+            using (var answers = new Answers("OK"))
+            {
+                RCBContractClass contractClass = ThisApplication.RCBDataSession.ContractClasses.New();
+                contractClass.ContractClassId = "SERVICE";
+                contractClass.Description = "Service contracts";
+                ThisApplication.RCBDataSession.ContractClasses.Save(contractClass);
+                RCBContractEntryForm form = Open(host);
+                var lookups = new[]
+                {
+                    // edit, host lookup form (and window), its scrolling window and field, the value picked, the contract's property
+                    new[] { "commentIdTextBox", "Comment_Lookup", "Comment_Lookup_Scroll", "Comment ID", "THANKS", "CommentId" },
+                    new[] { "customerIdTextbox", "Customer_Lookup", "Customer_Lookup_Scroll", "Customer Number", "GRANITEPEAK", "CustomerNumber" },
+                    new[] { "billToAddressCodeTextBox", "Address_Lookup", "Address_Lookup_Scroll", "Address Code", "SITE", "BilltoAddressCode" },
+                    new[] { "shipToAddressCodeTextBox", "Address_Lookup", "Address_Lookup_Scroll", "Address Code", "SITE", "ShiptoAddressCode" },
+                    new[] { "salespersonIdTextBox", "Salesperson_Lookup", "Salesperson_Lookup_Scroll", "Salesperson ID", "ANNA", "SalespersonId" },
+                    new[] { "salesTerritoryTextBox", "Territory_Lookup", "Territory_Lookup_Scroll", "Sales Territory", "NORTH", "SalesTerritoryId" },
+                    new[] { "paymentTermsIdTextBox", "Payment_Terms_Lookup", "Payment_Terms_Lookup_Scroll", "Payment Terms ID", "Net 30", "PaymentTermsId" },
+                    new[] { "contractClassIdTextBox", "ME_Contract_Class_Lookup", "Contract_Class_Lookup_Scroll", "ME_Contract_Class", "SERVICE", "ContractClassId" },
+                    new[] { "sopUserDefinedTable1ButtonEdit", "SOP_User_Defined_Values_Lookup", "Table_Values", "User Defined Table Value", "NORTH", "SopUserDefinedTable1" },
+                    new[] { "sopUserDefinedTable2ButtonEdit", "SOP_User_Defined_Values_Lookup", "Table_Values", "User Defined Table Value", "SERVICE", "SopUserDefinedTable2" },
+                    new[] { "sopUserDefinedTable3ButtonEdit", "SOP_User_Defined_Values_Lookup", "Table_Values", "User Defined Table Value", "GOLD", "SopUserDefinedTable3" },
+                };
+                foreach (string[] lookup in lookups)
+                {
+                    short product = lookup[1].StartsWith("ME_") ? (short)504 : (short)0;
+                    Press(form, lookup[0], "lookup");
+                    Assert.True(host.Runtime.IsWindowOpen(product, lookup[1], lookup[1]), lookup[1]);
+                    host.Runtime.SetFieldValue(product, lookup[1], lookup[2], lookup[3], lookup[4]);
+                    host.Runtime.RunFieldChange(product, lookup[1], lookup[1], "Select Button");
+                    Application.DoEvents();
+                    Assert.Equal(lookup[4], typeof(RCBContract).GetProperty(lookup[5]).GetValue(Contract(form), null));
+                }
+
+                // The currency is taken, but stored empty: the host's RCB_DefaultCurrency did not
+                // report multicurrency as registered.
+                Press(form, "currencyIdTextBox", "lookup");
+                host.Runtime.SetFieldValue(0, "Currency_Lookup", "Currency Lookup Scroll", "Currency ID", "Z-EURO");
+                host.Runtime.RunFieldChange(0, "Currency_Lookup", "Currency Lookup", "Select Button");
+                Application.DoEvents();
+                Assert.Equal("", Contract(form).CurrencyId);
+                Assert.Empty(answers.Texts);
+            }
+        }
+
+        [Fact]
+        public void TheHeaderZoomsOpenTheHostWindowsOnTheContractsValues()
         {
             using (var host = new AddInHost())
             {
                 RCBContractEntryForm form = Open(host);
+                Type(form, "customerIdTextbox", "GRANITEPEAK");   // bill-to PRIMARY, ship-to SITE, BRUNO, SOUTH, Net 15
+                Type(form, "commentIdTextBox", "THANKS");
+                ((Control)AddInHost.Get(form, "contractClassIdTextBox")).Text = "SERVICE";
+                var zooms = new[]
+                {
+                    // link label, host form, its window and field, the value handed over
+                    new[] { "CustomerIdLinkLabel", "RM_Customer_Maintenance", "RM_Customer_Maintenance", "(L) Temp Control Number", "GRANITEPEAK" },
+                    new[] { "shipToAddressIdlinkLabel", "RM_Customer_Address", "RM_Customer_Address", "Address Code", "SITE" },
+                    new[] { "billToAddressIdLinkLabel", "RM_Customer_Address", "RM_Customer_Address", "Address Code", "PRIMARY" },
+                    new[] { "salespersonIdLinkLabel", "RM_Salesperson", "RM_Salesperson", "(L) Temp Control Number", "BRUNO" },
+                    new[] { "salesTerritoryIdLinkLabel", "RM_Sales_Territory", "RM_Sales_Territory", "(L) Temp Control Number", "SOUTH" },
+                    new[] { "commentIdLinkLabel", "SY_Comment_Setup", "Comment_Setup", "(L) Temp Control Number", "THANKS" },
+                    new[] { "contractClassLinkLabel", "ME_Contract_Classes", "ME_Contract_Classes", "ME_Contract_Class", "SERVICE" },
+                };
+                foreach (string[] zoom in zooms)
+                {
+                    AddInHost.Call(form, zoom[0] + "_OpenLink", null, null);
+                    Assert.Equal(zoom[4], host.Runtime.GetFieldValue(zoom[1].StartsWith("ME_") ? (short)504 : (short)0, zoom[1], zoom[2], zoom[3]));
+                }
+                Assert.Equal("GRANITEPEAK", host.Runtime.GetFieldValue(0, "RM_Customer_Address", "RM_Customer_Address", "Customer Number"));
+                AddInHost.Call(form, "paymentTermsIdLinkLabel_OpenLink", null, null);
+                Assert.Contains(host.Log, l => l.EndsWith("OpenWindow of form SY_Payment_Terms (\"Net 15\")"));
+            }
+        }
 
-                Press(form, "commentIdTextBox", "lookup");
-                Assert.True(host.Runtime.IsWindowOpen(0, "Comment_Lookup", "Comment_Lookup"));
-                Select(host, "Comment_Lookup", "Comment_Lookup", "Comment_Lookup_Scroll", "Comment ID", "THANKS");
+        [Fact]
+        public void ChangedSalespersonTerritoryAndShipToOfferToUpdateTheLines()
+        {
+            using (var host = new AddInHost())
+            {
+                RCBContractEntryForm form = Saved(host, "GRANITEPEAK", "SUPPORT-STD");   // BRUNO, SOUTH, ship-to SITE
+                RCBContractLine line = Contract(form).Lines[0];
+                Assert.Equal("BRUNO", line.SalespersonId);
+                string ask = "Do you want to update the salesperson on the contract lines?";
 
-                Assert.Equal("THANKS", Contract(form).CommentId);
+                using (var answers = new Answers("Save"))
+                {
+                    Type(form, "salespersonIdTextBox", "ANNA");
+                    Assert.Equal(new[] { ask, "The salesperson was updated on 1 line(s)." }, answers.Texts);
+                    Assert.Equal("ANNA", line.SalespersonId);
+                }
+                using (var answers = new Answers("Discard"))
+                {
+                    Type(form, "salesTerritoryTextBox", "NORTH");
+                    Assert.Equal(new[] { ask }, answers.Texts);
+                    Assert.Equal("SOUTH", line.SalesTerritoryId);
+                }
+                using (var answers = new Answers("Save"))
+                {
+                    Type(form, "shipToAddressCodeTextBox", "PRIMARY");
+                    Assert.Equal(2, answers.Texts.Count);
+                    Assert.Equal("PRIMARY", line.ShipAddressCode);
+                }
+            }
+        }
+
+        [Fact]
+        public void DocumentGroupingStartsFromSetupAndFollowsTheChoice()
+        {
+            using (var host = new AddInHost())
+            {
+                ThisApplication.RCBDataSession.Options.Save(ThisApplication.RCBDataSession.Options.New());
+                host.Scalar("UPDATE [dbo].[ME50400] SET [ME_Enable_ItemClassGroup] = 1, [DocumentCreationGrouping] = 1");
+                RCBContractEntryForm form = Open(host);
+                var none = (RadioButton)AddInHost.Get(form, "documentGroupingNoneRB");
+                Assert.True(((Control)AddInHost.Get(form, "documentGroupingGB")).Enabled);
+                Assert.Equal(1, Contract(form).DocumentCreationGrouping);
+
+                none.Checked = true;
+
+                Assert.Equal(0, Contract(form).DocumentCreationGrouping);
+            }
+        }
+
+        /// <summary>The host's extension runs one of RCB_API's procedures that the form hooks.</summary>
+        private static void RcbApi(AddInHost host, string procedure, string field = null, object value = null)
+        {
+            if (field != null) host.Runtime.SetFieldValue(504, "RCB_API", "RCB_API", field, value);
+            host.Runtime.ExecuteScript(504, "call " + procedure + " of form RCB_API;", null);
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void AutoPaymentTypeAndThirdPartyIdGoThroughTheRcbApiHooks()
+        {
+            using (var host = new AddInHost())
+            {
+                RCBContractEntryForm form = Open(host);
+                var type = (ComboBoxEdit)AddInHost.Get(form, "autoPaymentTypeComboBox");
+                var id = (ButtonEdit)AddInHost.Get(form, "autoPayment3rdPartyTextBox");
+                Func<string, bool> sent = call => host.Log.Any(l => l.EndsWith(call));
+
+                // The extension adds its payment type; choosing it is reported, the id field is reset.
+                host.Runtime.SetFieldValue(504, "RCB_API", "RCB_API", "(L) AutoPaymentType", (short)7);
+                RcbApi(host, "EntryForm_AddAutoPaymentType", "(L) DisplayText", "Card vault");
+                type.SelectedItem = type.Properties.Items.Cast<EftInstruction>().Single(i => i.Value == 7);
+                Assert.True(sent("Trigger_EntryFormAutoPaymentTypeChanged of form RCB_API (7)"));
+                Assert.Equal(7, Contract(form).EftInstructions.Value);
+                Assert.False(id.Enabled);
+
+                // It labels, shows and enables the id field and gives it a button; the button's index goes back.
+                RcbApi(host, "EntryForm_SetAutoPaymentIdLabel");
+                RcbApi(host, "EntryForm_ShowAutoPaymentId");
+                RcbApi(host, "EntryForm_EnableAutoPaymentId");
+                RcbApi(host, "EntryForm_AddAutoPaymentTypeIdButton", "(L) ToolTipText", "Find the card");
+                Assert.Equal("Card vault:", ((Control)AddInHost.Get(form, "autoPayment3rdPartyLabel")).Text);
+                Assert.True(id.Enabled);
+                Assert.Equal((short)0, host.Runtime.GetFieldValue(504, "RCB_API", "RCB_API", "(L) ButtonIndex"));
+                id.PerformClick(id.Properties.Buttons[0]);
+                Application.DoEvents();
+                Assert.True(sent("Trigger_EntryFormAutoPaymentIdButtonClicked of form RCB_API (7 , \"\" , 0)"));
+
+                // A typed id is offered to the extension (Changing), then stored and reported (Changed).
+                Type(form, "autoPayment3rdPartyTextBox", "TOK-42");
+                Assert.True(sent("Trigger_EntryFormAutoPaymentIdChanging of form RCB_API (7 , \"\" , newAutoPaymentId , cancel , exceptionMessage)"));
+                Assert.True(sent("Trigger_EntryFormAutoPaymentIdChanged of form RCB_API (7 , \"TOK-42\")"));
+                Assert.Equal("TOK-42", Contract(form).AutoPaymentId);
+
+                // An id the extension sets is stored as well; its zoom is sent once it enabled the zoom.
+                RcbApi(host, "EntryForm_SetCurrentAutoPaymentId", "(L) AutoPaymentId", "TOK-43");
+                Assert.Equal("TOK-43", Contract(form).AutoPaymentId);
+                RcbApi(host, "EntryForm_EnableAutoPaymentIdZoom");
+                AddInHost.Call(form, "autoPayment3rdPartyLabel_Click", null, EventArgs.Empty);
+                Application.DoEvents();
+                Assert.True(sent("Trigger_EntryFormAutoPaymentIdZoomClicked of form RCB_API (7 , \"TOK-43\")"));
+            }
+        }
+
+        private static string Status(RCBContractEntryForm form)
+        {
+            return Convert.ToString(((DevExpress.XtraBars.BarEditItem)AddInHost.Get(form, "ActivityStatusBarEditItem")).EditValue);
+        }
+
+        [Fact]
+        public void EditingASavedContractClaimsItUntilSavedAndTheStatusBarFollows()
+        {
+            using (var host = new AddInHost())
+            {
+                RCBContractEntryForm form = Saved(host, "BLUEHARBOR");
+                Assert.Equal(Text("RCB.Messages", "ActivityStatusNoActivity"), Status(form));
+
+                Type(form, "customerPoNumberTextBox", "PO-7");
+                Assert.Equal("sa", Convert.ToString(host.Scalar("SELECT [USERID] FROM [dbo].[EBSACTIVITY]")).Trim());
+                Assert.Equal(Text("RCB.Messages", "ActivityStatusLockedExisting"), Status(form));
+
+                AddInHost.Call(form, "saveButton_ItemClick", null, null);
+                Application.DoEvents();
+                Assert.Equal(0L, Convert.ToInt64(host.Scalar("SELECT COUNT(*) FROM [dbo].[EBSACTIVITY]")));
+                Assert.Equal(Text("RCB.Messages", "ActivityStatusSaved"), Status(form));
+            }
+        }
+
+        [Fact]
+        public void AContractClaimedByAnotherUserShowsItAndRefusesTheEdit()
+        {
+            using (var host = new AddInHost())
+            using (var answers = new Answers("OK"))
+            {
+                string number = SaveContract("BLUEHARBOR");
+                new LannoTro.ActivityTracking.Activity(ThisApplication.GPSession.CurrentCompany.CreateConnection(), "504" + number, "OTHERUSER").Lock();
+
+                RCBContractEntryForm form = Open(host, number);
+                Assert.Equal(Text("RCB.Messages", "ActivityStatusLockedOther"), Status(form));
+
+                Type(form, "customerPoNumberTextBox", "PO-8");
+
+                Assert.Equal(new[] { Text("RCB.Warnings", "CouldNotCreateActivityLock") + " The contract is locked by the user 'OTHERUSER'." }, answers.Texts);
+                Assert.Equal("", Contract(form).CustomerPoNumber);   // the contract is read again, without the edit
+                Assert.Equal("OTHERUSER", Convert.ToString(host.Scalar("SELECT [USERID] FROM [dbo].[EBSACTIVITY]")).Trim());
+                Assert.Equal(Text("RCB.Messages", "ActivityStatusLockedOther"), Status(form));
             }
         }
 

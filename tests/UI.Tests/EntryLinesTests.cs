@@ -102,7 +102,7 @@ namespace UI.Tests.Lines
         }
 
         [Fact]
-        public void ALineIsAddedThroughTheNewItemRowByTypingItsItemAndQuantity()
+        public void ALineIsAddedThroughTheNewItemRowAndRemovedWithTheNavigator()
         {
             using (var host = new AddInHost())
             using (var dialogs = new Dialogs())
@@ -116,6 +116,12 @@ namespace UI.Tests.Lines
                 Assert.Equal("Web hosting", line.ItemDescription);
                 Assert.Equal("MAIN", line.SiteId);
                 Assert.Equal(3m, line.ItemQuantity);
+
+                // The user focuses the line and clicks the navigator's Remove button.
+                Focus(form, 0);
+                var grid = (DevExpress.XtraGrid.GridControl)AddInHost.Get(form, "lineGrid");
+                AddInHost.Call(grid, "NavigatorClick", grid.EmbeddedNavigator.Buttons.Remove);
+                Assert.Equal(0, Contract(form).Lines.Count);
                 Assert.Empty(dialogs.Texts);
             }
         }

@@ -129,6 +129,7 @@ namespace UI.Tests.Inquiry
                 RCBContractEntryFormInquiry form = Open(host, null);
                 Control number = (Control)AddInHost.Get(form, "contractNumberTextBox");
                 number.Text = "CTR000000000003";
+                ((BaseEdit)number).IsModified = true;
                 AddInHost.Leave(number);
                 Assert.Equal("CTR000000000003", Shown(form).ContractNumber);
                 Assert.False(Shown(form).IsNew);

@@ -330,6 +330,8 @@ namespace RCB
                 finally
                 {
                     contractBindingSource.ResumeBinding();
+                    // Mono's bindings do not re-read a replaced data source on resume.
+                    contractBindingSource.ResetBindings(false);
                 }
 
                 RefreshContractEntryUI();

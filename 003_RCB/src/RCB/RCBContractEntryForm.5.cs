@@ -641,7 +641,7 @@ namespace RCB
          {
             if (IsContractModified &&
                 DexMessageBox.Show(base.HostApplication, Messages.ClearConfirmation, Messages.ClearConfirmationClearButton, Messages.ClearConfirmationCancelButton) ==
-                AskDialogResult.Cancel)
+                AskDialogResult.RightButton)
             {
                return;
             }
@@ -710,7 +710,7 @@ namespace RCB
             if ((_contract.IsNew && IsContractModified) || (_contract != null && !_contract.IsNew))
             {
                 if (DexMessageBox.Show(base.HostApplication, Messages.DeleteConfirmation, Messages.DeleteConfirmationDeleteButton, Messages.DeleteConfirmationCancelButton) ==
-                    AskDialogResult.Cancel)
+                    AskDialogResult.RightButton)
                 {
                     return;
                 }
@@ -917,7 +917,7 @@ namespace RCB
                      DexMessageBox.Show(base.HostApplication, Warnings.SelectedLineCanNotSkipACycle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                      return;
                  }
-                 if (DexMessageBox.Show(base.HostApplication.MainProduct, string.Format(Messages.LineSkipCycleConfirmationSkipCancel, line.ItemNumber), Messages.SkipButton, Messages.CancelButton) == AskDialogResult.Cancel)
+                 if (DexMessageBox.Show(base.HostApplication.MainProduct, string.Format(Messages.LineSkipCycleConfirmationSkipCancel, line.ItemNumber), Messages.SkipButton, Messages.CancelButton) == AskDialogResult.RightButton)
                  {
                      return;
                  }

@@ -140,7 +140,7 @@ namespace RCB
         {
             if( _contract != null )
             {
-                ((IEditableObject)_contract).CancelEdit();
+                _contract.CancelEdit();
             }
 
             // The application-wide active form reference is cleared only when it still points at
@@ -517,7 +517,7 @@ namespace RCB
             {
                 // CancelEdit drops the current contract's pending edits before the new blank
                 // contract replaces it.
-                ((IEditableObject)_contract).CancelEdit();
+                _contract.CancelEdit();
             }
 
             BindToContract( ThisApplication.RCBDataSession.Contracts.New( false ) );

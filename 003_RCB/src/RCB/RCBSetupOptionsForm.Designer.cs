@@ -690,6 +690,7 @@ namespace RCB
             this.Name = "RCBSetupOptionsForm";
             this.Text = "Subscription Billing Setup";
             this.LoadedInHostApplication += new System.EventHandler(this.RCBSetupOptionsForm_LoadedInHostApplication);
+            this.FormClosed += new FormClosedEventHandler(this.RCBSetupOptionsForm_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.barManager)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.optionsBindingSource)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.errorProvider)).EndInit();

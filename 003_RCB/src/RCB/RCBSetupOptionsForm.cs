@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -145,7 +144,7 @@ namespace RCB
         {
             foreach (KeyValuePair<Control, string> pair in _optionsBindingsByControl)
             {
-                errorProvider.SetError(pair.Key, ((IDataErrorInfo)_options)[pair.Value]);
+                errorProvider.SetError(pair.Key, _options[pair.Value]);
             }
             if (e.Binding != null && e.Binding.Control != null && e.Exception != null)
             {
@@ -210,6 +209,14 @@ namespace RCB
         private void cancelButton_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             Close();
+        }
+
+        /// <summary>
+        /// A lookup still open hands its selection to this form no more.
+        /// </summary>
+        private void RCBSetupOptionsForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            SopProcessHoldsLookup.UnMapEvents(this);
         }
 
         private void processHoldIdTextBox_ButtonClick(object sender, ButtonPressedEventArgs e)
