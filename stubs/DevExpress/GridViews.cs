@@ -374,6 +374,18 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 if (_grid.CurrentCell != null) ReportFocusedRow(FocusedRowHandle);
             };
+            _grid.CurrentCellDirtyStateChanged += delegate
+            {
+                // A check box cell takes its new value at once and raises its check editor's CheckedChanged
+                // (the sender is a check editor holding the new value), as the in-place check editor does.
+                GridColumn column = _grid.IsCurrentCellDirty ? ColumnAt(_grid.CurrentCell.ColumnIndex) : null;
+                RepositoryItemCheckEdit item = column == null ? null : ResolveEditor(FocusedRowHandle, column) as RepositoryItemCheckEdit;
+                if (item == null) return;
+                _grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                DevExpress.XtraEditors.CheckEdit editor = new DevExpress.XtraEditors.CheckEdit();
+                editor.EditValue = Convert.ToBoolean(_grid.CurrentCell.EditedFormattedValue);
+                item.RaiseCheckedChanged(editor);
+            };
             _grid.CellValidating += delegate(object sender, DataGridViewCellValidatingEventArgs e)
             {
                 if (ValidatingEditor == null || !_grid.IsCurrentCellDirty) return;
@@ -549,6 +561,15 @@ namespace DevExpress.XtraGrid.Views.Base
                 catch (FormatException) { }
             }
             return edit.Text;
+        }
+
+        /// <summary>An editor the user did not change writes nothing back when its edit ends (Mono's grid
+        /// commits every edit it ends, also one whose text it cannot turn back into the cell's value).</summary>
+        protected override bool SetValue(int rowIndex, object value)
+        {
+            DevExpress.XtraEditors.TextEdit edit = DataGridView == null ? null : DataGridView.EditingControl as DevExpress.XtraEditors.TextEdit;
+            if (edit != null && !edit.IsModified && DataGridView.CurrentCell == this) return true;
+            return base.SetValue(rowIndex, value);
         }
 
         /// <summary>Takes the editor's value rather than parsing its text again.</summary>

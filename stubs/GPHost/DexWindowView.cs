@@ -1,12 +1,15 @@
 // Stand-in for a Dexterity window of Dynamics GP as the user sees it: a plain MDI child with one control
 // per window field of the dictionary (push buttons, check boxes, text boxes) and one list per scrolling
-// window, filled from the table that holds the scrolling window's field. A user change sets the field and
-// runs its change script (RunFieldChange), as GP does; closing asks the runtime (WindowClosing may cancel).
+// window, filled from the table that holds the scrolling window's field (a lookup lists the company's rows;
+// its Select Button, or a double click on a row, hands the row on and closes the lookup). A user change
+// sets the field and runs its change script (RunFieldChange), as GP does; closing asks the runtime
+// (WindowClosing may cancel).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
+using Jalvanix.DexToNET.Interface;
 
 namespace GPHost
 {
@@ -19,6 +22,9 @@ namespace GPHost
         private bool _updating;
         private bool _closedByRuntime;
         private bool _closing;
+        private const string SelectButton = "Select Button";
+        private readonly List<Action> _scrollFills = new List<Action>();
+        private readonly HashSet<string> _scrollFilters = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         public DexWindowView(HostRuntime runtime, FormState form, WindowDef window)
         {
@@ -40,6 +46,7 @@ namespace GPHost
             }
             Controls.Add(grid);
             _runtime.FieldValueSet += OnFieldValueSet;
+            _runtime.RuntimeEvent += OnRuntimeEvent;
             foreach (string key in new List<string>(_editors.Keys)) ShowValue(window.Name, key.Substring(window.Name.Length + 1));
         }
 
@@ -54,7 +61,7 @@ namespace GPHost
             if (type == DexType.Integer && name.IndexOf("Button", StringComparison.OrdinalIgnoreCase) >= 0)
             {
                 Button button = new Button { Text = name, AutoSize = true };
-                button.Click += (s, e) => _runtime.RunFieldChange(_form.ProductId, _form.Name, window, name);
+                button.Click += (s, e) => PressButton(window, name);
                 grid.Controls.Add(new Label());
                 grid.Controls.Add(button);
                 return;
@@ -81,34 +88,80 @@ namespace GPHost
             grid.Controls.Add(editor);
         }
 
-        /// <summary>A scrolling window: its first field's values from the table holding that field.</summary>
+        /// <summary>
+        /// A scrolling window: its first field's values from the table holding that field (one whose first key
+        /// starts with it, else one with a key holding it). Key fields before it that are fields of this window
+        /// with a value (a lookup's customer, SOP type, table index) narrow the rows. The list is read anew when
+        /// the window opens again or such a field gets a value; a double click presses the Select Button.
+        /// </summary>
         private void AddScroll(TableLayoutPanel grid, WindowDef scroll)
         {
             if (scroll.Fields.Count == 0) return;
             FieldDef field = scroll.Fields[0];
             ListBox list = new ListBox { Width = 300, Height = 140 };
-            TableDef table = null;
-            foreach (short id in new[] { _form.ProductId, _runtime.MainProductId })
-            {
-                foreach (TableDef t in _runtime.Dictionary.Products[id].Tables.Values)
-                {
-                    if (table == null && t.Field(field.Name) != null && t.Keys.Count > 0 && t.Keys[0].Fields[0].Name == t.Field(field.Name).Name) table = t;
-                }
-            }
+            TableDef table = ScrollTable(field.Name, true) ?? ScrollTable(field.Name, false);
             if (table != null)
             {
-                int index = table.Fields.IndexOf(table.Field(field.Name));
-                foreach (DexRecord record in _runtime.Database.ReadAll(_runtime.ScriptConnection, table))
+                FieldDef column = table.Field(field.Name);
+                KeyDef key = table.Keys.Find(k => k.Fields.Contains(column));
+                List<FieldDef> filters = key.Fields.GetRange(0, key.Fields.IndexOf(column)).FindAll(f => _window.Field(f.Name) != null);
+                filters.ForEach(f => _scrollFilters.Add(f.Name));
+                Action fill = () =>
                 {
-                    list.Items.Add(record.Values[index]);
-                }
+                    list.Items.Clear();
+                    foreach (DexRecord record in _runtime.Database.ReadAll(_runtime.ScriptConnection, table))
+                    {
+                        if (filters.Exists(f => !Matches(record.Values[table.Fields.IndexOf(f)], f))) continue;
+                        object value = record.Values[table.Fields.IndexOf(column)];
+                        if (!list.Items.Contains(value)) list.Items.Add(value);
+                    }
+                };
+                fill();
+                _scrollFills.Add(fill);
             }
             list.SelectedIndexChanged += (s, e) =>
             {
                 if (list.SelectedItem != null) _runtime.SetFieldValue(_form.ProductId, _form.Name, scroll.Name, field.Name, list.SelectedItem);
             };
+            list.DoubleClick += (s, e) =>
+            {
+                if (list.SelectedItem != null && _window.Field(SelectButton) != null) PressButton(_window.Name, SelectButton);
+            };
             grid.Controls.Add(new Label { Text = scroll.Name, AutoSize = true, Anchor = AnchorStyles.Left | AnchorStyles.Top });
             grid.Controls.Add(list);
+        }
+
+        private TableDef ScrollTable(string fieldName, bool firstOfFirstKey)
+        {
+            foreach (short id in new[] { _form.ProductId, _runtime.MainProductId })
+            {
+                foreach (TableDef t in _runtime.Dictionary.Products[id].Tables.Values)
+                {
+                    FieldDef f = t.Field(fieldName);
+                    if (f != null && (firstOfFirstKey ? t.Keys.Count > 0 && t.Keys[0].Fields[0] == f : t.Keys.Exists(k => k.Fields.Contains(f)))) return t;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>A row matches a window field that is empty or holds the row's value.</summary>
+        private bool Matches(object rowValue, FieldDef field)
+        {
+            object value = DexTypes.Convert(_runtime.GetFieldValue(_form.ProductId, _form.Name, _window.Name, field.Name), field.Type);
+            return DexTypes.Compare(value, DexTypes.Empty(field.Type)) == 0 || DexTypes.Compare(value, rowValue) == 0;
+        }
+
+        /// <summary>Runs the button's change script; a lookup's Select Button then closes the lookup, as in GP.</summary>
+        private void PressButton(string window, string name)
+        {
+            _runtime.RunFieldChange(_form.ProductId, _form.Name, window, name);
+            if (string.Equals(name, SelectButton, StringComparison.OrdinalIgnoreCase) && _scrollFills.Count > 0) BeginInvoke((Action)Close);
+        }
+
+        private void OnRuntimeEvent(object sender, DexRuntimeEventArgs e)
+        {
+            if (e.Kind == DexRuntimeEventKind.WindowLoaded && e.ProductId == _form.ProductId && string.Equals(e.Form, _form.Name, StringComparison.OrdinalIgnoreCase)
+                && string.Equals(e.Window, _window.Name, StringComparison.OrdinalIgnoreCase)) _scrollFills.ForEach(fill => fill());
         }
 
         private void UserChange(string window, string field, object value)
@@ -127,7 +180,9 @@ namespace GPHost
 
         private void OnFieldValueSet(FormState form, string window, string field)
         {
-            if (form == _form) ShowValue(window, field);
+            if (form != _form) return;
+            ShowValue(window, field);
+            if (string.Equals(window, _window.Name, StringComparison.OrdinalIgnoreCase) && _scrollFilters.Contains(field)) _scrollFills.ForEach(fill => fill());
         }
 
         private void ShowValue(string window, string field)
@@ -170,6 +225,7 @@ namespace GPHost
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             _runtime.FieldValueSet -= OnFieldValueSet;
+            _runtime.RuntimeEvent -= OnRuntimeEvent;
             base.OnFormClosed(e);
         }
     }

@@ -315,12 +315,14 @@ namespace GPHost
             return Form(productId, form).IsOpen;
         }
 
-        /// <summary>Opens the form and its main (first) window, which raises WindowLoaded.</summary>
+        /// <summary>Opens the form and its main (first) window, which raises WindowLoaded. A form whose
+        /// main window is hidden opens without it, as GP opens such forms: the window opens when it
+        /// is opened itself (OpenWindow).</summary>
         public void OpenForm(short productId, string form)
         {
             FormState fs = Form(productId, form);
             WindowDef main = fs.Definition == null ? null : fs.Definition.Windows.Find(w => !w.IsScrolling);
-            if (main != null)
+            if (main != null && !main.Hidden)
             {
                 OpenWindow(fs.ProductId, fs.Name, main.Name);
             }

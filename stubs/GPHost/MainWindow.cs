@@ -172,7 +172,7 @@ namespace GPHost
             }
             if (Array.Exists(HookedWindows, h => string.Equals(h[1], e.Form, StringComparison.OrdinalIgnoreCase)) || form.Definition == null) return;
             WindowDef window = form.Definition.Window(e.Window, false);
-            if (window != null && !window.Hidden) ShowWindow(form, window);
+            if (window != null) ShowWindow(form, window);
         }
 
         private void ShowWindow(FormState form, WindowDef window)

@@ -116,14 +116,18 @@ namespace UI.Tests.Inquiry
     }
 
     /// <summary>
-    /// Closes the modal message boxes and ask dialogs the forms show while it lives, pressing the
-    /// ask dialog's button number Answer, and keeps their texts.
+    /// Closes the modal message boxes, ask dialogs and exception dialogs the forms show while it
+    /// lives (an ask dialog gets button number Answer, a message box MessageBoxAnswer, an exception
+    /// dialog is ignored), and keeps their texts.
     /// </summary>
     internal sealed class Dialogs : IDisposable
     {
         private readonly Timer _timer = new Timer { Interval = 50 };
         public readonly List<string> Texts = new List<string>();
         public int Answer = 1;
+
+        /// <summary>The message box button to press (1 = OK/Yes, 2 = No/Cancel, ...); 0 closes it unanswered.</summary>
+        public int MessageBoxAnswer = 0;
 
         public Dialogs()
         {
@@ -134,8 +138,16 @@ namespace UI.Tests.Inquiry
                     FieldInfo messageBoxText = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     if (messageBoxText != null)
                     {
+                        // Mono's message box: its text and its buttons are its own fields.
                         Texts.Add((string)messageBoxText.GetValue(dialog));
-                        dialog.Close();
+                        Button[] buttons = (Button[])dialog.GetType().GetField("buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                        Button answer = buttons == null ? null : buttons.Where(b => b != null).ElementAtOrDefault(MessageBoxAnswer - 1);
+                        if (answer != null) answer.PerformClick(); else dialog.Close();
+                    }
+                    else if (dialog is ThreadExceptionDialog)
+                    {
+                        Texts.Add(string.Join("\n", dialog.Controls.OfType<Control>().Select(c => c.Text)));
+                        dialog.DialogResult = DialogResult.Ignore;
                     }
                     else
                     {

@@ -23,6 +23,10 @@ namespace UI.Tests.Lines
             ThisApplication.RCBDataSession.Options.Save(ThisApplication.RCBDataSession.Options.New());
             host.Open("ME_Recurring_Contract_Entry_DotNet", "ME_Recurring_Invoice_Maintenance", null);
             RCBContractEntryForm form = host.Form<RCBContractEntryForm>();
+            // The user works on the Line Items tab.
+            Control lines = (Control)AddInHost.Get(form, "lineGrid");
+            while (!(lines is TabPage)) lines = lines.Parent;
+            ((TabControl)lines.Parent).SelectedTab = (TabPage)lines;
             Control customer = (Control)AddInHost.Get(form, "customerIdTextbox");
             customer.Text = "BLUEHARBOR";
             AddInHost.Call(customer, "OnValidating", new CancelEventArgs());
@@ -46,7 +50,9 @@ namespace UI.Tests.Lines
         {
             DataGridView grid = Grid(form);
             int column = grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == property).Index;
+            grid.EndEdit();
             grid.CurrentCell = grid.Rows[row < 0 ? grid.Rows.Count - 1 : row].Cells[column];
+            if (grid.CurrentCell.ColumnIndex != column) grid.CurrentCell = grid.Rows[row].Cells[column];   // the committed edit moved it
             grid.BeginEdit(true);
             return grid.EditingControl as TextEdit;
         }
@@ -96,6 +102,20 @@ namespace UI.Tests.Lines
             Application.DoEvents();
         }
 
+        /// <summary>The user opens the line's deferral detail (row header double-click) and checks Defer Revenue.</summary>
+        private static void CheckDeferRevenue(RCBContractEntryForm form)
+        {
+            ((GridView)AddInHost.Get(form, "contractLineGridView")).ExpandMasterRow(0, 0);
+            Application.DoEvents();
+            DataGridView grid = (DataGridView)AddInHost.Get(AddInHost.Get(form, "contractLineAdditionalDetailGridView"), "Grid");
+            grid.CurrentCell = grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == "DeferRevenue").Index];
+            System.IO.File.AppendAllText("/tmp/entry-lines/probe3.txt", "rows " + grid.Rows.Count + " cur " + grid.CurrentCell.ColumnIndex + " type " + grid.CurrentCell.GetType().Name + " ro " + grid.CurrentCell.ReadOnly + " visible " + grid.Visible + "\n");
+            grid.CurrentCellDirtyStateChanged += (o, e) => System.IO.File.AppendAllText("/tmp/entry-lines/probe3.txt", "DIRTY " + grid.IsCurrentCellDirty + "\n");
+            ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = true;
+            grid.NotifyCurrentCellDirty(true);
+            Application.DoEvents();
+        }
+
         private static string Text(string resourceClass, string name)
         {
             return (string)AddInHost.Get(typeof(ThisApplication).Assembly.GetType("RCB." + resourceClass), name);
@@ -108,13 +128,16 @@ namespace UI.Tests.Lines
             using (var dialogs = new Dialogs())
             {
                 RCBContractEntryForm form = Open(host);
+                // The contract's site (its lookup) is the site of the lines added after it.
+                Press((ButtonEdit)AddInHost.Get(form, "siteIdTextBox"), "lookup");
+                Select(host, 0, "IV_Location_Lookup", "Location_Lookup_Scroll", "Location Code", "EAST");
 
                 TypeCell(form, -1, "ItemNumber", "HOSTING-WEB");
                 TypeCell(form, 0, "ItemQuantity", "3");
 
                 RCBContractLine line = Contract(form).Lines.Cast<RCBContractLine>().Single();
                 Assert.Equal("Web hosting", line.ItemDescription);
-                Assert.Equal("MAIN", line.SiteId);
+                Assert.Equal("EAST", line.SiteId);
                 Assert.Equal(3m, line.ItemQuantity);
 
                 // The user focuses the line and clicks the navigator's Remove button.
@@ -150,8 +173,8 @@ namespace UI.Tests.Lines
                 Assert.Empty(dialogs.Texts);
             }
         }
-            [Fact]
-        public void ShowingEditorKeepsUnitPriceForContractPricesAndBillingDayForMonthlyFrequencies()
+        [Fact]
+        public void ShowingEditorOpensUnitPriceForContractPricesAndBillingDaysByFrequency()
         {
             using (var host = new AddInHost())
             using (var dialogs = new Dialogs())
@@ -171,6 +194,15 @@ namespace UI.Tests.Lines
                 line.LineBillingFrequency = BillingFrequency.Monthly;
                 Edit(form, 0, "BillingDay");
                 Assert.False(billingDay.ColumnEdit.ReadOnly);
+
+                var days = (DevExpress.XtraGrid.Columns.GridColumn)AddInHost.Get(form, "userDefinedFrequencyDaysGridColumn");
+                { var g = Grid(form); g.DataError += (o, e) => System.IO.File.AppendAllText("/tmp/entry-lines/probe2.txt", "DATAERROR " + e.Exception + "\n"); g.CellValidating += (o, e) => System.IO.File.AppendAllText("/tmp/entry-lines/probe2.txt", "VALIDATING " + e.ColumnIndex + " " + e.FormattedValue + "\n"); bool ended = g.EndEdit(); System.IO.File.AppendAllText("/tmp/entry-lines/probe2.txt", "ended " + ended + " inedit " + g.IsCurrentCellInEditMode + "\n"); g.CurrentCell = g.Rows[0].Cells[13]; System.IO.File.AppendAllText("/tmp/entry-lines/probe2.txt", "now " + g.CurrentCell.ColumnIndex + "\n"); }
+                Edit(form, 0, "UserDefinedFrequencyDays");
+                { var gv = (GridView)AddInHost.Get(form, "contractLineGridView"); System.IO.File.WriteAllText("/tmp/entry-lines/probe.txt", "focused " + (gv.FocusedColumn == null ? "null" : gv.FocusedColumn.FieldName) + " edit " + Grid(form).IsCurrentCellInEditMode + " cur " + Grid(form).CurrentCell.RowIndex + "," + Grid(form).CurrentCell.ColumnIndex + " rows " + Grid(form).Rows.Count); }
+                Assert.True(days.ColumnEdit.ReadOnly);
+                line.LineBillingFrequency = BillingFrequency.UDDays;
+                Edit(form, 0, "UserDefinedFrequencyDays");
+                Assert.False(days.ColumnEdit.ReadOnly);
             }
         }
 
@@ -184,6 +216,12 @@ namespace UI.Tests.Lines
                 RCBContractLine line = OneLine(host, out form);
                 const string LineItem = "ME_Recurring_Contract_Entry_DotNet_LineItem", Detail = "ME_Line_Item_Detail";
 
+                // A line without a site does not open the window.
+                line.SiteId = "";
+                Press((ButtonEdit)Edit(form, 0, "ItemNumber"), "expansion");
+                Assert.False(host.Runtime.IsWindowOpen(504, LineItem, Detail));
+                line.SiteId = "MAIN";
+
                 Press((ButtonEdit)Edit(form, 0, "ItemNumber"), "expansion");
 
                 Assert.True(host.Runtime.IsWindowOpen(504, LineItem, Detail));
@@ -192,13 +230,21 @@ namespace UI.Tests.Lines
                 Assert.Equal("MAIN", host.Runtime.GetFieldValue(504, LineItem, Detail, "Location Code"));
                 host.Runtime.SetFieldValue(504, LineItem, Detail, "QTY", 4m);
                 host.Runtime.SetFieldValue(504, LineItem, Detail, "U Of M", "Each");
+                host.Runtime.SetFieldValue(504, LineItem, Detail, "Location Code", "EAST");
                 host.Runtime.SetFieldValue(504, LineItem, Detail, "(L) SaveToRCE", true);
                 host.Runtime.RunFieldChange(504, LineItem, Detail, "(L) SaveToRCE");
                 host.Runtime.CloseWindow(504, LineItem, Detail);
 
                 Assert.Equal(4m, line.ItemQuantity);
                 Assert.Equal("Each", line.UnitOfMeasureId);
+                Assert.Equal("EAST", line.SiteId);
                 Assert.True(form.Enabled);
+
+                // Its delete flag removes the line.
+                Press((ButtonEdit)Edit(form, 0, "ItemNumber"), "expansion");
+                host.Runtime.SetFieldValue(504, LineItem, Detail, "(L) DeleteLineFromRCE", true);
+                host.Runtime.RunFieldChange(504, LineItem, Detail, "(L) DeleteLineFromRCE");
+                Assert.Equal(0, Contract(form).Lines.Count);
             }
         }
 
@@ -236,15 +282,16 @@ namespace UI.Tests.Lines
             {
                 RCBContractEntryForm form;
                 RCBContractLine line = OneLine(host, out form);
-                var check = new CheckEdit { EditValue = true };
 
-                AddInHost.Call(form, "deferRevenueRepositoryCheckEdit_CheckedChanged", check, EventArgs.Empty);
+                line.PropertyChanged += (o, e) => System.IO.File.AppendAllText("/tmp/entry-lines/probe2.txt", e.PropertyName + "=" + line.DeferRevenue + "\n");
+                CheckDeferRevenue(form);
                 Assert.False(line.DeferRevenue);
-                Assert.NotNull(line.GetExceptions(5));
+                Assert.NotNull(line.GetFieldException(typeof(RCBIdDoesNotExistException), "DeferRevenue"));
 
                 host.Scalar("INSERT INTO [dbo].[PP100000] ([SETUPKEY], [PP_RM_Initial_Posting], [PP_Calculation_Method]) VALUES (1, 0, 2)");
-                AddInHost.Call(form, "deferRevenueRepositoryCheckEdit_CheckedChanged", check, EventArgs.Empty);
+                CheckDeferRevenue(form);
                 Assert.True(line.DeferRevenue);
+                Assert.Null(line.GetFieldException(typeof(RCBIdDoesNotExistException), "DeferRevenue"));
                 Assert.Equal(PPCalculationMethod.EP, line.DeferredRevenueMethod);
             }
         }

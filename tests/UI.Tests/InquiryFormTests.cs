@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Resources;
 using System.Windows.Forms;
@@ -222,7 +221,7 @@ namespace UI.Tests.Inquiry
         }
 
         [Fact]
-        public void ProjectDistributionsRefuseWithoutLinesOrProjectSetup()
+        public void ProjectDistributionsFromBehindTheRegistrationCheck()
         {
             using (AddInHost host = new AddInHost())
             using (Dialogs dialogs = new Dialogs())
@@ -237,6 +236,11 @@ namespace UI.Tests.Inquiry
                 AddInHost.Call(form, "projectDistributionsExtra_Click", form, EventArgs.Empty);
 
                 Assert.Equal(new[] { Text("RCB.Warnings", "NoLinesForDistributeInquiry"), Text("RCB.Warnings", "PTIsNotConfigured") }, dialogs.Texts);
+
+                host.Scalar("INSERT INTO [dbo].[ME50411] ([SETUPKEY]) VALUES (1)");
+                AddInHost.Call(form, "projectDistributionsExtra_Click", form, EventArgs.Empty);
+                Assert.Contains(host.Log, l => l.Contains("ME_Open_Job_Cost_Distribution_Inquiry") && l.Contains("\"CTR000000000003\""));
+                Assert.False(form.Enabled);
             }
         }
 
