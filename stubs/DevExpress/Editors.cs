@@ -127,7 +127,8 @@ namespace DevExpress.XtraEditors
         {
             if (_validating != null) _validating(this, e);
             bool cancel = e.Cancel;
-            base.OnValidating(e);
+            // The bindings write the value back only when the user changed it, as the real edits do.
+            if (IsModified) base.OnValidating(e);
             e.Cancel |= cancel;
         }
 

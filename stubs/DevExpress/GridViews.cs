@@ -374,16 +374,21 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 if (_grid.CurrentCell != null) ReportFocusedRow(FocusedRowHandle);
             };
-            _grid.CurrentCellDirtyStateChanged += delegate
+            _grid.CellContentClick += delegate(object sender, DataGridViewCellEventArgs e)
             {
-                // A check box cell takes its new value at once and raises its check editor's CheckedChanged
-                // (the sender is a check editor holding the new value), as the in-place check editor does.
-                GridColumn column = _grid.IsCurrentCellDirty ? ColumnAt(_grid.CurrentCell.ColumnIndex) : null;
-                RepositoryItemCheckEdit item = column == null ? null : ResolveEditor(FocusedRowHandle, column) as RepositoryItemCheckEdit;
-                if (item == null) return;
-                _grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                // A click on a check box cell gives the row its new value at once and raises the check
+                // editor's CheckedChanged (the sender is a check editor holding the new value), as the
+                // in-place check editor does.
+                GridColumn column = e.RowIndex < 0 ? null : ColumnAt(e.ColumnIndex);
+                int handle = RowHandleAt(e.RowIndex);
+                RepositoryItemCheckEdit item = column == null ? null : ResolveEditor(handle, column) as RepositoryItemCheckEdit;
+                if (item == null || !CanEditCell(handle, column) || GetRow(handle) == null) return;
+                bool value = Convert.ToBoolean(_grid.Rows[e.RowIndex].Cells[e.ColumnIndex].EditedFormattedValue);
+                PropertyDescriptor property = FindProperty(column.FieldName);
+                if (property != null && !property.IsReadOnly) property.SetValue(GetRow(handle), value);
+                _grid.CancelEdit();
                 DevExpress.XtraEditors.CheckEdit editor = new DevExpress.XtraEditors.CheckEdit();
-                editor.EditValue = Convert.ToBoolean(_grid.CurrentCell.EditedFormattedValue);
+                editor.EditValue = value;
                 item.RaiseCheckedChanged(editor);
             };
             _grid.CellValidating += delegate(object sender, DataGridViewCellValidatingEventArgs e)

@@ -47,6 +47,7 @@ namespace UI.Tests.Entry
         {
             Control control = (Control)AddInHost.Get(form, edit);
             control.Text = text;
+            if (control is DevExpress.XtraEditors.BaseEdit) ((DevExpress.XtraEditors.BaseEdit)control).IsModified = true;   // as typing marks it
             AddInHost.Call(control, "OnValidating", new CancelEventArgs());
             AddInHost.Call(control, "OnValidated", EventArgs.Empty);
             Application.DoEvents();
@@ -458,6 +459,7 @@ namespace UI.Tests.Entry
                 var status = (DevExpress.XtraEditors.ComboBoxEdit)AddInHost.Get(form, "contractBillingStatusComboBox");
 
                 status.SelectedItem = BillingStatus.Expired;
+                status.IsModified = true;
                 AddInHost.Call(status, "OnValidating", new CancelEventArgs());
                 Click(form, "saveButton_ItemClick");
 
@@ -500,7 +502,7 @@ namespace UI.Tests.Entry
             }
         }
 
-        [Fact(Skip = "the host stand-in reports the Line Item Detail window open after a form-only open (see /tmp/coord/ui-needs-gphost.md 3)")]
+        [Fact]
         public void ClosingWithUnsavedChangesAsksFirst()
         {
             using (var host = new AddInHost())

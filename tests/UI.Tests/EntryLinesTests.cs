@@ -108,11 +108,11 @@ namespace UI.Tests.Lines
             ((GridView)AddInHost.Get(form, "contractLineGridView")).ExpandMasterRow(0, 0);
             Application.DoEvents();
             DataGridView grid = (DataGridView)AddInHost.Get(AddInHost.Get(form, "contractLineAdditionalDetailGridView"), "Grid");
-            grid.CurrentCell = grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == "DeferRevenue").Index];
-            System.IO.File.AppendAllText("/tmp/entry-lines/probe3.txt", "rows " + grid.Rows.Count + " cur " + grid.CurrentCell.ColumnIndex + " type " + grid.CurrentCell.GetType().Name + " ro " + grid.CurrentCell.ReadOnly + " visible " + grid.Visible + "\n");
-            grid.CurrentCellDirtyStateChanged += (o, e) => System.IO.File.AppendAllText("/tmp/entry-lines/probe3.txt", "DIRTY " + grid.IsCurrentCellDirty + "\n");
-            ((IDataGridViewEditingCell)grid.CurrentCell).EditingCellFormattedValue = true;
-            grid.NotifyCurrentCellDirty(true);
+            DataGridViewCell cell = grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == "DeferRevenue").Index];
+            grid.CurrentCell = cell;
+            // The click toggles the check box cell's edited value and raises CellContentClick.
+            ((IDataGridViewEditingCell)cell).EditingCellFormattedValue = true;
+            AddInHost.Call(grid, "OnCellContentClick", new DataGridViewCellEventArgs(cell.ColumnIndex, 0));
             Application.DoEvents();
         }
 
@@ -196,9 +196,7 @@ namespace UI.Tests.Lines
                 Assert.False(billingDay.ColumnEdit.ReadOnly);
 
                 var days = (DevExpress.XtraGrid.Columns.GridColumn)AddInHost.Get(form, "userDefinedFrequencyDaysGridColumn");
-                { var g = Grid(form); g.DataError += (o, e) => System.IO.File.AppendAllText("/tmp/entry-lines/probe2.txt", "DATAERROR " + e.Exception + "\n"); g.CellValidating += (o, e) => System.IO.File.AppendAllText("/tmp/entry-lines/probe2.txt", "VALIDATING " + e.ColumnIndex + " " + e.FormattedValue + "\n"); bool ended = g.EndEdit(); System.IO.File.AppendAllText("/tmp/entry-lines/probe2.txt", "ended " + ended + " inedit " + g.IsCurrentCellInEditMode + "\n"); g.CurrentCell = g.Rows[0].Cells[13]; System.IO.File.AppendAllText("/tmp/entry-lines/probe2.txt", "now " + g.CurrentCell.ColumnIndex + "\n"); }
                 Edit(form, 0, "UserDefinedFrequencyDays");
-                { var gv = (GridView)AddInHost.Get(form, "contractLineGridView"); System.IO.File.WriteAllText("/tmp/entry-lines/probe.txt", "focused " + (gv.FocusedColumn == null ? "null" : gv.FocusedColumn.FieldName) + " edit " + Grid(form).IsCurrentCellInEditMode + " cur " + Grid(form).CurrentCell.RowIndex + "," + Grid(form).CurrentCell.ColumnIndex + " rows " + Grid(form).Rows.Count); }
                 Assert.True(days.ColumnEdit.ReadOnly);
                 line.LineBillingFrequency = BillingFrequency.UDDays;
                 Edit(form, 0, "UserDefinedFrequencyDays");
@@ -283,7 +281,6 @@ namespace UI.Tests.Lines
                 RCBContractEntryForm form;
                 RCBContractLine line = OneLine(host, out form);
 
-                line.PropertyChanged += (o, e) => System.IO.File.AppendAllText("/tmp/entry-lines/probe2.txt", e.PropertyName + "=" + line.DeferRevenue + "\n");
                 CheckDeferRevenue(form);
                 Assert.False(line.DeferRevenue);
                 Assert.NotNull(line.GetFieldException(typeof(RCBIdDoesNotExistException), "DeferRevenue"));
