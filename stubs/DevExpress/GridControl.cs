@@ -241,14 +241,25 @@ namespace DevExpress.XtraGrid
         }
 
         /// <summary>Shows the given detail view below the main view; null closes the detail.</summary>
+        /// <summary>Shows a detail view on its relation's tab (added when missing) and selects the tab; a
+        /// null detail closes all detail tabs.</summary>
         internal void ShowDetail(ColumnView detail, string relationName)
         {
-            _detailTabs.TabPages.Clear();
             _detailTabs.Visible = detail != null;
-            if (detail == null) return;
-            TabPage page = new TabPage(relationName);
+            if (detail == null)
+            {
+                _detailTabs.TabPages.Clear();
+                return;
+            }
+            TabPage page = _detailTabs.TabPages[relationName];
+            if (page == null)
+            {
+                page = new TabPage(relationName) { Name = relationName };
+                _detailTabs.TabPages.Add(page);
+            }
+            page.Controls.Clear();
             page.Controls.Add(detail.Grid);
-            _detailTabs.TabPages.Add(page);
+            _detailTabs.SelectedTab = page;
         }
 
         private void ShowMainView()

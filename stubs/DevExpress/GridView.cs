@@ -320,9 +320,17 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (e.Button != MouseButtons.Right || PopupMenuShowing == null) return;
                 PopupMenuShowing(this, new PopupMenuShowingEventArgs(e.Location));
             };
-            grid.RowHeaderMouseDoubleClick += delegate(object sender, DataGridViewCellMouseEventArgs e)
+            grid.MouseDoubleClick += delegate(object sender, MouseEventArgs e)
             {
-                if (RelationCount(e.RowIndex) > 0) ExpandMasterRow(e.RowIndex, 0);
+                // A double click on a row's header opens its details, one tab each, on the first one
+                // (Mono raises no row header events).
+                DataGridView.HitTestInfo hit = grid.HitTest(e.X, e.Y);
+                if (hit.Type != DataGridViewHitTestType.RowHeader || hit.RowIndex < 0) return;
+                int count = RelationCount(hit.RowIndex);
+                if (count == 0) return;
+                CollapseAllDetails();
+                for (int i = 0; i < count; i++) ExpandMasterRow(hit.RowIndex, i);
+                ExpandMasterRow(hit.RowIndex, 0);
             };
         }
 

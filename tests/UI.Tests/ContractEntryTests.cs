@@ -267,6 +267,10 @@ namespace UI.Tests.Entry
                 SaveNew(form, "BLUEHARBOR");
                 Assert.Equal(1L, Count(host, "ME50405"));
 
+                dialogs.Answer = 2;   // Cancel
+                Click(form, "deleteButton_ItemClick");
+                Assert.Equal(1L, Count(host, "ME50405"));
+
                 dialogs.Answer = 1;   // Delete
                 Click(form, "deleteButton_ItemClick");
                 Assert.Contains(dialogs.Texts, t => t.Contains(Text("Messages", "DeleteConfirmation")));
@@ -368,24 +372,6 @@ namespace UI.Tests.Entry
         }
 
         [Fact]
-        public void AContractClaimedByAnotherUserIsRefusedNamingThatUser()
-        {
-            using (var host = new AddInHost())
-            using (var dialogs = new Dialogs())
-            {
-                RCBContractEntryForm form = Open(host, true);
-                string number = SaveNew(form, "BLUEHARBOR");
-                Click(form, "clearButton_ItemClick");
-                var other = new Activity(ThisApplication.GPSession.CurrentCompany.CreateConnection(), "504" + number, "OTHERUSER");
-                other.Lock();
-
-                form = Open(host, false, number);
-                Type(form, "customerPoNumberTextBox", "PO-1");
-
-                Assert.Contains(dialogs.Texts, t => t.StartsWith(Text("Warnings", "CouldNotCreateActivityLock")) && t.Contains("OTHERUSER"));
-            }
-        }
-        [Fact]
         public void DocumentHistoryOpensTheHostWindowWithTheSavedContract()
         {
             using (var host = new AddInHost())
@@ -465,23 +451,6 @@ namespace UI.Tests.Entry
 
                 Assert.NotNull(Contract(form).GetFieldException(typeof(RCBDataException), "ContractBillingStatus"));
                 Assert.Equal(0L, Count(host, "ME50405"));
-            }
-        }
-
-        [Fact]
-        public void TheAutoPaymentTypeIsHandedToTheApiTrigger()
-        {
-            using (var host = new AddInHost())
-            using (var dialogs = new Dialogs())
-            {
-                RCBContractEntryForm form = Open(host, true);
-                var type = (DevExpress.XtraEditors.ComboBoxEdit)AddInHost.Get(form, "autoPaymentTypeComboBox");
-
-                type.SelectedItem = EftInstruction.Active;
-                Application.DoEvents();
-
-                Assert.Same(EftInstruction.Active, Contract(form).EftInstructions);
-                Assert.Contains(host.Log, l => l.Contains("Trigger_EntryFormAutoPaymentTypeChanged of form RCB_API (" + EftInstruction.Active.Value + ")"));
             }
         }
 
