@@ -95,13 +95,6 @@ namespace UI.Tests.Lines
             return Contract(form).Lines[0];
         }
 
-        /// <summary>Clicks a button with the given tag of a form's edit or grid editor handler.</summary>
-        private static void Click(RCBContractEntryForm form, string handler, string tag)
-        {
-            AddInHost.Call(form, handler, null, new ButtonPressedEventArgs(new EditorButton { Tag = tag }));
-            Application.DoEvents();
-        }
-
         /// <summary>The user opens the line's deferral detail (row header double-click) and checks Defer Revenue.</summary>
         private static void CheckDeferRevenue(RCBContractEntryForm form)
         {
@@ -323,12 +316,16 @@ namespace UI.Tests.Lines
                 RCBContractEntryForm form;
                 RCBContractLine line = OneLine(host, out form);
 
-                Click(form, "SalesAccountRepositoryItemButtonEdit_ButtonClick", "lookup");
-                Select(host, 0, "Account_Lookup", "Account_Scroll", "Account Number", "000-4100-00");
-                Click(form, "MarkdownAccountRepositoryItemButtonEdit_ButtonClick", "lookup");
-                Select(host, 0, "Account_Lookup", "Account_Scroll", "Account Number", "000-4150-00");
-                Click(form, "CostofSalesAccountRepositoryItemButtonEdit_ButtonClick", "lookup");
-                Select(host, 0, "Account_Lookup", "Account_Scroll", "Account Number", "000-5100-00");
+                foreach (var pick in new[] { new[] { "SalesAccount", "000-4100-00" }, new[] { "MarkdownAccount", "000-4150-00" }, new[] { "CostOfSalesAccount", "000-5100-00" } })
+                {
+                    // The line's distribution accounts tab; the account cell's lookup button.
+                    ((GridView)AddInHost.Get(form, "contractLineGridView")).ExpandMasterRow(0, 3);
+                    DataGridView grid = (DataGridView)AddInHost.Get(AddInHost.Get(form, "contractLineDistributionAccGridView"), "Grid");
+                    grid.CurrentCell = grid.Rows[0].Cells[grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == pick[0]).Index];
+                    grid.BeginEdit(true);
+                    Press((ButtonEdit)grid.EditingControl, "lookup");
+                    Select(host, 0, "Account_Lookup", "Account_Scroll", "Account Number", pick[1]);
+                }
 
                 Assert.Equal("000-4100-00", line.SalesAccount.Trim());
                 Assert.Equal("000-4150-00", line.MarkdownAccount.Trim());
