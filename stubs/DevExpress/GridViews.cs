@@ -486,8 +486,9 @@ namespace DevExpress.XtraGrid.Views.Base
 namespace DevExpress.XtraGrid.Views.Base
 {
     /// <summary>The view's data grid. Entering its new-item row adds one row to the list. Mono's grid
-    /// moves onto the new-item row again while it adds (the list's position changes) and right after a
-    /// cell of the added row is committed; neither move adds another row.</summary>
+    /// moves onto the new-item row again while it adds (the list's position changes), right after a
+    /// cell of the added row is committed and when code adds a row to the list; none of these moves
+    /// adds another row.</summary>
     internal class NewItemRowGrid : DataGridView
     {
         private bool _adding;
@@ -497,7 +498,10 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             bool committed = _committedNewRow;
             _committedNewRow = false;
-            if (_adding || committed) return;
+            // A row of the list added by code reaches the grid as a move onto the new-item row before
+            // the grid shows it: that row is the list's, nothing is added.
+            IList list = DataSource == null ? null : ListBindingHelper.GetList(DataSource) as IList;
+            if (_adding || committed || (list != null && e.Row.Index < list.Count)) return;
             _adding = true;
             try { base.OnUserAddedRow(e); }
             finally { _adding = false; }

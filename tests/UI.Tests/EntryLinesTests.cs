@@ -333,24 +333,36 @@ namespace UI.Tests.Lines
             }
         }
 
-        /// <summary>The project product's registration check refuses the menu extra, so its click
-        /// handler and the distribution button are run from behind it.</summary>
+        /// <summary>The project product's registration check refuses the "Project Distributions" menu
+        /// extra, so its click handler is run from behind the check.</summary>
         [Fact]
-        public void ProjectDistributionsNeedLinesAndProjectSetupThenOpenTheHostDistribution()
+        public void ProjectDistributionsNeedASavedLineAndProjectSetupThenOpenTheHostDistribution()
         {
             using (var host = new AddInHost())
             using (var dialogs = new Dialogs())
             {
                 RCBContractEntryForm form = Open(host);
                 Assert.DoesNotContain(host.Runtime.MenuItems, m => m.Caption == "Project Distributions");
-
                 AddInHost.Call(form, "projectDistributionsExtra_Click", null, EventArgs.Empty);
                 Assert.Contains(Text("Warnings", "NoLinesToDistribute"), dialogs.Texts);
-                AddInHost.Call(form, "projectTrackingDistributionButton_ItemClick", null, null);
+
+                // A complete line (the host's item defaults and accounts are not rebuilt), saved.
+                TypeCell(form, -1, "ItemNumber", "ROUTER-100");
+                RCBContractLine line = Contract(form).Lines[0];
+                line.UnitOfMeasureId = "Each";
+                line.LineBillingFrequency = BillingFrequency.Monthly;
+                line.BillingStartDate = line.NextBilledDate = new DateTime(2027, 1, 1);
+                line.SalesAccount = "000-4100-00";
+                line.MarkdownAccount = "000-4150-00";
+                line.CostOfSalesAccount = "000-5100-00";
+                AddInHost.Call(form, "saveButton_ItemClick", null, null);
+                Assert.Equal("ROUTER-100", Convert.ToString(host.Scalar("SELECT ITEMNMBR FROM [dbo].[ME50406]")).Trim());
+
+                AddInHost.Call(form, "projectDistributionsExtra_Click", null, EventArgs.Empty);
                 Assert.Contains(Text("Warnings", "PTIsNotConfigured"), dialogs.Texts);
 
                 host.Scalar("INSERT INTO [dbo].[ME50411] ([SETUPKEY]) VALUES (1)");
-                AddInHost.Call(form, "projectTrackingDistributionButton_ItemClick", null, null);
+                AddInHost.Call(form, "projectDistributionsExtra_Click", null, EventArgs.Empty);
                 Assert.Contains(host.Log, l => l.Contains("ME_Open_Job_Distribution_from_Save") && l.Contains(Contract(form).ContractNumber) && l.Contains("BLUEHARBOR"));
                 Assert.False(form.Enabled);
                 host.Runtime.OpenWindow(977, "ME_Job_Cost_Distribution", "ME_Job_Cost_Distribution");
