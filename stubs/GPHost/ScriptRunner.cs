@@ -270,8 +270,10 @@ namespace GPHost
                         case "run": Next(); RunScriptStatement(run); return;
                         case "lock":
                         case "unlock": Next(); LockStatement(run, word == "lock"); return;
+                        case "error":
+                        case "warning": Next(); MessageStatement(run, word == "error"); return;
                         case "hide": case "show": case "enable": case "disable": case "focus": case "redraw":
-                        case "error": case "warning": case "beep": case "restart": case "reject": case "expand":
+                        case "beep": case "restart": case "reject": case "expand":
                         case "copy": case "delete": case "assign":
                             string text = SkipStatement();
                             if (run) _runtime.Log("not rebuilt, skipped: " + text);
@@ -598,6 +600,16 @@ namespace GPHost
                 case "text": _handler.ReturnStringValue((string)DexTypes.Convert(value, DexType.String)); break;
                 default: throw Error("unknown return kind " + kind);
             }
+        }
+
+        /// <summary>error|warning EXPR;  shows the text in a message box over the host window.</summary>
+        private void MessageStatement(bool run, bool error)
+        {
+            object value = Expression(run);
+            Accept(";");
+            if (!run) return;
+            System.Windows.Forms.MessageBox.Show(_runtime.MainForm, (string)DexTypes.Convert(value, DexType.String), _runtime.MainForm == null ? "" : _runtime.MainForm.Text,
+                System.Windows.Forms.MessageBoxButtons.OK, error ? System.Windows.Forms.MessageBoxIcon.Error : System.Windows.Forms.MessageBoxIcon.Warning);
         }
 
         /// <summary>call [with name] PROC [of form F][, args];  the product's own procedure: logged.</summary>

@@ -177,8 +177,10 @@ namespace UI.Tests.Entry
 
                 Click(form, "saveButton_ItemClick");
 
-                // The errors go to the host as a script's error statement (no customer: its error text).
-                Assert.Contains(host.Log, l => l.Contains("error errMsg"));
+                // The errors go to the host as a script's error statement, which shows them (no customer: its error text).
+                string shown = Assert.Single(dialogs.Texts);
+                Assert.Contains(Contract(form).GetExceptions(5).Cast<string>().First(), shown);
+                Assert.StartsWith("°  ", shown);
                 Assert.Equal(0L, Count(host, "ME50405"));
                 Assert.True(Contract(form).IsNew);
             }

@@ -133,9 +133,17 @@ namespace UI.Tests.Lines
                 Assert.Equal("EAST", line.SiteId);
                 Assert.Equal(3m, line.ItemQuantity);
 
-                // The user focuses the line and clicks the navigator's Remove button.
+                // The navigator's Append inserts a new line before the focused one; Remove takes it away.
                 Focus(form, 0);
                 var grid = (DevExpress.XtraGrid.GridControl)AddInHost.Get(form, "lineGrid");
+                AddInHost.Call(grid, "NavigatorClick", grid.EmbeddedNavigator.Buttons.Append);
+                Application.DoEvents();
+                Assert.Equal(2, Contract(form).Lines.Count);
+                Assert.Same(line, Contract(form).Lines[1]);
+                Focus(form, 0);
+                AddInHost.Call(grid, "NavigatorClick", grid.EmbeddedNavigator.Buttons.Remove);
+                Assert.Same(line, Contract(form).Lines.Cast<RCBContractLine>().Single());
+                Focus(form, 0);
                 AddInHost.Call(grid, "NavigatorClick", grid.EmbeddedNavigator.Buttons.Remove);
                 Assert.Equal(0, Contract(form).Lines.Count);
                 Assert.Empty(dialogs.Texts);

@@ -803,6 +803,7 @@ namespace RCB
              // Append is marked handled so the grid adds no row itself; the row is inserted
              // through the contract in the deferred handler.
              e.Handled = true;
+             base.HostApplication.QueueInvoke(new NavigatorButtonClickEventHandler(lineGrid_EmbeddedNavigator_AfterButtonClick), new object[] {sender,e});
          }
 
          else if (e.Button == lineGrid.EmbeddedNavigator.Buttons.Remove)
