@@ -200,6 +200,8 @@ namespace DevExpress.XtraBars
     {
         private object _editValue;
         private ToolStripItem _host;
+        private int _width;
+        private bool _showing;
 
         public event EventHandler EditValueChanged;
 
@@ -224,28 +226,38 @@ namespace DevExpress.XtraBars
         internal override ToolStripItem CreateToolStripItem(LinkPersistInfo info)
         {
             RepositoryItemComboBox combo = Edit as RepositoryItemComboBox;
-            int width = info.UserDefines == BarLinkUserDefines.Width && info.Width > 0 ? info.Width : (Width > 0 ? Width : 100);
+            bool linkWidth = info.UserDefines == BarLinkUserDefines.Width || info.UserDefines == BarLinkUserDefines.EditWidth;
+            _width = linkWidth && info.Width > 0 ? info.Width : (Width > 0 ? Width : 100);
             if (combo != null)
             {
+                // The form lists the items after the bars are built, so the box takes them when it
+                // shows a value or drops down.
                 ToolStripComboBox box = new ToolStripComboBox();
                 box.DropDownStyle = ComboBoxStyle.DropDownList;
-                foreach (object item in combo.Items) box.Items.Add(item);
-                box.Width = width;
-                box.SelectedIndexChanged += delegate { EditValue = box.SelectedItem; };
+                box.Width = _width;
+                box.DropDown += delegate { FillItems(box, combo); };
+                box.SelectedIndexChanged += delegate
+                {
+                    if (_showing || Equals(box.SelectedItem, _editValue)) return;
+                    EditValue = box.SelectedItem;
+                };
                 _host = box;
             }
             else if (!CanOpenEdit || Edit == null || Edit.ReadOnly)
             {
-                ToolStripLabel label = new ToolStripLabel();
+                // A status text: a label as wide as the link at least, wider when its text needs
+                // it; the bar's filling spacer gives way.
+                ToolStripStatusLabel label = new ToolStripStatusLabel();
                 label.AutoSize = false;
-                label.Width = width;
+                label.Spring = AutoFillWidth;
+                label.Width = AutoFillWidth ? 0 : _width;
                 label.TextAlign = ContentAlignment.MiddleLeft;
                 _host = label;
             }
             else
             {
                 ToolStripTextBox box = new ToolStripTextBox();
-                box.Width = width;
+                box.Width = _width;
                 box.TextChanged += delegate { if (box.Focused) EditValue = box.Text; };
                 _host = box;
             }
@@ -261,12 +273,43 @@ namespace DevExpress.XtraBars
             item.ToolTipText = Hint;
         }
 
+        private static void FillItems(ToolStripComboBox box, RepositoryItemComboBox combo)
+        {
+            bool same = box.Items.Count == combo.Items.Count;
+            for (int i = 0; same && i < combo.Items.Count; i++) same = Equals(box.Items[i], combo.Items[i]);
+            if (same) return;
+            box.Items.Clear();
+            foreach (object item in combo.Items) box.Items.Add(item);
+            if (combo.DropDownRows > 0) box.MaxDropDownItems = combo.DropDownRows;
+        }
+
         private void ShowValue()
         {
             ToolStripComboBox combo = _host as ToolStripComboBox;
             if (combo != null)
             {
-                if (!Equals(combo.SelectedItem, _editValue)) combo.SelectedItem = _editValue;
+                _showing = true;
+                try
+                {
+                    FillItems(combo, (RepositoryItemComboBox)Edit);
+                    if (!Equals(combo.SelectedItem, _editValue)) combo.SelectedItem = _editValue;
+                }
+                finally
+                {
+                    _showing = false;
+                }
+            }
+            else if (_host is ToolStripStatusLabel)
+            {
+                string text = _editValue == null ? "" : Convert.ToString(_editValue);
+                _host.Text = text;
+                if (!((ToolStripStatusLabel)_host).Spring)
+                    _host.Width = Math.Max(_width, TextRenderer.MeasureText(text, _host.Font).Width + _host.Padding.Horizontal + 8);
+                if (_host.Owner != null)
+                {
+                    _host.Owner.PerformLayout();
+                    _host.Owner.Invalidate();
+                }
             }
             else if (_host != null && !(_host is ToolStripTextBox && ((ToolStripTextBox)_host).Focused))
             {

@@ -318,7 +318,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 PressedColumn = null;
                 if (e.Button != MouseButtons.Right || PopupMenuShowing == null) return;
+                // Mono shows the grid control's context menu before MouseUp, Windows after it: the menu
+                // shown is the one the handler leaves on the grid control, at the mouse.
+                ContextMenuStrip shown = GridControl == null ? null : GridControl.ContextMenuStrip;
+                if (shown != null) shown.Close();
                 PopupMenuShowing(this, new PopupMenuShowingEventArgs(e.Location));
+                ContextMenuStrip menu = GridControl == null ? null : GridControl.ContextMenuStrip;
+                if (menu != null) menu.Show(Cursor.Position);
             };
             grid.MouseDoubleClick += delegate(object sender, MouseEventArgs e)
             {

@@ -420,7 +420,10 @@ namespace DevExpress.XtraGrid.Views.Base
             _grid.CellFormatting += delegate(object sender, DataGridViewCellFormattingEventArgs e)
             {
                 if (e.RowIndex < 0) return;
-                OnCellFormatting(e, RowHandleAt(e.RowIndex), ColumnAt(e.ColumnIndex));
+                // Mono's grid shows default values in the new-item row while it is edited; the row's line holds its values.
+                int handle = RowHandleAt(e.RowIndex);
+                if (e.RowIndex == _grid.NewRowIndex && IsValidRowHandle(handle) && ColumnAt(e.ColumnIndex) != null) e.Value = GetRowCellValue(handle, ColumnAt(e.ColumnIndex));
+                OnCellFormatting(e, handle, ColumnAt(e.ColumnIndex));
             };
             _grid.CellBeginEdit += delegate(object sender, DataGridViewCellCancelEventArgs e)
             {
@@ -511,6 +514,17 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             _committedNewRow = e.RowIndex >= 0 && Rows[e.RowIndex].IsNewRow;
             base.OnCellEndEdit(e);
+        }
+
+        /// <summary>When another window takes the focus (a lookup the new-item row's editor opened), the
+        /// new-item row keeps its editor open and stays focused (Mono's grid ended the edit, committed
+        /// the row and moved onto a fresh new-item row, so the lookup's choice found no line).</summary>
+        protected override void OnLeave(EventArgs e)
+        {
+            Form form = FindForm();
+            bool otherWindow = form != null && form.MdiParent != null && form.MdiParent.ActiveMdiChild != form;
+            if (otherWindow && IsCurrentCellInEditMode && CurrentCell.RowIndex == NewRowIndex) return;
+            base.OnLeave(e);
         }
     }
 

@@ -2,7 +2,8 @@
 // statement interpreter for the script text that Jalvanix.DexToNET and the RCB add-in send (the forms are
 // listed at the top of IDexRuntime.cs). Table statements run against the company database; window fields
 // live in the runtime's memory; calls of the products' own Dexterity procedures, reports and dialogs are
-// not rebuilt: they are logged and give neutral values (OKAY, 0, empty, false).
+// not rebuilt: they are logged and give neutral values (OKAY, 0, empty, false); a lookup's Display only
+// fills the lookup window's fields from the record the script read.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -630,7 +631,27 @@ namespace GPHost
             _runtime.Log("call (not rebuilt, neutral result): " + proc + (form != null ? " of form " + form : "") + " (" + args + ")");
             if (form != null)
             {
+                if (string.Equals(proc, "Display", StringComparison.OrdinalIgnoreCase)) DisplayLookup(form);
                 _runtime.RaiseProcedure(_productId, form, proc);
+            }
+        }
+
+        /// <summary>A lookup's Display shows the lookup for the record the script read (the U of M lookup: the
+        /// item): the lookup window's fields take that record's values of the same name (the item's U of M
+        /// schedule), which narrow the lookup's list.</summary>
+        private void DisplayLookup(string form)
+        {
+            FormState fs = _runtime.Form(_productId, form);
+            if (fs.Definition == null || !fs.Definition.Windows.Exists(w => w.IsScrolling)) return;
+            WindowDef window = fs.Definition.Windows.Find(w => !w.IsScrolling);
+            foreach (Buffer b in _buffers.Values)
+            {
+                if (b.RowId == null || window == null) continue;
+                foreach (FieldDef field in window.Fields)
+                {
+                    FieldDef column = b.Table.Field(field.Name);
+                    if (column != null) _runtime.SetFieldValue(fs.ProductId, fs.Name, window.Name, field.Name, b.Values[b.Table.Fields.IndexOf(column)]);
+                }
             }
         }
 

@@ -54,7 +54,7 @@ INSERT INTO [dbo].[RM40101] VALUES ('RETAIL');
 -- Sites, units of measure, item classes, items.
 INSERT INTO [dbo].[IV40700] ([LOCNCODE], [LOCNDSCR]) VALUES ('MAIN', 'Main warehouse'), ('EAST', 'East depot');
 INSERT INTO [dbo].[IV40400] ([ITMCLSCD], [ITMCLSDC]) VALUES ('SERVICES', 'Services'), ('HARDWARE', 'Hardware');
-INSERT INTO [dbo].[IV40202] ([UOMSCHDL], [UOFM]) VALUES ('EACH', 'Each'), ('EACH', 'Month'), ('EACH', 'Year');
+INSERT INTO [dbo].[IV40202] ([UOMSCHDL], [UOFM]) VALUES ('EACH', 'Each'), ('EACH', 'Month'), ('EACH', 'Year'), ('HOURS', 'Hour'), ('HOURS', 'Day');
 INSERT INTO [dbo].[IV00101] ([ITEMNMBR], [ITEMDESC], [ITEMTYPE], [ITMCLSCD], [DECPLQTY], [DECPLCUR], [UOMSCHDL], [SELNGUOM], [PRCLEVEL], [CURRCOST], [STNDCOST], [SLSINDX], [MKDNINDX], [CSLSINDX]) VALUES
   ('SUPPORT-STD', 'Standard support plan', 4, 'SERVICES', 1, 3, 'EACH', 'Month', 'RETAIL', 20, 20, 3, 4, 5),
   ('HOSTING-WEB', 'Web hosting', 4, 'SERVICES', 1, 3, 'EACH', 'Month', 'RETAIL', 5, 5, 3, 4, 5),

@@ -72,7 +72,7 @@ namespace UI.Tests.Entry
             grid.Focus();
             grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[itemColumn.Index];
             grid.BeginEdit(true);
-            grid.EditingControl.Text = item;
+            grid.EditingControl.Controls.OfType<TextBox>().Single().Text = item;   // typed into the editor's box
             grid.NotifyCurrentCellDirty(true);
             grid.EndEdit();
             grid.CurrentCell = grid.Rows[0].Cells[itemColumn.Index];
@@ -338,6 +338,36 @@ namespace UI.Tests.Entry
 
                 Assert.Single(dialogs.Texts);
                 Assert.DoesNotContain(Text("Messages", "NotInSyncCanNotSkip"), dialogs.Texts);
+            }
+        }
+
+        [Fact]
+        public void SkipCycleOfASavedContractAsksWithTheProductsMessageAndMovesEveryLineOneCycle()
+        {
+            using (var host = new AddInHost())
+            using (var dialogs = new Dialogs())
+            {
+                RCBContractEntryForm form = Open(host, true);
+                Type(form, "customerIdTextbox", "BLUEHARBOR");
+                AddLine(form, "SUPPORT-STD");
+                RCBContractLine line = Contract(form).Lines[0];   // the host's item defaults and accounts are not rebuilt
+                line.UnitOfMeasureId = "Month";
+                line.LineBillingFrequency = BillingFrequency.Monthly;
+                line.BillingStartDate = line.NextBilledDate = new DateTime(2027, 1, 1);
+                line.SalesAccount = "000-4100-00";
+                line.MarkdownAccount = "000-4150-00";
+                line.CostOfSalesAccount = "000-5100-00";
+                Click(form, "saveButton_ItemClick");
+                Assert.Equal(1L, Count(host, "ME50406"));
+
+                dialogs.Answer = 1;   // Skip
+                Click(form, "skipCycleButton_ItemClick");
+
+                string ask = ThisApplication.HostApplication.Products[RCBConstants.DexRCBProductId].Messages[(short)22510].ToString();
+                Assert.NotEmpty(ask);
+                Assert.Equal(new[] { ask }, dialogs.Texts);
+                Assert.Equal(new DateTime(2027, 2, 1), Contract(form).Lines[0].NextBilledDate);
+                Assert.Equal(new DateTime(2027, 2, 1), Contract(form).NextBilledDate);
             }
         }
 

@@ -159,7 +159,13 @@ namespace UI.Tests.Lines
                 RCBContractEntryForm form = Open(host);
 
                 Press((ButtonEdit)Edit(form, -1, "ItemNumber"), "lookup");
-                Select(host, 0, "IV_Item_Number_Lookup", "IV_Item_Number_Scroll", "Item Number", "ROUTER-100");
+                // The lookup window takes the focus from the new-item row's open editor, as the host shows it.
+                using (Form lookup = new Form { MdiParent = host.Runtime.MainForm })
+                {
+                    lookup.Show();
+                    Application.DoEvents();
+                    Select(host, 0, "IV_Item_Number_Lookup", "IV_Item_Number_Scroll", "Item Number", "ROUTER-100");
+                }
                 RCBContractLine line = Contract(form).Lines.Cast<RCBContractLine>().Single();
                 Assert.Equal("ROUTER-100", line.ItemNumber);
 
