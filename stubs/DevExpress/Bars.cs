@@ -279,7 +279,13 @@ namespace DevExpress.XtraBars
             for (int i = 0; same && i < combo.Items.Count; i++) same = Equals(box.Items[i], combo.Items[i]);
             if (same) return;
             box.Items.Clear();
-            foreach (object item in combo.Items) box.Items.Add(item);
+            int width = box.Width;
+            foreach (object item in combo.Items)
+            {
+                box.Items.Add(item);
+                width = Math.Max(width, TextRenderer.MeasureText(Convert.ToString(item), box.Font).Width + SystemInformation.VerticalScrollBarWidth);
+            }
+            box.DropDownWidth = width;
             if (combo.DropDownRows > 0) box.MaxDropDownItems = combo.DropDownRows;
         }
 

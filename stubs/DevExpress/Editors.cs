@@ -173,6 +173,8 @@ namespace DevExpress.XtraEditors
                 case Keys.Left: case Keys.Right: case Keys.Home: case Keys.End: case Keys.Delete: case Keys.Back:
                     return true;
                 default:
+                    // Function keys are no text input: Mono's grid passes them on to the form (bar shortcuts such as F1).
+                    if ((keyData & Keys.KeyCode) >= Keys.F1 && (keyData & Keys.KeyCode) <= Keys.F24) return false;
                     return !dataGridViewWantsInputKey;
             }
         }

@@ -291,14 +291,16 @@ namespace UI.Tests.Entry
                 SaveNew(form, "LAKESIDE");          // CTR...1, Lakeside Dental Clinic
                 Click(form, "NewBarButtonItem_ItemClick");
                 SaveNew(form, "BLUEHARBOR");        // CTR...2, Blue Harbor Cafe
-                var sortBy = (DevExpress.XtraBars.BarEditItem)AddInHost.Get(form, "contractSortByBarEditItem");
 
                 Click(form, "firstBarButton_ItemClick");
                 Assert.Equal(FirstNumber, Contract(form).ContractNumber);
                 Click(form, "nextBarButton_ItemClick");
                 Assert.Equal("CTR000000000002", Contract(form).ContractNumber);
 
-                sortBy.EditValue = ContractSortBy.CustomerName;
+                // The user picks the order in the status bar's box (the form lists the orders at Load).
+                ToolStripComboBox sortBy = ShownItems(form).OfType<ToolStripComboBox>().Single();
+                Assert.Equal(ContractSortBy.ContractNumber, sortBy.SelectedItem);
+                sortBy.SelectedItem = ContractSortBy.CustomerName;
                 Click(form, "firstBarButton_ItemClick");
                 Assert.Equal("BLUEHARBOR", Contract(form).CustomerNumber);
                 Click(form, "lastBarButton_ItemClick");
@@ -307,6 +309,14 @@ namespace UI.Tests.Entry
                 Assert.Equal("BLUEHARBOR", Contract(form).CustomerNumber);
                 Assert.Empty(dialogs.Texts);
             }
+        }
+
+        /// <summary>The items the form's bars show (tool strips anywhere on the form).</summary>
+        private static System.Collections.Generic.IEnumerable<ToolStripItem> ShownItems(Control control)
+        {
+            ToolStrip strip = control as ToolStrip;
+            return (strip == null ? Enumerable.Empty<ToolStripItem>() : strip.Items.Cast<ToolStripItem>())
+                .Concat(control.Controls.Cast<Control>().SelectMany(ShownItems));
         }
 
         [Fact]
