@@ -369,7 +369,7 @@ namespace UI.Tests.Entry
                 AddInHost.Call(form, "saveButton_ItemClick", null, null);
                 Application.DoEvents();
                 Assert.Equal(0L, Convert.ToInt64(host.Scalar("SELECT COUNT(*) FROM [dbo].[EBSACTIVITY]")));
-                Assert.Equal(Text("RCB.Messages", "ActivityStatusSaved"), Status(form));
+                Assert.Equal("Contract " + Contract(form).ContractNumber + " has been saved.", Status(form));
             }
         }
 

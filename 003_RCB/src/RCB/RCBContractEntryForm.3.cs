@@ -211,7 +211,7 @@ namespace RCB
 
                         // Rebind changes so that it will reflect the status and the data without refreshing the screen.
                         BindToContract(ThisApplication.RCBDataSession.Contracts.Load(_contract.ContractNumber));
-                        ActivityStatusBarEditItem.EditValue = Messages.ActivityStatusSaved;
+                        ActivityStatusBarEditItem.EditValue = string.Format(Messages.ActivityStatusSaved, _contract.ContractNumber);
                             
 
                     

@@ -509,7 +509,7 @@ namespace RCB
             // any server-assigned values.
             BindToContract(ThisApplication.RCBDataSession.Contracts.Load(_contract.ContractNumber));
 
-            ActivityStatusBarEditItem.EditValue = Messages.ActivityStatusSaved;
+            ActivityStatusBarEditItem.EditValue = string.Format(Messages.ActivityStatusSaved, _contract.ContractNumber);
 
             //Call comments update
             using (DexScript script = base.HostApplication.CreateScript())
@@ -550,7 +550,7 @@ namespace RCB
 
             BindToContract(ThisApplication.RCBDataSession.Contracts.Load(_contract.ContractNumber));
 
-            ActivityStatusBarEditItem.EditValue = Messages.ActivityStatusSaved;
+            ActivityStatusBarEditItem.EditValue = string.Format(Messages.ActivityStatusSaved, _contract.ContractNumber);
 
             //Call comments update
             using (DexScript script = base.HostApplication.CreateScript())

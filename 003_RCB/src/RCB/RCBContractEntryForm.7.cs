@@ -61,7 +61,7 @@ namespace RCB
                                 // record after saving rather than the edited in-memory object.
                                 BindToContract(ThisApplication.RCBDataSession.Contracts.Load(_contract.ContractNumber));
 
-                                ActivityStatusBarEditItem.EditValue = Messages.ActivityStatusSaved;
+                                ActivityStatusBarEditItem.EditValue = string.Format(Messages.ActivityStatusSaved, _contract.ContractNumber);
 
                                 // Runs the Dexterity procedure RCB_UpdateLineCMTOnSave for the
                                 // saved contract; the contract number goes through

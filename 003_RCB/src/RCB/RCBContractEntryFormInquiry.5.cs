@@ -72,7 +72,7 @@ namespace RCB
             // This is done to force a reload of the just saved data from the database and re-create the appropriate memory objects
             BindToContract(ThisApplication.RCBDataSession.Contracts.Load(_contract.ContractNumber));
 
-            ActivityStatusBarEditItem.EditValue = Messages.ActivityStatusSaved;
+            ActivityStatusBarEditItem.EditValue = string.Format(Messages.ActivityStatusSaved, _contract.ContractNumber);
             break;
           // Discarding rolls the contract back to its last committed state and clears the modified
           // flag so the prompt is not shown again.

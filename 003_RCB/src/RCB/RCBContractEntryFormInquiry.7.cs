@@ -382,7 +382,7 @@ namespace RCB
 
                 BindToContract( ThisApplication.RCBDataSession.Contracts.Load( _contract.ContractNumber ) );
 
-                ActivityStatusBarEditItem.EditValue = Messages.ActivityStatusSaved;
+                ActivityStatusBarEditItem.EditValue = string.Format(Messages.ActivityStatusSaved, _contract.ContractNumber);
 
                 // The Dexterity procedure updates the line comments for the saved contract. The
                 // number is passed through a typed local and an escaped string literal.
@@ -424,7 +424,7 @@ namespace RCB
 
                 BindToContract( ThisApplication.RCBDataSession.Contracts.Load( _contract.ContractNumber ) );
 
-                ActivityStatusBarEditItem.EditValue = Messages.ActivityStatusSaved;
+                ActivityStatusBarEditItem.EditValue = string.Format(Messages.ActivityStatusSaved, _contract.ContractNumber);
                 using( DexScript sCmt = HostApplication.CreateScript() )
                 {
                     // Set local to contract number;

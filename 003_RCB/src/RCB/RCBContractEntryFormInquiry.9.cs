@@ -546,7 +546,7 @@ namespace RCB
                                     // After a successful save the contract is reloaded and bound
                                     // again, so the form holds the stored version.
                                     BindToContract(ThisApplication.RCBDataSession.Contracts.Load(_contract.ContractNumber));
-                                    ActivityStatusBarEditItem.EditValue = Messages.ActivityStatusSaved;
+                                    ActivityStatusBarEditItem.EditValue = string.Format(Messages.ActivityStatusSaved, _contract.ContractNumber);
                                 }
                             }
                             catch (Exception ex)
