@@ -53,6 +53,39 @@ namespace UI.Tests.Inquiry
             return Application.OpenForms.OfType<T>().LastOrDefault();
         }
 
+        /// <summary>Saves a new setup record with process hold CREDIT.</summary>
+        public static void SaveSetup()
+        {
+            RCB.DataAccess.RCBSetupOptions options = ThisApplication.RCBDataSession.Options.New();
+            options.ProcessHoldId = "CREDIT";
+            ThisApplication.RCBDataSession.Options.Save(options);
+        }
+
+        /// <summary>Saves a new contract for the customer, with one monthly line of the item (none: no
+        /// line); gives its number.</summary>
+        public static string SaveContract(string customer, string item = null)
+        {
+            RCB.DataAccess.RCBDataSession session = ThisApplication.RCBDataSession;
+            RCB.DataAccess.RCBContract contract = session.Contracts.New(true);
+            contract.CustomerNumber = customer;
+            if (item != null)
+            {
+                RCB.DataAccess.RCBContractLine line = contract.Lines.Add();
+                line.ItemNumber = item;
+                line.UnitOfMeasureId = "Month";
+                line.SalesAccount = "000-4100-00";
+                line.MarkdownAccount = "000-4150-00";
+                line.CostOfSalesAccount = "000-5100-00";
+                line.IsContractPrice = true;
+                line.UnitPrice = 30m;
+                line.LineBillingFrequency = RCB.DataAccess.BillingFrequency.Monthly;
+                line.BillingDay = RCB.DataAccess.BillingDay.Day1;
+                line.BillingStartDate = new DateTime(2024, 1, 1);
+            }
+            session.Contracts.Save(contract);
+            return contract.ContractNumber;
+        }
+
         public static object Get(object target, string member)
         {
             Type type = target as Type ?? target.GetType();

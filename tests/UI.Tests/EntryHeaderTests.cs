@@ -69,33 +69,8 @@ namespace UI.Tests.Entry
         /// to the form by the host.</summary>
         private static RCBContractEntryForm Saved(AddInHost host, string customer, string item = null)
         {
-            return Open(host, SaveContract(customer, item));
-        }
-
-        private static string SaveContract(string customer, string item = null)
-        {
-            RCBDataSession session = ThisApplication.RCBDataSession;
-            RCBSetupOptions options = session.Options.New();
-            options.ProcessHoldId = "CREDIT";
-            session.Options.Save(options);
-            RCBContract contract = session.Contracts.New(true);
-            contract.CustomerNumber = customer;
-            if (item != null)
-            {
-                RCBContractLine line = contract.Lines.Add();
-                line.ItemNumber = item;
-                line.UnitOfMeasureId = "Month";
-                line.SalesAccount = "000-4100-00";
-                line.MarkdownAccount = "000-4150-00";
-                line.CostOfSalesAccount = "000-5100-00";
-                line.IsContractPrice = true;
-                line.UnitPrice = 30m;
-                line.LineBillingFrequency = BillingFrequency.Monthly;
-                line.BillingDay = BillingDay.Day1;
-                line.BillingStartDate = new DateTime(2024, 1, 1);
-            }
-            session.Contracts.Save(contract);
-            return contract.ContractNumber;
+            AddInHost.SaveSetup();
+            return Open(host, AddInHost.SaveContract(customer, item));
         }
 
         /// <summary>Answers the modal dialogs shown while it lives by the button with the caption
@@ -379,7 +354,8 @@ namespace UI.Tests.Entry
             using (var host = new AddInHost())
             using (var answers = new Answers("OK"))
             {
-                string number = SaveContract("BLUEHARBOR");
+                AddInHost.SaveSetup();
+                string number = AddInHost.SaveContract("BLUEHARBOR");
                 new LannoTro.ActivityTracking.Activity(ThisApplication.GPSession.CurrentCompany.CreateConnection(), "504" + number, "OTHERUSER").Lock();
 
                 RCBContractEntryForm form = Open(host, number);

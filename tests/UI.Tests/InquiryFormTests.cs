@@ -30,26 +30,10 @@ namespace UI.Tests.Inquiry
 
         private static void Seed(AddInHost host)
         {
-            RCBDataSession session = ThisApplication.RCBDataSession;
-            RCBSetupOptions options = session.Options.New();
-            options.ProcessHoldId = "CREDIT";
-            session.Options.Save(options);
+            AddInHost.SaveSetup();
             foreach (string customer in new[] { "LAKESIDE", "BLUEHARBOR", "GRANITEPEAK" })
             {
-                RCBContract contract = session.Contracts.New(true);
-                contract.CustomerNumber = customer;
-                RCBContractLine line = contract.Lines.Add();
-                line.ItemNumber = "SUPPORT-STD";
-                line.UnitOfMeasureId = "Month";
-                line.SalesAccount = "000-4100-00";
-                line.MarkdownAccount = "000-4150-00";
-                line.CostOfSalesAccount = "000-5100-00";
-                line.IsContractPrice = true;
-                line.UnitPrice = 30m;
-                line.LineBillingFrequency = BillingFrequency.Monthly;
-                line.BillingDay = BillingDay.Day1;
-                line.BillingStartDate = new DateTime(2024, 1, 1);
-                session.Contracts.Save(contract);
+                AddInHost.SaveContract(customer, "SUPPORT-STD");
             }
         }
 
