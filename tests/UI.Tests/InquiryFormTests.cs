@@ -126,6 +126,30 @@ namespace UI.Tests.Inquiry
         }
 
         [Fact]
+        public void UnknownTypedNumberSaysSoAndUnlocksTheBox()
+        {
+            using (AddInHost host = new AddInHost())
+            using (Dialogs dialogs = new Dialogs())
+            {
+                Seed(host);
+                RCBContractEntryFormInquiry form = Open(host, "CTR000000000002");
+                Click(form, "clearButton");
+                BaseEdit number = (BaseEdit)AddInHost.Get(form, "contractNumberTextBox");
+                number.Text = "CTR999";
+                number.IsModified = true;
+                AddInHost.Leave(number);
+                Assert.Equal(new[] { "Contract Number does not exist" }, dialogs.Texts);
+                Assert.False(number.Properties.ReadOnly);
+                Assert.Equal("", number.Text);
+
+                number.Text = "CTR000000000003";
+                number.IsModified = true;
+                AddInHost.Leave(number);
+                Assert.Equal("GRANITEPEAK", Shown(form).CustomerNumber);
+            }
+        }
+
+        [Fact]
         public void BrowseInTheSortByOrder()
         {
             using (AddInHost host = new AddInHost())

@@ -262,9 +262,10 @@ namespace RCB
                                 {
                                     try
                                     {
-                                        // Load throws when the number does not exist, and the
-                                        // catch block treats any exception as that case.
+                                        // Load gives null when the number does not exist; the
+                                        // catch block treats that, and any exception, as that case.
                                         RCB.DataAccess.RCBContract c = this.ThisApplication.RCBDataSession.Contracts.Load(contractNumberTextBox.Text);
+                                        if (c == null) throw new RCBIdDoesNotExistException();
 
                                         BindToContract(c);
                                         IsContractModified = false;
