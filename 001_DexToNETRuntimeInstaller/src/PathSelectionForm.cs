@@ -25,6 +25,8 @@ namespace DexToNETRuntimeInstaller
                   label.SetBounds(12, 12, 536, 20);
 
                   StringCollection paths = new StringCollection();
+                  // What /a selected is every known folder, listed ticked below; the form starts over.
+                  Program.SelectedRuntimePaths.Clear();
                   foreach (string path in Program.RegisteredDexterityPaths)
                         Program.CaseSensitiveAdd(paths, path);
                   foreach (string path in Program.ExistingDexToNETPaths)

@@ -28,6 +28,8 @@ public class InstallerTests : IDisposable
             Set("_runtimeVersions", new decimal[] { 12.5m });
             Set("_dexToNETVersion", "1.0.0.0");
             Set("_dataPath", Path.Combine(root, "Data"));
+            Set("_autoSelectAllMode", false);
+            Program.SilentMode = false;
             Program.SelectedRuntimePaths.Clear();
       }
 
@@ -114,6 +116,18 @@ public class InstallerTests : IDisposable
             string noSetFile = RuntimeFolder("noset", false);
             List<string> seen = new List<string>();
             Assert.Equal(-1, RunMain(seen, "/s", "\"" + noSetFile + ";" + Path.Combine(root, "missing") + "\""));
+            Assert.Equal(new[] { "PathSelectionForm" }, seen);
+            Assert.Empty(Program.SelectedRuntimePaths);
+      }
+
+      [Fact]
+      public void AutoSelectShowsTheSelectionAndCancelInstallsNothing()
+      {
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey("SOFTWARE\\InstallerTests\\A"))
+                  key.SetValue("Path", RuntimeFolder("a"));
+            Set("_registeredDexterityPaths", null);
+            List<string> seen = new List<string>();
+            Assert.Equal(-1, RunMain(seen, "/a"));
             Assert.Equal(new[] { "PathSelectionForm" }, seen);
             Assert.Empty(Program.SelectedRuntimePaths);
       }
