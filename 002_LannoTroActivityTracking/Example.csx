@@ -2,12 +2,16 @@
 // the claim as sa and as bob, and releases it. Run from the repository root after ./build.sh.
 LoadAssembly("/usr/lib/mono/4.5/Mono.Data.Sqlite.dll");
 LoadAssembly("artifacts/bin/LannoTro.ActivityTracking/debug/LannoTro.ActivityTracking.dll");
-using Mono.Data.Sqlite; using LannoTro.ActivityTracking;
-var db = new SqliteConnection("Data Source=:memory:"); db.Open();
-var cmd = db.CreateCommand(); cmd.CommandText = "ATTACH DATABASE ':memory:' AS dbo;" + System.IO.File.ReadAllText("002_LannoTroActivityTracking/EBSACTIVITY.sql"); Console.WriteLine("tables created: " + (cmd.ExecuteNonQuery() >= 0)); // creates [dbo].[EBSACTIVITY]
+using Mono.Data.Sqlite;
+using LannoTro.ActivityTracking;
+var db = new SqliteConnection("Data Source=:memory:");
+db.Open();
+var cmd = db.CreateCommand();
+cmd.CommandText = "ATTACH DATABASE ':memory:' AS dbo;" + System.IO.File.ReadAllText("002_LannoTroActivityTracking/EBSACTIVITY.sql");
+Console.WriteLine("tables created: " + (cmd.ExecuteNonQuery() >= 0)); // creates [dbo].[EBSACTIVITY]
 var activity = new Activity(db, "CONTRACT001", "sa");
 activity.Lock();
-Console.WriteLine("CONTRACT001 for sa: " + activity.Status);
-Console.WriteLine("CONTRACT001 for bob: " + new Activity(db, "CONTRACT001", "bob").Status);
+Console.WriteLine("locked by sa, for sa: " + (activity.Status == ActivityStatus.Locked));
+Console.WriteLine("locked by sa, for bob: " + (new Activity(db, "CONTRACT001", "bob").Status == ActivityStatus.LockedOther));
 activity.Unlock();
-Console.WriteLine("after Unlock: " + activity.Status);
+Console.WriteLine("after Unlock, no activity: " + (activity.Status == ActivityStatus.NoActivity));

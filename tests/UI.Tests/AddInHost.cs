@@ -122,7 +122,8 @@ namespace UI.Tests.Inquiry
             Application.DoEvents();
         }
 
-        public object Scalar(string sql)
+        /// <summary>Runs the SQL; a contract number given is its @ContractNumber.</summary>
+        public object Scalar(string sql, string contractNumber = null)
         {
             using (var connection = ThisApplication.HostApplication.CreateDbConnection(Jalvanix.DexToNET.DefaultDb.GreatPlains))
             {
@@ -130,6 +131,13 @@ namespace UI.Tests.Inquiry
                 using (var command = connection.CreateCommand())
                 {
                     command.CommandText = sql;
+                    if (contractNumber != null)
+                    {
+                        var parameter = command.CreateParameter();
+                        parameter.ParameterName = "@ContractNumber";
+                        parameter.Value = contractNumber;
+                        command.Parameters.Add(parameter);
+                    }
                     return command.ExecuteScalar();
                 }
             }

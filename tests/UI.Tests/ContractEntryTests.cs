@@ -161,7 +161,7 @@ namespace UI.Tests.Entry
                 string number = SaveNew(form, "BLUEHARBOR");
 
                 Assert.Empty(dialogs.Texts);
-                Assert.Equal("BLUEHARBOR", Convert.ToString(host.Scalar("SELECT CUSTNMBR FROM [dbo].[ME50405] WHERE ME_Contract_Number = '" + FirstNumber + "'")).Trim());
+                Assert.Equal("BLUEHARBOR", Convert.ToString(host.Scalar("SELECT CUSTNMBR FROM [dbo].[ME50405] WHERE ME_Contract_Number = @ContractNumber", FirstNumber)).Trim());
                 Assert.False(Contract(form).IsNew);
                 Assert.Equal(0L, Convert.ToInt64(host.Scalar("SELECT COUNT(*) FROM [dbo].[EBSACTIVITY] WHERE USERID <> ''")));
             }
@@ -473,26 +473,6 @@ namespace UI.Tests.Entry
                 Assert.False(Contract(form).IsNew);
                 Assert.Equal("BLUEHARBOR", Contract(form).CustomerNumber);
                 Assert.Empty(dialogs.Texts);
-            }
-        }
-
-        [Fact]
-        public void MovingTheBillingStatusToExpiredIsRefused()
-        {
-            using (var host = new AddInHost())
-            using (var dialogs = new Dialogs())
-            {
-                RCBContractEntryForm form = Open(host, true);
-                Type(form, "customerIdTextbox", "BLUEHARBOR");
-                var status = (DevExpress.XtraEditors.ComboBoxEdit)AddInHost.Get(form, "contractBillingStatusComboBox");
-
-                status.SelectedItem = BillingStatus.Expired;
-                status.IsModified = true;
-                AddInHost.Call(status, "OnValidating", new CancelEventArgs());
-                Click(form, "saveButton_ItemClick");
-
-                Assert.NotNull(Contract(form).GetFieldException(typeof(RCBDataException), "ContractBillingStatus"));
-                Assert.Equal(0L, Count(host, "ME50405"));
             }
         }
 

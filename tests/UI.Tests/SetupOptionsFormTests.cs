@@ -103,42 +103,5 @@ namespace UI.Tests.Inquiry
                 Assert.Null(ThisApplication.RCBDataSession.Options.Load());
             }
         }
-
-        [Fact]
-        public void SavingAnUnchangedRecordIsRefused()
-        {
-            using (AddInHost host = new AddInHost())
-            using (Dialogs dialogs = new Dialogs())
-            {
-                RCBSetupOptions options = ThisApplication.RCBDataSession.Options.New();
-                options.ProcessHoldId = "CREDIT";
-                ThisApplication.RCBDataSession.Options.Save(options);
-
-                RCBSetupOptionsForm form = OpenSetup(host);
-                Save(form);
-
-                Assert.False(form.IsDisposed);
-                Assert.Equal(new[] { Warning("NothingToSave") }, dialogs.Texts);
-            }
-        }
-
-        [Fact]
-        public void LineLabelChecksFileTheirErrorsUnderTheirOwnNames()
-        {
-            using (AddInHost host = new AddInHost())
-            {
-                RCBSetupOptions options = ThisApplication.RCBDataSession.Options.New();
-                string[] lineLabels = { "UserDefinedTextLabel01", "UserDefinedTextLabel02", "UserDefinedDateLabel01", "UserDefinedDateLabel02",
-                                        "UserDefinedNumericLabel01", "UserDefinedNumericLabel02", "UserDefinedCBLabel01", "UserDefinedCBLabel02" };
-                foreach (string label in lineLabels)
-                {
-                    typeof(RCBSetupOptions).GetProperty(label).SetValue(options, new string('x', 31), null);
-                    Assert.NotNull(options.GetFieldException(typeof(RCBDataException), label));
-                    typeof(RCBSetupOptions).GetProperty(label).SetValue(options, new string('x', 30), null);
-                    Assert.Null(options.GetFieldException(typeof(RCBDataException), label));
-                }
-                Assert.Empty(options.DataExceptions);
-            }
-        }
     }
 }

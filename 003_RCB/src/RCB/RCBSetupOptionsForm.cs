@@ -22,7 +22,7 @@ namespace RCB
         /// <summary>
         /// Upper bound on how many errors the list shown by Save holds.
         /// </summary>
-        private const int MAXERRORS = 10;
+        private const int MAXERRORS = 5;
 
         private RCBSetupOptions _options;
 

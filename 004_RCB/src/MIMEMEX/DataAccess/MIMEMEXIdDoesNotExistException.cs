@@ -10,12 +10,12 @@ namespace RCB.DataAccess
     {
         #region Constructors
         /// <summary>
-        /// Initializes a new instance of the MIMEMEXIdDoesNotExistException class.
+        /// Initializes a new instance of the RCBIdDoesNotExistException class.
         /// </summary>
         public RCBIdDoesNotExistException() { }
 
         /// <summary>
-        /// Initializes a new instance of the MIMEMEXIdDoesNotExistException class.
+        /// Initializes a new instance of the RCBIdDoesNotExistException class.
         /// </summary>
         /// <param name="fieldName">The name of the field that the invalid Id was provided as.</param>
         /// <param name="message">The message to include in the exception message or <c>null</c>.</param>
@@ -24,7 +24,7 @@ namespace RCB.DataAccess
         { }
 
         /// <summary>
-        /// Initializes a new instance of the MIMEMEXIdDoesNotExistException class from Serialization.
+        /// Initializes a new instance of the RCBIdDoesNotExistException class from Serialization.
         /// </summary>
         /// <param name="info">Structure containing serialization information.</param>
         /// <param name="context">Structure containing serialization context.</param>
@@ -33,7 +33,7 @@ namespace RCB.DataAccess
         { }
 
         /// <summary>
-        /// Initializes a new instance of the MIMEMEXIdDoesNotExistException class.
+        /// Initializes a new instance of the RCBIdDoesNotExistException class.
         /// </summary>
         /// <param name="fieldName">The name of the field that the invalid Id was provided as.</param>
         /// <param name="message">The message to include in the exception message or <c>null</c>.</param>
