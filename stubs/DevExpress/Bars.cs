@@ -119,6 +119,7 @@ namespace DevExpress.XtraBars
         internal virtual void OnClick(BarItemLink link)
         {
             if (!Enabled) return;
+            if (Manager != null) Manager.CommitFocusedEdit();
             if (Manager != null) Manager.PressedLink = link;
             try
             {
@@ -510,6 +511,16 @@ namespace DevExpress.XtraBars
                 else _form.Controls.Add(strip);
                 bar.Strip = strip;
             }
+        }
+
+        /// <summary>Commits the value typed into the form's focused editor, as leaving it does: a click on
+        /// a bar item takes no focus, and the form's Validate() does nothing under Mono.</summary>
+        internal void CommitFocusedEdit()
+        {
+            Control control = _form;
+            while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null) control = ((ContainerControl)control).ActiveControl;
+            while (control != null && !(control is DevExpress.XtraEditors.BaseEdit)) control = control.Parent;
+            if (control != null) ((DevExpress.XtraEditors.BaseEdit)control).Commit();
         }
 
         private void Form_KeyDown(object sender, KeyEventArgs e)

@@ -138,6 +138,14 @@ namespace DevExpress.XtraEditors
             IsModified = false;
         }
 
+        /// <summary>Validates the edit as leaving it does (its bindings take a changed value).</summary>
+        internal void Commit()
+        {
+            CancelEventArgs e = new CancelEventArgs();
+            OnValidating(e);
+            if (!e.Cancel) OnValidated(EventArgs.Empty);
+        }
+
         protected override void OnLeave(EventArgs e)
         {
             base.OnLeave(e);

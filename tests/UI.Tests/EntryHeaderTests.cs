@@ -349,6 +349,24 @@ namespace UI.Tests.Entry
         }
 
         [Fact]
+        public void SaveFromTheToolbarStoresTheValueStillBeingTyped()
+        {
+            using (var host = new AddInHost())
+            {
+                RCBContractEntryForm form = Saved(host, "BLUEHARBOR");
+                Control box = (Control)AddInHost.Get(AddInHost.Get(form, "customerPoNumberTextBox"), "InnerControl");
+                Assert.True(box.Focus());
+                box.Text = "PO-9";   // the field is not left: a click on a bar item takes no focus
+
+                ((DevExpress.XtraBars.BarItem)AddInHost.Get(form, "saveButton")).PerformClick();
+                Application.DoEvents();
+
+                Assert.Equal("PO-9", Convert.ToString(host.Scalar("SELECT [ME_Customer_PO_Number] FROM [dbo].[ME50405]")));
+                Assert.Equal("PO-9", box.Text);
+            }
+        }
+
+        [Fact]
         public void AContractClaimedByAnotherUserShowsItAndRefusesTheEdit()
         {
             using (var host = new AddInHost())
