@@ -167,6 +167,7 @@ namespace UI.Tests.Entry
                     new[] { "sopUserDefinedTable1ButtonEdit", "SOP_User_Defined_Values_Lookup", "Table_Values", "User Defined Table Value", "NORTH", "SopUserDefinedTable1" },
                     new[] { "sopUserDefinedTable2ButtonEdit", "SOP_User_Defined_Values_Lookup", "Table_Values", "User Defined Table Value", "SERVICE", "SopUserDefinedTable2" },
                     new[] { "sopUserDefinedTable3ButtonEdit", "SOP_User_Defined_Values_Lookup", "Table_Values", "User Defined Table Value", "GOLD", "SopUserDefinedTable3" },
+                    new[] { "documentTypeIdTextBox", "SOP_ID_Lookup", "Document_Scroll", "Document ID", "STDINV", "DocumentTypeId" },
                 };
                 foreach (string[] lookup in lookups)
                 {
@@ -229,12 +230,12 @@ namespace UI.Tests.Entry
                 RCBContractEntryForm form = Saved(host, "GRANITEPEAK", "SUPPORT-STD");   // BRUNO, SOUTH, ship-to SITE
                 RCBContractLine line = Contract(form).Lines[0];
                 Assert.Equal("BRUNO", line.SalespersonId);
-                string ask = "Do you want to update the salesperson on the contract lines?";
+                string ask = "Do you want to apply the change to the contract lines?";
 
                 using (var answers = new Answers("Save"))
                 {
                     Type(form, "salespersonIdTextBox", "ANNA");
-                    Assert.Equal(new[] { ask, "The salesperson was updated on 1 line(s)." }, answers.Texts);
+                    Assert.Equal(new[] { ask, "The change was applied to 1 line(s)." }, answers.Texts);
                     Assert.Equal("ANNA", line.SalespersonId);
                 }
                 using (var answers = new Answers("Discard"))
