@@ -513,14 +513,14 @@ namespace DevExpress.XtraBars
             }
         }
 
-        /// <summary>Commits the value typed into the form's focused editor, as leaving it does: a click on
-        /// a bar item takes no focus, and the form's Validate() does nothing under Mono.</summary>
+        /// <summary>Commits a value typed into the form's focused editor, as leaving it does: a click on a
+        /// bar item takes no focus, and the form's Validate() does nothing under Mono.</summary>
         internal void CommitFocusedEdit()
         {
             Control control = _form;
             while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null) control = ((ContainerControl)control).ActiveControl;
             while (control != null && !(control is DevExpress.XtraEditors.BaseEdit)) control = control.Parent;
-            if (control != null) ((DevExpress.XtraEditors.BaseEdit)control).Commit();
+            if (control != null && ((DevExpress.XtraEditors.BaseEdit)control).IsModified) ((DevExpress.XtraEditors.BaseEdit)control).Commit();
         }
 
         private void Form_KeyDown(object sender, KeyEventArgs e)
