@@ -167,6 +167,7 @@ namespace UI.Tests.Entry
                     new[] { "sopUserDefinedTable1ButtonEdit", "SOP_User_Defined_Values_Lookup", "Table_Values", "User Defined Table Value", "NORTH", "SopUserDefinedTable1" },
                     new[] { "sopUserDefinedTable2ButtonEdit", "SOP_User_Defined_Values_Lookup", "Table_Values", "User Defined Table Value", "SERVICE", "SopUserDefinedTable2" },
                     new[] { "sopUserDefinedTable3ButtonEdit", "SOP_User_Defined_Values_Lookup", "Table_Values", "User Defined Table Value", "GOLD", "SopUserDefinedTable3" },
+                    new[] { "documentTypeIdTextBox", "SOP_ID_Lookup", "Document_Scroll", "Document ID", "STDINV", "DocumentTypeId" },
                 };
                 foreach (string[] lookup in lookups)
                 {
@@ -229,12 +230,12 @@ namespace UI.Tests.Entry
                 RCBContractEntryForm form = Saved(host, "GRANITEPEAK", "SUPPORT-STD");   // BRUNO, SOUTH, ship-to SITE
                 RCBContractLine line = Contract(form).Lines[0];
                 Assert.Equal("BRUNO", line.SalespersonId);
-                string ask = "Do you want to update the salesperson on the contract lines?";
+                string ask = "Do you want to apply the change to the contract lines?";
 
                 using (var answers = new Answers("Save"))
                 {
                     Type(form, "salespersonIdTextBox", "ANNA");
-                    Assert.Equal(new[] { ask, "The salesperson was updated on 1 line(s)." }, answers.Texts);
+                    Assert.Equal(new[] { ask, "The change was applied to 1 line(s)." }, answers.Texts);
                     Assert.Equal("ANNA", line.SalespersonId);
                 }
                 using (var answers = new Answers("Discard"))
@@ -345,6 +346,24 @@ namespace UI.Tests.Entry
                 Application.DoEvents();
                 Assert.Equal(0L, Convert.ToInt64(host.Scalar("SELECT COUNT(*) FROM [dbo].[EBSACTIVITY]")));
                 Assert.Equal("Contract " + Contract(form).ContractNumber + " has been saved.", Status(form));
+            }
+        }
+
+        [Fact]
+        public void SaveFromTheToolbarStoresTheValueStillBeingTyped()
+        {
+            using (var host = new AddInHost())
+            {
+                RCBContractEntryForm form = Saved(host, "BLUEHARBOR");
+                Control box = (Control)AddInHost.Get(AddInHost.Get(form, "customerPoNumberTextBox"), "InnerControl");
+                Assert.True(box.Focus());
+                box.Text = "PO-9";   // the field is not left: a click on a bar item takes no focus
+
+                ((DevExpress.XtraBars.BarItem)AddInHost.Get(form, "saveButton")).PerformClick();
+                Application.DoEvents();
+
+                Assert.Equal("PO-9", Convert.ToString(host.Scalar("SELECT [ME_Customer_PO_Number] FROM [dbo].[ME50405]")));
+                Assert.Equal("PO-9", box.Text);
             }
         }
 
