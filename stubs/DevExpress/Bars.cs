@@ -84,7 +84,7 @@ namespace DevExpress.XtraBars
     public class ItemClickEventArgs : EventArgs
     {
         public ItemClickEventArgs(BarItem item) { Item = item; }
-        public BarItem Item { get; private set; }
+        internal BarItem Item { get; private set; }
     }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);

@@ -69,7 +69,7 @@ namespace DevExpress.XtraGrid.Columns
         }
 
         /// <summary>The view that shows this column.</summary>
-        public ColumnView View { get; internal set; }
+        internal ColumnView View { get; set; }
 
         internal bool IsEditable
         {

@@ -28,7 +28,7 @@ namespace DevExpress.XtraEditors
             Enabled = true;
         }
 
-        public NavigatorButtonType ButtonType { get; private set; }
+        internal NavigatorButtonType ButtonType { get; private set; }
         public bool Enabled { get; set; }
         public object Tag { get; set; }
         public string Hint { get { return _hint; } set { _hint = value; Navigator.OnChanged(); } }

@@ -63,7 +63,7 @@ namespace DevExpress.Utils
         private readonly AppearanceOptions _options = new AppearanceOptions();
         private readonly TextOptions _textOptions = new TextOptions();
 
-        public event EventHandler Changed;
+        internal event EventHandler Changed;
 
         private Color _backColor = Color.Empty;
         public Color BackColor { get { return _backColor; } set { _backColor = value; OnChanged(); } }
