@@ -313,6 +313,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 GridHitInfo hit = CalcHitInfo(e.Location);
                 PressedColumn = hit.InColumnPanel ? hit.Column : null;
+                // A click on a row's indicator focuses the row (Mono's grid only selects it).
+                DataGridView.HitTestInfo indicator = grid.HitTest(e.X, e.Y);
+                if (indicator.Type == DataGridViewHitTestType.RowHeader && IsValidRowHandle(indicator.RowIndex)) FocusedRowHandle = indicator.RowIndex;
             };
             grid.MouseUp += delegate(object sender, MouseEventArgs e)
             {

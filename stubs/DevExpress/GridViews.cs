@@ -245,6 +245,7 @@ namespace DevExpress.XtraGrid.Views.Base
             IList list = List;
             int focused = FocusedRowHandle;
             if (list == null || !IsValidRowHandle(focused) || list.IsReadOnly || list.IsFixedSize) return;
+            if (focused == list.Count - 1 && focused > 0) FocusedRowHandle = focused - 1;
             list.RemoveAt(focused);
             if (!(list is IBindingList)) RefreshData();
         }
@@ -353,7 +354,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private int RowHandleAt(int rowIndex)
         {
-            // The new-item row is a row of the list once the grid added it (entering the row).
+            // The new-item row is a row of the list once the grid added it (an edit begun on the row).
             return rowIndex >= 0 && rowIndex < _grid.Rows.Count && _grid.Rows[rowIndex].IsNewRow && rowIndex >= RowCount ? GridControl.NewItemRowHandle : rowIndex;
         }
 
@@ -488,32 +489,28 @@ namespace DevExpress.XtraGrid.Views.Base
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-    /// <summary>The view's data grid. Entering its new-item row adds one row to the list. Mono's grid
-    /// moves onto the new-item row again while it adds (the list's position changes), right after a
-    /// cell of the added row is committed and when code adds a row to the list; none of these moves
-    /// adds another row.</summary>
+    /// <summary>The view's data grid. Entering its new-item row adds nothing to the list (Mono's grid
+    /// adds a row then); the edit begun on the row adds one.</summary>
     internal class NewItemRowGrid : DataGridView
     {
-        private bool _adding;
-        private bool _committedNewRow;
-
+        /// <summary>Mono's grid entered the new-item row: the current cell stays there (setting the
+        /// list's position, which has no row there, took it back onto the last row).</summary>
         protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
         {
-            bool committed = _committedNewRow;
-            _committedNewRow = false;
-            // A row of the list added by code reaches the grid as a move onto the new-item row before
-            // the grid shows it: that row is the list's, nothing is added.
-            IList list = DataSource == null ? null : ListBindingHelper.GetList(DataSource) as IList;
-            if (_adding || committed || (list != null && e.Row.Index < list.Count)) return;
-            _adding = true;
-            try { base.OnUserAddedRow(e); }
-            finally { _adding = false; }
+            if (CurrentCell != null && CurrentCell.RowIndex != e.Row.Index) CurrentCell = e.Row.Cells[CurrentCell.ColumnIndex];
         }
 
-        protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+        protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
         {
-            _committedNewRow = e.RowIndex >= 0 && Rows[e.RowIndex].IsNewRow;
-            base.OnCellEndEdit(e);
+            base.OnCellBeginEdit(e);
+            IList list = DataSource == null ? null : ListBindingHelper.GetList(DataSource) as IList;
+            if (e.Cancel || list == null || e.RowIndex < list.Count || !Rows[e.RowIndex].IsNewRow) return;
+            // The added row takes the place of the new-item row's cell: the edit begins on its cell (none
+            // on a check box, which Mono's grid toggles right after).
+            e.Cancel = true;
+            if (CurrentCell is DataGridViewCheckBoxCell) return;
+            base.OnUserAddedRow(new DataGridViewRowEventArgs(Rows[e.RowIndex]));
+            BeginEdit(true);
         }
 
         /// <summary>When another window takes the focus (a lookup the new-item row's editor opened), the
