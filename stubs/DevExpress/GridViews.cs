@@ -297,7 +297,9 @@ namespace DevExpress.XtraGrid.Views.Base
                     gridColumn.DataPropertyName = column.FieldName;
                     gridColumn.HeaderText = column.Caption ?? column.FieldName;
                     gridColumn.Width = Math.Max(column.Width, 20);
-                    gridColumn.ReadOnly = !column.IsEditable;
+                    // CanEditCell follows the editors' read-only state as the form changes it; a check box
+                    // cell would toggle before its edit is refused.
+                    gridColumn.ReadOnly = gridColumn is DataGridViewCheckBoxColumn && !column.IsEditable;
                     gridColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
                     gridColumn.ToolTipText = column.ToolTip;
                     gridColumn.Tag = column;
