@@ -250,15 +250,18 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (_findBox != null && _findBox.Text != text) { _findBox.Text = text; return; }
             DataGridView grid = Grid;
             CurrencyManager manager = grid.BindingContext == null || DataSource == null ? null : (CurrencyManager)grid.BindingContext[DataSource];
-            if (manager != null) manager.SuspendBinding();
+            List<DataGridViewRow> found = new List<DataGridViewRow>();
             foreach (DataGridViewRow row in grid.Rows)
             {
                 bool match = string.IsNullOrEmpty(text);
                 foreach (DataGridViewCell cell in row.Cells)
                     if (!match && cell.FormattedValue != null && cell.FormattedValue.ToString().IndexOf(text, StringComparison.CurrentCultureIgnoreCase) >= 0) match = true;
-                if (!row.IsNewRow) row.Visible = match;
+                if (match && !row.IsNewRow) found.Add(row);
             }
-            if (manager != null) manager.ResumeBinding();
+            // Mono's grid cannot hide the row at its list's position: the first row found takes the focus.
+            if (manager != null && found.Count > 0 && !found.Contains(grid.Rows[manager.Position])) FocusedRowHandle = found[0].Index;
+            foreach (DataGridViewRow row in grid.Rows)
+                if (!row.IsNewRow && (manager == null || found.Count > 0 || row.Index != manager.Position)) row.Visible = found.Contains(row);
         }
 
         public GridHitInfo CalcHitInfo(Point point) { return FillHitInfo(new GridHitInfo(), point); }

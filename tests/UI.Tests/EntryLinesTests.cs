@@ -384,5 +384,25 @@ namespace UI.Tests.Lines
                 Assert.True(form.Enabled);
             }
         }
+
+        [Fact]
+        public void TheFindPanelShowsOnlyTheLinesHoldingTheTypedText()
+        {
+            using (var host = new AddInHost())
+            using (var dialogs = new Dialogs())
+            {
+                RCBContractEntryForm form = Open(host);
+                TypeCell(form, -1, "ItemNumber", "SUPPORT-STD");
+                TypeCell(form, -1, "ItemNumber", "HOSTING-WEB");
+                Focus(form, 0);
+
+                // The grid's right-click menu shows the find panel; the user types into it.
+                AddInHost.Call(Grid(form), "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, 40, 40, 0));
+                ((Control)AddInHost.Get(form, "lineGrid")).ContextMenuStrip.Items[0].PerformClick();
+                ((TextBox)AddInHost.Get(AddInHost.Get(form, "contractLineGridView"), "_findBox")).Text = "hosting";
+
+                Assert.Equal(new[] { "HOSTING-WEB" }, Grid(form).Rows.Cast<DataGridViewRow>().Where(r => r.Visible && !r.IsNewRow).Select(r => ((RCBContractLine)r.DataBoundItem).ItemNumber));
+            }
+        }
     }
 }
