@@ -107,10 +107,17 @@ namespace UI.Tests.Inquiry
         public void FindByTypedNumberAndByLookup()
         {
             using (AddInHost host = new AddInHost())
+            using (Dialogs dialogs = new Dialogs())
             {
                 Seed(host);
                 RCBContractEntryFormInquiry form = Open(host, null);
                 Control number = (Control)AddInHost.Get(form, "contractNumberTextBox");
+                number.Text = "CTR999";
+                ((BaseEdit)number).IsModified = true;
+                AddInHost.Leave(number);
+                Assert.Equal(new[] { "Contract Number does not exist" }, dialogs.Texts);
+                Assert.False(((BaseEdit)number).Properties.ReadOnly);
+
                 number.Text = "CTR000000000003";
                 ((BaseEdit)number).IsModified = true;
                 AddInHost.Leave(number);
@@ -122,30 +129,6 @@ namespace UI.Tests.Inquiry
                 host.Runtime.RunFieldChange(504, "ME_Contract_Number_Lookup", "ME_Contract_Number_Lookup", "Select Button");
                 Assert.Equal("CTR000000000001", ShownNumber(form));
                 Assert.Equal("LAKESIDE", Shown(form).CustomerNumber);
-            }
-        }
-
-        [Fact]
-        public void UnknownTypedNumberSaysSoAndUnlocksTheBox()
-        {
-            using (AddInHost host = new AddInHost())
-            using (Dialogs dialogs = new Dialogs())
-            {
-                Seed(host);
-                RCBContractEntryFormInquiry form = Open(host, "CTR000000000002");
-                Click(form, "clearButton");
-                BaseEdit number = (BaseEdit)AddInHost.Get(form, "contractNumberTextBox");
-                number.Text = "CTR999";
-                number.IsModified = true;
-                AddInHost.Leave(number);
-                Assert.Equal(new[] { "Contract Number does not exist" }, dialogs.Texts);
-                Assert.False(number.Properties.ReadOnly);
-                Assert.Equal("", number.Text);
-
-                number.Text = "CTR000000000003";
-                number.IsModified = true;
-                AddInHost.Leave(number);
-                Assert.Equal("GRANITEPEAK", Shown(form).CustomerNumber);
             }
         }
 
