@@ -119,8 +119,11 @@ namespace DevExpress.XtraBars
         internal virtual void OnClick(BarItemLink link)
         {
             if (!Enabled) return;
-            if (Manager != null) Manager.CommitFocusedEdit();
-            if (Manager != null) Manager.PressedLink = link;
+            if (Manager != null)
+            {
+                Manager.CommitFocusedEdit();
+                Manager.PressedLink = link;
+            }
             try
             {
                 if (ItemClick != null) ItemClick(this, new ItemClickEventArgs(this));
