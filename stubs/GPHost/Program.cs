@@ -3,7 +3,9 @@
 // Start: mono GPHost.exe [--db <company.db>] [--addin <RCB.dll>] [--open <menu entry>] [--control <number>]
 using System;
 using System.Configuration;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace GPHost
@@ -32,6 +34,8 @@ namespace GPHost
                     case "--control": control = args[i + 1]; break;
                 }
             }
+            // The add-in is made for the US host: it reads the empty date by its en-US text.
+            CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
             Application.EnableVisualStyles();
             HostRuntime runtime = new HostRuntime(Path.Combine(baseDir, "Dictionary.txt"), db);
             Console.WriteLine("[GPHost] company database: " + runtime.Database.Path);

@@ -23,6 +23,8 @@ namespace UI.Tests.Inquiry
 
         public AddInHost()
         {
+            // As the host stand-in, in the US host's culture whatever the machine's.
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
             Runtime = new GPHost.HostRuntime(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Dictionary.txt"), _db);
             Runtime.Log = s => Log.Add(s);
             // The host's main window: the MDI parent of the forms and the queue of QueueInvoke.

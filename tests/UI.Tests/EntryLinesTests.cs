@@ -50,19 +50,22 @@ namespace UI.Tests.Lines
         {
             DataGridView grid = Grid(form);
             int column = grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == property).Index;
-            grid.EndEdit();
+            grid.Focus();
             grid.CurrentCell = grid.Rows[row < 0 ? grid.Rows.Count - 1 : row].Cells[column];
             if (grid.CurrentCell.ColumnIndex != column) grid.CurrentCell = grid.Rows[row].Cells[column];   // the committed edit moved it
             grid.BeginEdit(true);
             return grid.EditingControl as TextEdit;
         }
 
-        /// <summary>Types a cell's text and leaves the cell.</summary>
+        /// <summary>Types a cell's text and leaves the cell as a click on another cell of the row does:
+        /// the grid takes the focus from the cell's editor, then the other cell becomes current.</summary>
         private static void TypeCell(RCBContractEntryForm form, int row, string property, string text)
         {
             TextEdit edit = Edit(form, row, property);
             edit.Controls.OfType<TextBox>().Single().Text = text;
-            Grid(form).EndEdit();
+            DataGridView grid = Grid(form);
+            grid.Focus();
+            grid.CurrentCell = grid.Rows[grid.CurrentCell.RowIndex].Cells[grid.CurrentCell.ColumnIndex == 0 ? 1 : 0];
             Application.DoEvents();
         }
 
@@ -293,10 +296,13 @@ namespace UI.Tests.Lines
                 Assert.NotNull(line.GetFieldException(typeof(RCBIdDoesNotExistException), "DeferRevenue"));
 
                 host.Scalar("INSERT INTO [dbo].[PP100000] ([SETUPKEY], [PP_RM_Initial_Posting], [PP_Calculation_Method]) VALUES (1, 0, 2)");
+                line.BillingStartDate = new DateTime(2027, 1, 1);
                 CheckDeferRevenue(form);
                 Assert.True(line.DeferRevenue);
                 Assert.Null(line.GetFieldException(typeof(RCBIdDoesNotExistException), "DeferRevenue"));
                 Assert.Equal(PPCalculationMethod.EP, line.DeferredRevenueMethod);
+                // The line had no service date (1/1/1900): it takes the billing start date.
+                Assert.Equal(new DateTime(2027, 1, 1), line.ServiceDate);
             }
         }
 
