@@ -523,7 +523,10 @@ namespace DevExpress.XtraBars
             Control control = _form;
             while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null) control = ((ContainerControl)control).ActiveControl;
             while (control != null && !(control is DevExpress.XtraEditors.BaseEdit)) control = control.Parent;
-            if (control != null && ((DevExpress.XtraEditors.BaseEdit)control).IsModified) ((DevExpress.XtraEditors.BaseEdit)control).Commit();
+            IDataGridViewEditingControl cellEdit = control as IDataGridViewEditingControl;
+            // A grid cell's editor: the grid ends the edit and takes the value into the row.
+            if (cellEdit != null && cellEdit.EditingControlDataGridView != null) cellEdit.EditingControlDataGridView.EndEdit();
+            else if (control != null && ((DevExpress.XtraEditors.BaseEdit)control).IsModified) ((DevExpress.XtraEditors.BaseEdit)control).Commit();
         }
 
         private void Form_KeyDown(object sender, KeyEventArgs e)

@@ -187,6 +187,14 @@ namespace DevExpress.XtraEditors
             }
         }
 
+        /// <summary>A cell's editor hands a changed value to the grid before its Leave handlers run, as
+        /// the in-place editor posts its value when the grid closes it.</summary>
+        protected override void OnLeave(EventArgs e)
+        {
+            if (_editingGrid != null && IsModified && _editingGrid.IsCurrentCellInEditMode) _editingGrid.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            base.OnLeave(e);
+        }
+
         protected override void OnUserChangedValue()
         {
             if (_editingGrid == null) return;

@@ -73,8 +73,7 @@ namespace UI.Tests.Entry
             grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[itemColumn.Index];
             grid.BeginEdit(true);
             grid.EditingControl.Controls.OfType<TextBox>().Single().Text = item;   // typed into the editor's box
-            grid.NotifyCurrentCellDirty(true);
-            grid.EndEdit();
+            grid.Focus();   // a click on another cell: the grid takes the focus, then that cell is current
             grid.CurrentCell = grid.Rows[0].Cells[itemColumn.Index];
             Application.DoEvents();
         }
