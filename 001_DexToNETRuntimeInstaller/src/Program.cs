@@ -429,7 +429,7 @@ namespace DexToNETRuntimeInstaller
                               // Same rule as for chunk files. The interface DLL is replaced unless
                               // the registry records a version that compares greater than
                               // DexToNETVersion.
-                              doInstall = (version == null || version.CompareTo(DexToNETVersion) <= 0);
+                              doInstall = (version == null || CompareVersions(version, DexToNETVersion) <= 0);
                               key.Close();
                         }
                         else
@@ -530,10 +530,10 @@ namespace DexToNETRuntimeInstaller
                         {
                               // Check if this installation is of more recent version
                               string version = key.GetValue(path.TrimEnd('\\')) as string;
-                              // Plain string comparison of version strings. The copy happens when
+                              // Version strings are compared part by part as numbers. The copy happens when
                               // nothing is recorded or the recorded version is older or equal, so
                               // rerunning the same version reinstalls.
-                              doInstall = (version == null || version.CompareTo(DexToNETVersion) <= 0);
+                              doInstall = (version == null || CompareVersions(version, DexToNETVersion) <= 0);
 
                               key.Close();
                         }
@@ -571,6 +571,26 @@ namespace DexToNETRuntimeInstaller
                   // to date.
                   if (!Directory.Exists(Path.Combine(path, "DexToNET")))
                         Directory.CreateDirectory(Path.Combine(path, "DexToNET"));
+            }
+
+            private static int CompareVersions(string a, string b)
+            {
+                  if (b == null)
+                        return a.CompareTo(b);
+                  string[] pa = a.Split('.');
+                  string[] pb = b.Split('.');
+                  for (int i = 0; i < Math.Max(pa.Length, pb.Length); i++)
+                  {
+                        int na, nb;
+                        string sa = i < pa.Length ? pa[i] : "0";
+                        string sb = i < pb.Length ? pb[i] : "0";
+                        if (!int.TryParse(sa, NumberStyles.Integer, CultureInfo.InvariantCulture, out na) ||
+                              !int.TryParse(sb, NumberStyles.Integer, CultureInfo.InvariantCulture, out nb))
+                              return a.CompareTo(b);
+                        if (na != nb)
+                              return na.CompareTo(nb);
+                  }
+                  return 0;
             }
 
             internal static string RemoveDoubleQuotes(string text)
