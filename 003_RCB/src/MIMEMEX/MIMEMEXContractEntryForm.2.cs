@@ -396,7 +396,7 @@ namespace RCB {
 
 			// Clearing the ship address also clears the shipping method and tax schedule, since
 			// those values belong to the address.
-			if (strValue.ToString() == string.Empty) {
+			if (strValue == null || strValue.ToString() == string.Empty) {
 				ProductionLine.ShippingMethodId = string.Empty;
 				ProductionLine.TaxScheduleId = string.Empty;
 				ProductionLine.ShipAddressCode = string.Empty;
@@ -413,7 +413,7 @@ namespace RCB {
 			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 
 			// Clearing the shipping method also clears the tax schedule, but the address is kept.
-			if (strValue.ToString() == string.Empty) {
+			if (strValue == null || strValue.ToString() == string.Empty) {
 				ProductionLine.ShippingMethodId = string.Empty;
 				ProductionLine.TaxScheduleId = string.Empty;
 			}
@@ -452,8 +452,8 @@ namespace RCB {
 					if (ProductionLine == null) return;
 
 					SalespersonLookup.Open(this.HostApplication,
-						salespersonIdTextBox.Text,
 						ProductionLine.SalespersonId,
+						ProductionLine.SalesTerritoryId,
 						salespersonIdSelected);
 					break;
 			}
