@@ -32,9 +32,9 @@ namespace RCB
             {
                 var grid = contractLineGridView.GetVisibleRowHandle(i);
                 var line = (RCBContractLine) contractLineGridView.GetRow(grid);
-                // A null row ends the whole pass, not just this line. Every later row is left
-                // unchanged.
-                if(line == null) return;
+                // A null row, such as a group row, is skipped and the pass goes on to the next
+                // line.
+                if(line == null) continue;
                 // Without a contract number or customer the host window has nothing to key on. The
                 // check stops the loop on the first row, so no line is changed at all.
                 if (_contract.ContractNumber == "")
