@@ -31,7 +31,7 @@ namespace RCB
             // The comparison ignores case, so "true", "True" and "TRUE" all turn tracking off. Any
             // other value leaves tracking on. This read sits before the try block, so an exception
             // here does not reach the exception dialog at the end.
-            if (disableActTracking.ToUpper() == "TRUE")
+            if (disableActTracking != null && disableActTracking.ToUpper() == "TRUE")
                 Globals.EnableContractActivityTracking = false;
             try
             {
