@@ -132,7 +132,7 @@ namespace RCB
 			IsContractModified = true;
 		  }
 		}
-		else if (e.PropertyName == "NoteInxed")
+		else if (e.PropertyName == "NoteIndex")
 		{
 		  if (_contract.RecordNote != null)
 		  {
