@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using System.IO;
+using System.Globalization;
 using System.Collections.Generic;
 using System.ComponentModel;
 
@@ -900,12 +901,12 @@ namespace RCB
                 script.Append(", \r\n");
                 script.AppendDate(_contract.BillingStartDate);
                 script.Append(", \r\n");
-                // Amounts are appended with ToString, which follows the current culture's decimal
-                // separator.
-                script.Append(_contract.HashSubTotal.ToString() + ", \r\n");
-                script.Append(_contract.FreightAmount.ToString() + ", \r\n");
-                script.Append(_contract.MiscellaneousAmount.ToString() + ", \r\n");
-                script.Append(_contract.HashTotalCost.ToString() + "; \r\n");
+                // Amounts are appended with ToString using the invariant culture, so the decimal
+                // separator is always a period.
+                script.Append(_contract.HashSubTotal.ToString(CultureInfo.InvariantCulture) + ", \r\n");
+                script.Append(_contract.FreightAmount.ToString(CultureInfo.InvariantCulture) + ", \r\n");
+                script.Append(_contract.MiscellaneousAmount.ToString(CultureInfo.InvariantCulture) + ", \r\n");
+                script.Append(_contract.HashTotalCost.ToString(CultureInfo.InvariantCulture) + "; \r\n");
                 script.Execute(HostApplication.Products[RCBConstants.DexRCBProductId]);
             }
 
@@ -941,8 +942,13 @@ namespace RCB
         
         private void RCBContractEntryForm_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
-            // Uses whatever HelpNamespace is set; it is only filled in once the help button has
-            // been used.
+            // Uses whatever HelpNamespace is set; if none is set yet it falls back to RCB.chm in
+            // the host runtime folder.
+            if (helpProvider.HelpNamespace == null)
+            {
+                helpProvider.HelpNamespace =
+                    Path.Combine(HostApplication.RuntimePath, "RCB.chm");
+            }
             Help.ShowHelp(this, helpProvider.HelpNamespace,
                 Messages.RCBEntryWindowHelp);
         }
