@@ -98,6 +98,7 @@ namespace RCB
             catch (LannoTro.ActivityTracking.ActivityLockException)
             {
                 this.HandleActivityLockException();
+                return false;
             }
             this.IsContractModified = false;
             this.RefreshActivityStatus();
@@ -258,7 +259,7 @@ namespace RCB
             using (Jalvanix.DexToNET.DexScript script = HostApplication.CreateScript())
             {
                 script.Append("open form IV_Item_Qtys_Locs; \r\n");
-                script.Append("if isopen(window IV_Item_Qtys_Locs of form IV_Item_Qtys_Locs) then");
+                script.Append("if isopen(window IV_Item_Qtys_Locs of form IV_Item_Qtys_Locs) then \r\n");
                 script.Append("set '(L) Temp Control Number' of window IV_Item_Qtys_Locs of form IV_Item_Qtys_Locs to ");
                 script.AppendEscapedString(itemNumber);
                 script.Append("; \r\n");
@@ -269,6 +270,7 @@ namespace RCB
                 script.Append("run script '(L) Temp Control Number' of window IV_Item_Qtys_Locs of form IV_Item_Qtys_Locs; \r\n");
                 script.Append("run script '(L) Temp Location Code' of window IV_Item_Qtys_Locs of form IV_Item_Qtys_Locs; \r\n");
                 script.Append("end if; \r\n");
+                script.Execute(HostApplication.MainProduct);
             }
         }
 
