@@ -458,7 +458,9 @@ namespace RCB
 
         private void RCBContractEntryFormInquiry_HelpRequested(object sender, HelpEventArgs hlpevent)
         {
-            // If the help button was never clicked, HelpNamespace may still be null here.
+            // If the help button was never clicked, HelpNamespace is set here on first use.
+            if (this.helpProvider.HelpNamespace == null)
+                this.helpProvider.HelpNamespace = Path.Combine(HostApplication.RuntimePath, "RCB.chm");
             Help.ShowHelp(this, this.helpProvider.HelpNamespace, Messages.RCBEntryWindowHelp);
         }
 
