@@ -268,7 +268,7 @@ namespace RCB
 
                 // For additional safe check if serviceDate is default empty date then assign 
                 // billing start date as Service date.
-                if (line.ServiceDate.ToString() == "1/1/1900 12:00:00 AM")
+                if (line.ServiceDate == RCBConstants.EmptyDate)
                 {
                     line.ServiceDate = line.BillingStartDate;
                 }
