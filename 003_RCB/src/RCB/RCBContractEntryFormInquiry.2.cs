@@ -165,7 +165,7 @@ namespace RCB {
                 // The form is opened first and the window is checked with isopen, so the field
                 // assignments are skipped when opening fails.
                 script.Append("open form IV_Item_Qtys_Locs; \r\n");
-                script.Append("if isopen(window IV_Item_Qtys_Locs of form IV_Item_Qtys_Locs) then");
+                script.Append("if isopen(window IV_Item_Qtys_Locs of form IV_Item_Qtys_Locs) then \r\n");
                 script.Append("set '(L) Temp Control Number' of window IV_Item_Qtys_Locs of form IV_Item_Qtys_Locs to ");
                 script.AppendEscapedString(itemNumber);
                 script.Append("; \r\n");
@@ -180,6 +180,7 @@ namespace RCB {
                 script.Append("run script '(L) Temp Control Number' of window IV_Item_Qtys_Locs of form IV_Item_Qtys_Locs; \r\n");
                 script.Append("run script '(L) Temp Location Code' of window IV_Item_Qtys_Locs of form IV_Item_Qtys_Locs; \r\n");
                 script.Append("end if; \r\n");
+                script.Execute(HostApplication.MainProduct);
             }
         }
         private void CustomerIdZoom(string zoomCustomerId) {
