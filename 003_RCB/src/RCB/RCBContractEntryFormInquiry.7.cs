@@ -171,6 +171,7 @@ namespace RCB
             TaxScheduleLookup.UnMapEvents( this );
             CommentWindow.UnMapEvents( this );
             ContainerWindow.UnMapEvents( this );
+            CopyContractWindow.Fields["Copy Button"].ValueChanged -= new EventHandler( copyButton_Click );
             HostApplication.Products[RCB.DataAccess.RCBConstants.DexRCBProductId].Forms["ME_Recurring_Contract_Entry_DotNet_LineItem"]
                 .Windows["ME_Line_Item_Detail"].UnMapEvents( this );
 
@@ -464,9 +465,10 @@ namespace RCB
                         s.Execute( HostApplication.Products[RCB.DataAccess.RCBConstants.DexRCBProductId] );
 
                         DexWindow copyContractWindow = CopyContractWindow;
-                        // A new ValueChanged handler is attached each time a copy is started. When
+                        // A single ValueChanged handler is kept attached while a copy is started. When
                         // the copy button fires, copyButton_Click reloads the contract named in
                         // the number box.
+                        copyContractWindow.Fields["Copy Button"].ValueChanged -= new EventHandler( copyButton_Click );
                         copyContractWindow.Fields["Copy Button"].ValueChanged += new EventHandler( copyButton_Click );
                     }
                 }
