@@ -405,7 +405,7 @@ namespace RCB
                 // way.
                 script.Append("oNoteIndex = OpenNote(");
                 script.AppendEscapedString(_contract.ContractNumber);
-                script.Append("," + _contract.NoteIndex.ToString() + ");\r\n");
+                script.Append("," + _contract.NoteIndex.ToString(System.Globalization.CultureInfo.InvariantCulture) + ");\r\n");
 
                 script.AddCurrencyReturnStatement("oNoteIndex");
                 script.Execute(HostApplication.Products[RCBConstants.DexRCBProductId]);
