@@ -306,7 +306,7 @@ namespace RCB
             int[] selectionArray = contractLineGridView.GetSelectedRows();
             RCBContractLine line = contractLineGridView.GetRow(selectionArray[0]) as RCBContractLine;
 
-            if (shipAddressCode.ToString() == String.Empty)
+            if (shipAddressCode == null || shipAddressCode.ToString() == String.Empty)
             {
                 line.ShippingMethodId = String.Empty;
                 line.TaxScheduleId = String.Empty;
@@ -326,7 +326,7 @@ namespace RCB
             int[] selectionArray = contractLineGridView.GetSelectedRows();
             RCBContractLine line = contractLineGridView.GetRow(selectionArray[0]) as RCBContractLine;
 
-            if (shipAddressCode.ToString() == String.Empty)
+            if (shipAddressCode == null || shipAddressCode.ToString() == String.Empty)
             {
                 line.ShippingMethodId = String.Empty;
                 line.TaxScheduleId = String.Empty;
