@@ -535,6 +535,7 @@ namespace Jalvanix.DexToNET
 
 			//generate a data adapter that has a range based on the original record
 			DexDataAdapter rangeDataAdapter = this.Clone(false);
+			rangeDataAdapter.SelectKey = dataHandler.UpdateKey;
 			foreach (DexTableField keyField in dataHandler.UpdateKey.Fields)
 			{
 				foreach (IDexField field in EnumerateFieldAndSubFields(keyField))
