@@ -78,9 +78,9 @@ namespace RCB.DataAccess
 				if (!object.Equals(value, _dataRow["BACHNUMB"]))
 				{
 					_dataRow["BACHNUMB"] = value;
-					// The event carries the setter's method name, "set_BatchNumber". This OnChange
+					// The event carries the property name, "BatchNumber". This OnChange
 					// passes it on unchanged.
-					OnChange(MethodBase.GetCurrentMethod().Name);
+					OnChange("BatchNumber");
 				}
 				// Validation runs after the value is stored, so an invalid value stays in the row
 				// when this throws.
@@ -97,7 +97,7 @@ namespace RCB.DataAccess
 				if (!object.Equals(value, _dataRow["BCHSOURC"]))
 				{
 					_dataRow["BCHSOURC"] = value;
-					OnChange(MethodBase.GetCurrentMethod().Name);
+					OnChange("BatchSource");
 				}
 				ValidateBatchSource();
 			}
