@@ -578,15 +578,15 @@ namespace RCB.DataAccess
                         this.BilltoAddressCode = this.Customer.PrimaryBilltoAddressCode;
                         this.SalesTerritoryId = this.Customer.SalesTerritory;
                         this.SalespersonId = this.Customer.SalespersonId;
-                        // A customer without its own currency falls back to the currency already
-                        // cached in _currency.
+                        // A customer without its own currency falls back to the contract's current
+                        // currency.
                         if (this.Customer.CurrencyId != "")
                         {
                             this.CurrencyId = this.Customer.CurrencyId;
                         }
                         else
                         {
-                            this.CurrencyId = _currency.Id;
+                            this.CurrencyId = (this.Currency == null) ? "" : this.Currency.Id;
                         }
 
                         // A customer without a usable receivables account leaves the contract with
@@ -1329,10 +1329,8 @@ namespace RCB.DataAccess
             set
             {
                 value = RCBUtils.FormatValue(FormatOptions.Alphanumeric, value);
-                if (this.ValidateTaxScheduleId())
-                {
-                    _dataRow["TAXSCHID"] = value;
-                }
+                _dataRow["TAXSCHID"] = value;
+                this.ValidateTaxScheduleId();
                 OnPropertyChange(MethodBase.GetCurrentMethod().Name);
             }
         }
@@ -1440,10 +1438,8 @@ namespace RCB.DataAccess
             set
             {
                 value = RCBUtils.FormatValue(FormatOptions.Alphanumeric, value);
-                if (this.ValidateSalesTerritoryId())
-                {
-                    _dataRow["SALSTERR"] = value;
-                }       
+                _dataRow["SALSTERR"] = value;
+                this.ValidateSalesTerritoryId();
                OnPropertyChange(MethodBase.GetCurrentMethod().Name);
             }
         }
@@ -3452,7 +3448,7 @@ namespace RCB.DataAccess
             this.ClearDataErrors("DeferralProfileGroupId");
             string deferralProfileGroupId = (string)_dataRow["DeferralProfileGroupID"];
             bool isThereGroup = false;
-            if (deferralProfileGroupId.Length > 0)
+            if (deferralProfileGroupId.Length == 0)
             {
                 foreach (RCBContractLine line in this.Lines)
                 {
