@@ -98,7 +98,7 @@ namespace RCB.DataAccess
                     _dataRow                                ["ME_Contract_Class"] = value;
 					((System.ComponentModel.IEditableObject) this).CancelEdit();
 
-					OnChange( MethodBase.GetCurrentMethod().Name);
+					OnChange( "ContractClassId");
 				}
 
 				// Validation runs even when the value is unchanged, and the new value is already
@@ -123,7 +123,7 @@ namespace RCB.DataAccess
 				{
                     _dataRow                                ["Description"] = value;
 
-					OnChange( MethodBase.GetCurrentMethod().Name);
+					OnChange( "Description");
 				}
 
 				ValidateDescription();
