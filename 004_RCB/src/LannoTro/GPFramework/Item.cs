@@ -76,11 +76,11 @@ namespace LannoTro.GPFramework
     {
         internal ItemPrice(IDataRecord record)
         {
-            DecimalPlacesCurrency = (short)(Company.Int(record, "DECPLCUR") - 1);
+            DecimalPlacesCurrency = (short)Company.Int(record, "DECPLCUR");
         }
 
         /// <summary>
-        /// The number of decimal places of the item's prices in this currency.
+        /// Decimal places of the item's prices in this currency, as stored: the number of places plus one.
         /// </summary>
         public short DecimalPlacesCurrency { get; private set; }
     }

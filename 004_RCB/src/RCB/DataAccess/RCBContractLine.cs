@@ -328,7 +328,7 @@ namespace RCB.DataAccess
                     {
                         if (this.Item!= null )
                         {
-                            return Item.Prices[Contract.Currency.Id].DecimalPlacesCurrency;
+                            return (short)(Item.Prices[Contract.Currency.Id].DecimalPlacesCurrency - 1);
                         }
                         else
                         {
@@ -1220,7 +1220,7 @@ namespace RCB.DataAccess
 		{
 			get 
 			{
-				if ( (_comment==null) && CommentId != "" )
+				if ( (_comment==null || _comment.Id != CommentId) && CommentId != "" )
 				{
 					try
 					{
