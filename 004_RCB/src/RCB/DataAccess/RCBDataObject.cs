@@ -85,7 +85,7 @@ namespace RCB.DataAccess
 
             foreach (RCBDataException exception in _dataExceptions)
             {
-                if (exception.FieldName == fieldName)
+                if ((exception.FieldName ?? "") == fieldName)
                 {
                     return true;
                 }
@@ -110,7 +110,7 @@ namespace RCB.DataAccess
             for (int i = _dataExceptions.Count - 1; i >= 0; i--)
             {
                 RCBDataException exception = _dataExceptions[i];
-                if (exception.FieldName == fieldName)
+                if ((exception.FieldName ?? "") == fieldName)
                 {
                     _dataExceptions.RemoveAt(i);
                 }
@@ -236,7 +236,7 @@ namespace RCB.DataAccess
 
                 foreach (RCBDataException exception in _dataExceptions)
                 {
-                    if (exception.FieldName == fieldName)
+                    if ((exception.FieldName ?? "") == fieldName)
                     {
                         // Several errors on one field are joined one per line.
                         if (message.Length > 0)
