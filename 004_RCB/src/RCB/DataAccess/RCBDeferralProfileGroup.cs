@@ -85,7 +85,7 @@ namespace RCB.DataAccess
 				{
 					_dataRow["DeferralProfileGroupID"] = value;
 					((IEditableObject)this).CancelEdit();								
-					OnChange(MethodBase.GetCurrentMethod().Name);
+					OnChange("DeferralProfileGroupId");
 				}
 				// Validation runs even when the value is unchanged, so assigning the same bad id
 				// throws again.
@@ -102,7 +102,7 @@ namespace RCB.DataAccess
 				if (!object.Equals(value, _dataRow["DeferralProfileGroupDesc"]))
 				{
 					_dataRow["DeferralProfileGroupDesc"] = value;
-					OnChange(MethodBase.GetCurrentMethod().Name);
+					OnChange("Description");
 				}
 				ValidateDescription();
 			}
