@@ -559,9 +559,9 @@ namespace RCB.DataAccess
       }
       set
       {
-        // Unlike the other setters this one unboxes the column directly, so it throws when the
-        // column is DBNull.
-        if (value != (decimal)_dataRow["RNDGAMNT"])
+        // When the column is DBNull the comparison is never equal, so the first set always writes
+        // and notifies.
+        if (!Object.Equals(value, _dataRow["RNDGAMNT"]))
         {
           _dataRow["RNDGAMNT"] = value;
           OnPropertyChange(MethodInfo.GetCurrentMethod().Name);
