@@ -98,10 +98,10 @@ namespace RCB {
 						}
 					}
 					
-					// The service date is compared as text with the placeholder value the line
-					// holds when no date is set. On a match it takes the billing start date, so
-					// deferral has a start point.
-					if (contractLine.ServiceDate.ToString() == "1/1/1900 12:00:00 AM")
+					// The service date is compared with the empty date the line holds when no
+					// date is set. On a match it takes the billing start date, so deferral has a
+					// start point.
+					if (contractLine.ServiceDate == RCBConstants.EmptyDate)
 					{
 						contractLine.ServiceDate = contractLine.BillingStartDate;
 					}

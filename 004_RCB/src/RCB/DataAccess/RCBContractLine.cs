@@ -1748,10 +1748,9 @@ namespace RCB.DataAccess
 					if (value == true)
 					{
                         // Turning deferral on copies the billing start date into a service date
-                        // that is still empty, detected by comparing the date's text with the
-                        // 1/1/1900 form.
+                        // that is still empty, the 1/1/1900 empty date.
                         object serviceDate = ServiceDate;
-						bool isNullDateDex = Equals(serviceDate.ToString(), "1/1/1900 12:00:00 AM");
+						bool isNullDateDex = Equals(serviceDate, RCBConstants.EmptyDate);
                         if (isNullDateDex)
 						{
 							ServiceDate = BillingStartDate;
@@ -3061,7 +3060,7 @@ namespace RCB.DataAccess
 
 			// A service date cannot be set while deferred quantity is still unrecognized.
 			if (  (serviceDate.ToString() != string.Empty) && 
-				  (serviceDate.ToString() != "1/1/1900 12:00:00 AM"))
+				  (serviceDate != RCBConstants.EmptyDate))
 			{
 				if (DeferRevenue == true && (qtyToRecognize > qtyRecognized))
 				{
