@@ -607,6 +607,7 @@ namespace RCB
                 catch (ActivityLockException)
                 {
                     this.HandleActivityLockException();
+                    return false;
                 }
                 //Contract Saved reset the isDirty flag
                 IsContractModified = false;
