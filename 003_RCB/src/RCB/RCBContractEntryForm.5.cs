@@ -223,6 +223,7 @@ namespace RCB
          TaxScheduleLookup.UnMapEvents(this);
          CommentWindow.UnMapEvents(this);
          base.ContainerWindow.UnMapEvents(this);
+         this.CopyContractWindow.Fields["Copy Button"].ValueChanged -= new EventHandler(copyButton_Click);
          base.HostApplication.Products[RCBConstants.DexRCBProductId].Forms["ME_Recurring_Contract_Entry_DotNet_LineItem"].Windows["ME_Line_Item_Detail"].UnMapEvents(this);
 
          // Failures in the close-notification script are swallowed so they cannot stop the rest of
@@ -599,6 +600,7 @@ namespace RCB
                     DexWindow window = this.CopyContractWindow;
 
                     // Event to refresh the contract entry UI with copied contract record
+                    window.Fields["Copy Button"].ValueChanged -= new EventHandler(copyButton_Click);
                     window.Fields["Copy Button"].ValueChanged += new EventHandler(copyButton_Click);
                 }
             }
