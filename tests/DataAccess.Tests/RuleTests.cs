@@ -131,6 +131,25 @@ namespace DataAccess.Tests
         }
 
         [Fact]
+        public void TaxScheduleAndSalesTerritoryMustExist()
+        {
+            using (Host host = new Host())
+            {
+                RCBContract contract = host.Session.Contracts.New(false);
+
+                contract.TaxScheduleId = "NOSUCHTAX";
+                contract.SalesTerritoryId = "NOWHERE";
+                Assert.Contains("does not exist", Error(contract, "TaxScheduleId"));
+                Assert.Contains("does not exist", Error(contract, "SalesTerritoryId"));
+
+                contract.TaxScheduleId = "STDTAX";
+                contract.SalesTerritoryId = "NORTH";
+                Assert.Equal("", Error(contract, "TaxScheduleId"));
+                Assert.Equal("", Error(contract, "SalesTerritoryId"));
+            }
+        }
+
+        [Fact]
         public void NextContractNumberMustBeIncrementable()
         {
             using (Host host = new Host())

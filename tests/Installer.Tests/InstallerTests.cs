@@ -160,10 +160,12 @@ public class InstallerTests : IDisposable
       }
 
       [Theory]
-      [InlineData("1.0.0.1", "old")]     // a newer version is recorded: the chunk stays
-      [InlineData("1.0.0.0", "TChunk")]  // the same version: reinstalled, stale .dic removed
-      public void RecordedVersionDecidesReinstall(string recorded, string expected)
+      [InlineData("1.0.0.1", "1.0.0.0", "old")]      // a newer version is recorded: the chunk stays
+      [InlineData("1.0.0.0", "1.0.0.0", "TChunk")]   // the same version: reinstalled, stale .dic removed
+      [InlineData("9.0.0.0", "10.0.0.0", "TChunk")]  // versions compare as numbers: 9 is older than 10
+      public void RecordedVersionDecidesReinstall(string recorded, string installing, string expected)
       {
+            Set("_dexToNETVersion", installing);
             Directory.CreateDirectory(Path.Combine(root, "Data", "TChunk"));
             File.WriteAllText(Path.Combine(root, "Data", "TChunk", "5964DNET.cnk"), "TChunk");
             string runtime = RuntimeFolder("rt");
@@ -175,7 +177,7 @@ public class InstallerTests : IDisposable
             Assert.Equal(expected, InstallChunk(runtime));
             Assert.Equal(expected == "old", File.Exists(Path.Combine(runtime, "5964DNET.dic")));
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(ChunkKey))
-                  Assert.Equal(expected == "old" ? recorded : "1.0.0.0", key.GetValue(runtime));
+                  Assert.Equal(expected == "old" ? recorded : installing, key.GetValue(runtime));
       }
 
       [Fact]

@@ -303,6 +303,12 @@ namespace UI.Tests.Lines
                 Assert.Equal(PPCalculationMethod.EP, line.DeferredRevenueMethod);
                 // The line had no service date (1/1/1900): it takes the billing start date.
                 Assert.Equal(new DateTime(2027, 1, 1), line.ServiceDate);
+                // With a line deferring revenue the contract needs a deferral profile group.
+                Contract(form).DeferralProfileGroupId = "";
+                Assert.NotNull(Contract(form).GetFieldException(typeof(RCBDataException), "DeferralProfileGroupId"));
+                host.Scalar("INSERT INTO [dbo].[ME50410] ([DeferralProfileGroupID], [DeferralProfileGroupDesc]) VALUES ('STD12', 'Twelve months')");
+                Contract(form).DeferralProfileGroupId = "STD12";
+                Assert.Null(Contract(form).GetFieldException(typeof(RCBDataException), "DeferralProfileGroupId"));
             }
         }
 
