@@ -7,7 +7,7 @@ using LannoTro.ActivityTracking;
 var db = new SqliteConnection("Data Source=:memory:");
 db.Open();
 var cmd = db.CreateCommand();
-cmd.CommandText = "ATTACH DATABASE ':memory:' AS dbo;" + System.IO.File.ReadAllText("002_LannoTroActivityTracking/EBSACTIVITY.sql");
+cmd.CommandText = "ATTACH DATABASE ':memory:' AS dbo;" + System.IO.File.ReadAllText("src/LannoTro/ActivityTracking/EBSACTIVITY.sql");
 Console.WriteLine("tables created: " + (cmd.ExecuteNonQuery() >= 0)); // creates [dbo].[EBSACTIVITY]
 var activity = new Activity(db, "CONTRACT001", "sa");
 activity.Lock();
