@@ -147,7 +147,6 @@ namespace RCB
             // this instance, so another contract window that became active is left alone.
             if( ThisApplication.ActiveForm == this )
             {
-                // Fix CPR#14026
                 ThisApplication.ActiveForm = null;
             }
 
