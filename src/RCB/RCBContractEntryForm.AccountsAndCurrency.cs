@@ -331,9 +331,8 @@ namespace RCB {
 
 		private void billingFrequencyRepositoryComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			object obj = new object();
 			DevExpress .XtraEditors.ComboBoxEdit ComboBoxEdit = (DevExpress .XtraEditors.ComboBoxEdit)sender;
-			obj = ComboBoxEdit.EditValue;
+			object obj = ComboBoxEdit.EditValue;
 			// EditValue must not be null here, or ToString throws.
 			string comboVal = obj.ToString();
 			// Compared against the combo's display text. Daily, Weekly, Biweekly and UD-Months

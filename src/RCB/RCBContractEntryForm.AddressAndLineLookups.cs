@@ -386,10 +386,8 @@ namespace RCB {
 
 
 		private void ShipAddressCodeRepositoryItemButtonEdit_Leave(object sender, System.EventArgs e) {
-			Object strValue = new object();
-
 			DevExpress.XtraEditors.ButtonEdit Mytextbox = (DevExpress.XtraEditors.ButtonEdit)sender;
-			strValue = Mytextbox.EditValue;
+			Object strValue = Mytextbox.EditValue;
 
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
 			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
@@ -404,10 +402,8 @@ namespace RCB {
 		}
 
 		private void ShipMehtodIdRepositoryItemButtonEdit_Leave(object sender, System.EventArgs e) {
-			Object strValue = new object();
-
 			DevExpress.XtraEditors.ButtonEdit Mytextbox = (DevExpress.XtraEditors.ButtonEdit)sender;
-			strValue = Mytextbox.EditValue;
+			Object strValue = Mytextbox.EditValue;
 
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
 			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);

@@ -299,9 +299,8 @@ namespace RCB
         /// </summary>
         private void ShipAddressCodeRepositoryItemButtonEdit_Leave(object sender, EventArgs e)
         {
-            object shipAddressCode = new object();
             DevExpress.XtraEditors.ButtonEdit shipAddressCodeButtonEdit = (DevExpress.XtraEditors.ButtonEdit)sender;
-            shipAddressCode = shipAddressCodeButtonEdit.EditValue;
+            object shipAddressCode = shipAddressCodeButtonEdit.EditValue;
 
             int[] selectionArray = contractLineGridView.GetSelectedRows();
             RCBContractLine line = contractLineGridView.GetRow(selectionArray[0]) as RCBContractLine;
@@ -319,9 +318,8 @@ namespace RCB
         /// </summary>
         private void ShipMehtodIdRepositoryItemButtonEdit_Leave(object sender, EventArgs e)
         {
-            object shipAddressCode = new object();
             DevExpress.XtraEditors.ButtonEdit shipAddressCodeButtonEdit = (DevExpress.XtraEditors.ButtonEdit)sender;
-            shipAddressCode = shipAddressCodeButtonEdit.EditValue;
+            object shipAddressCode = shipAddressCodeButtonEdit.EditValue;
 
             int[] selectionArray = contractLineGridView.GetSelectedRows();
             RCBContractLine line = contractLineGridView.GetRow(selectionArray[0]) as RCBContractLine;

@@ -470,9 +470,8 @@ namespace RCB
 
         private void billingFrequencyRepositoryComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            object value = new object();
             DevExpress.XtraEditors.ComboBoxEdit comboBoxEdit = (DevExpress.XtraEditors.ComboBoxEdit)sender;
-            value = comboBoxEdit.EditValue;
+            object value = comboBoxEdit.EditValue;
             // EditValue is assumed to be non-null. For the frequencies listed here the additional
             // detail grid becomes read-only, and every other frequency makes it editable again.
             String valueToString = value.ToString();
