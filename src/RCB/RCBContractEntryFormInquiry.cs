@@ -547,7 +547,7 @@ namespace RCB
             else
             {
                 // they don't have auto-number, get a new contract
-                contract = ThisApplication.RCBDataSession.Contracts.New(false); ;
+                contract = ThisApplication.RCBDataSession.Contracts.New(false);
                 if (contract != null)
                     BindToContract(contract);
             }

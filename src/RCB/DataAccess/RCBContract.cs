@@ -1214,17 +1214,17 @@ namespace RCB.DataAccess
                         // past the break. For example, "Net 30" followed by a carriage return and
                         // a line feed gives Comment1 "Net 30". The next window starts at the line
                         // feed, which Trim removes.
-                        SubLength = CommentText_Parse(paddedText.Substring(SubStart, 50).ToString());
-                        Comment1 = paddedText.Substring(SubStart, SubLength).ToString().Trim();
+                        SubLength = CommentText_Parse(paddedText.Substring(SubStart, 50));
+                        Comment1 = paddedText.Substring(SubStart, SubLength).Trim();
                         SubStart += SubLength + 1;
-                        SubLength = CommentText_Parse(paddedText.Substring(SubStart, 50).ToString());
-                        Comment2 = paddedText.Substring(SubStart, SubLength).ToString().Trim();
+                        SubLength = CommentText_Parse(paddedText.Substring(SubStart, 50));
+                        Comment2 = paddedText.Substring(SubStart, SubLength).Trim();
                         SubStart += SubLength + 1;
-                        SubLength = CommentText_Parse(paddedText.Substring(SubStart, 50).ToString());
-                        Comment3 = paddedText.Substring(SubStart, SubLength).ToString().Trim();
+                        SubLength = CommentText_Parse(paddedText.Substring(SubStart, 50));
+                        Comment3 = paddedText.Substring(SubStart, SubLength).Trim();
                         SubStart += SubLength + 1;
-                        SubLength = CommentText_Parse(paddedText.Substring(SubStart, 50).ToString());
-                        Comment4 = paddedText.Substring(SubStart, SubLength).ToString().Trim();
+                        SubLength = CommentText_Parse(paddedText.Substring(SubStart, 50));
+                        Comment4 = paddedText.Substring(SubStart, SubLength).Trim();
                     }
                 }
                 OnPropertyChange(MethodBase.GetCurrentMethod().Name);

@@ -1181,23 +1181,23 @@ namespace RCB.DataAccess
 						//Split up the comment text into 4 fields, 50 chars each
 						string temp = current.CommentText.PadRight(200);
 						start = 0;
-						length = LineCommentText_Parse(temp.Substring(start, 50).ToString());
-						current.Comment1 = temp.Substring(start, length).ToString().Trim();
+						length = LineCommentText_Parse(temp.Substring(start, 50));
+						current.Comment1 = temp.Substring(start, length).Trim();
 
 						start = start + length + 1;
-						length = LineCommentText_Parse(temp.Substring(start, 50).ToString());
-						current.Comment2 = temp.Substring(start, length).ToString().Trim();
+						length = LineCommentText_Parse(temp.Substring(start, 50));
+						current.Comment2 = temp.Substring(start, length).Trim();
 
 						start = start + length + 1;
 						// Skipping length + 1 characters steps past the CR or space the previous
 						// piece broke on, so the next 50-character window starts at the following
 						// word.
-						length = LineCommentText_Parse(temp.Substring(start, 50).ToString());
-						current.Comment3 = temp.Substring(start, length).ToString().Trim();
+						length = LineCommentText_Parse(temp.Substring(start, 50));
+						current.Comment3 = temp.Substring(start, length).Trim();
 
 						start = start + length + 1;
-						length = LineCommentText_Parse(temp.Substring(start, 50).ToString());
-						current.Comment4 = temp.Substring(start, length).ToString().Trim();
+						length = LineCommentText_Parse(temp.Substring(start, 50));
+						current.Comment4 = temp.Substring(start, length).Trim();
 					}
 				}
 			}
