@@ -34,12 +34,12 @@ namespace RCB {
 						// A lookup applies to exactly one line. With no row or several rows
 						// selected, nothing opens.
 						if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-						RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
-						if (ProductionLine == null) return;
-						if (ProductionLine.ItemIsNonInventory) return; //disable the Unit of Measure button for a non inventory item
+						RCBContractLine line = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
+						if (line == null) return;
+						if (line.ItemIsNonInventory) return; //disable the Unit of Measure button for a non inventory item
 					// The line's item and price level are passed to the lookup together with the
 					// current text.
-					UnitOfMeasureLookup.Open(this.HostApplication, ProductionLine.ItemNumber, ProductionLine.PriceLevelId, editControl.Text, unitOfMeasureSelected);
+					UnitOfMeasureLookup.Open(this.HostApplication, line.ItemNumber, line.PriceLevelId, editControl.Text, unitOfMeasureSelected);
 						break;
 				}
 			}
@@ -48,10 +48,10 @@ namespace RCB {
 		private void unitOfMeasureSelected(DexWindowField selection) {
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
 			if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
-			if (ProductionLine == null) return;
+			RCBContractLine line = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			if (line == null) return;
 			try {
-				ProductionLine.UnitOfMeasureId = (string)selection.Value;
+				line.UnitOfMeasureId = (string)selection.Value;
 			} catch (ActivityLockException) {
 				this.HandleActivityLockException();
 				return;
@@ -187,9 +187,9 @@ namespace RCB {
 			if ((selectedRows == null) || (selectedRows.Length != 1)) {  // Only if a single row is selected
 				return;
 			}
-			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			RCBContractLine line = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 
-			if (ProductionLine == null) {
+			if (line == null) {
 				return;
 			}
 
@@ -227,7 +227,7 @@ namespace RCB {
 							script.Locals.Add("l_commentlineflag", DexPrimitiveDataType.Boolean);
 
 							script.Append("set l_comment to ");
-							script.AppendEscapedString(ProductionLine.CommentId);
+							script.AppendEscapedString(line.CommentId);
 							script.Append(";\r\n");
 
 							script.Append("set l_contractnumber to ");
@@ -235,7 +235,7 @@ namespace RCB {
 							script.Append(";\r\n");
 
 							script.Append("set l_sequencenumber to ");
-							script.Append(ProductionLine.LineSequence);
+							script.Append(line.LineSequence);
 							script.Append(";\r\n");
 
 							script.Append("call RCB_UpdateLineCMT,\r\n");
@@ -267,9 +267,9 @@ namespace RCB {
 							// of the one-slot data handler. The line's flag mirrors whether the
 							// update call reported comment lines.
 							if (Data.GetBoolean(0)) {
-								ProductionLine.CommentLineFlag = true;
+								line.CommentLineFlag = true;
 							} else {
-								ProductionLine.CommentLineFlag = false;
+								line.CommentLineFlag = false;
 							}
 							this.Enabled = false;
 							this.Refresh();
@@ -306,10 +306,10 @@ namespace RCB {
 		private void priceLevelDetailSelected(DexWindowField selection) {
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
 			if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
-			if (ProductionLine == null) return;
+			RCBContractLine line = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			if (line == null) return;
 			try {
-				ProductionLine.PriceLevelId = (string)selection.Value;
+				line.PriceLevelId = (string)selection.Value;
 			} catch (ActivityLockException) {
 				this.HandleActivityLockException();
 				return;
@@ -358,10 +358,10 @@ namespace RCB {
 				case "lookup":
 					int[] selectedRows = contractLineGridView.GetSelectedRows();
 					if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-					RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
-					if (ProductionLine == null) return;
+					RCBContractLine line = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
+					if (line == null) return;
 					AddressLookup.Open(this.HostApplication, customerIdTextbox.Text,
-						customerNameTextbox.Text, ProductionLine.ShipAddressCode, shipToAddressCodeSelected);
+						customerNameTextbox.Text, line.ShipAddressCode, shipToAddressCodeSelected);
 					break;
 			}
 		}
@@ -369,10 +369,10 @@ namespace RCB {
 		private void shipToAddressCodeSelected(DexWindowField selection) {
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
 			if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
-			if (ProductionLine == null) return;
+			RCBContractLine line = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			if (line == null) return;
 			try {
-				ProductionLine.ShipAddressCode = (string)selection.Value;
+				line.ShipAddressCode = (string)selection.Value;
 				// Each of these line lookups reports the changed column to LineItemDetailChange
 				// and then rebuilds the detail view. All details are collapsed first, so only the
 				// selected row's detail at relation index 2 is shown.
@@ -386,32 +386,32 @@ namespace RCB {
 
 
 		private void ShipAddressCodeRepositoryItemButtonEdit_Leave(object sender, System.EventArgs e) {
-			DevExpress.XtraEditors.ButtonEdit Mytextbox = (DevExpress.XtraEditors.ButtonEdit)sender;
-			Object strValue = Mytextbox.EditValue;
+			DevExpress.XtraEditors.ButtonEdit buttonEdit = (DevExpress.XtraEditors.ButtonEdit)sender;
+			Object strValue = buttonEdit.EditValue;
 
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
-			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			RCBContractLine line = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 
 			// Clearing the ship address also clears the shipping method and tax schedule, since
 			// those values belong to the address.
 			if (strValue == null || strValue.ToString() == string.Empty) {
-				ProductionLine.ShippingMethodId = string.Empty;
-				ProductionLine.TaxScheduleId = string.Empty;
-				ProductionLine.ShipAddressCode = string.Empty;
+				line.ShippingMethodId = string.Empty;
+				line.TaxScheduleId = string.Empty;
+				line.ShipAddressCode = string.Empty;
 			}
 		}
 
 		private void ShipMehtodIdRepositoryItemButtonEdit_Leave(object sender, System.EventArgs e) {
-			DevExpress.XtraEditors.ButtonEdit Mytextbox = (DevExpress.XtraEditors.ButtonEdit)sender;
-			Object strValue = Mytextbox.EditValue;
+			DevExpress.XtraEditors.ButtonEdit buttonEdit = (DevExpress.XtraEditors.ButtonEdit)sender;
+			Object strValue = buttonEdit.EditValue;
 
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
-			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			RCBContractLine line = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
 
 			// Clearing the shipping method also clears the tax schedule, but the address is kept.
 			if (strValue == null || strValue.ToString() == string.Empty) {
-				ProductionLine.ShippingMethodId = string.Empty;
-				ProductionLine.TaxScheduleId = string.Empty;
+				line.ShippingMethodId = string.Empty;
+				line.TaxScheduleId = string.Empty;
 			}
 		}
 
@@ -444,12 +444,12 @@ namespace RCB {
 					int[] selectedRows = contractLineGridView.GetSelectedRows();
 					if ((selectedRows == null) || (selectedRows.Length != 1)) return;
 
-					RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
-					if (ProductionLine == null) return;
+					RCBContractLine line = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
+					if (line == null) return;
 
 					SalespersonLookup.Open(this.HostApplication,
-						ProductionLine.SalespersonId,
-						ProductionLine.SalesTerritoryId,
+						line.SalespersonId,
+						line.SalesTerritoryId,
 						salespersonIdSelected);
 					break;
 			}
@@ -462,10 +462,10 @@ namespace RCB {
 			if (_contract.SalespersonId != (string)selection.Value) {
 				int[] selectedRows = contractLineGridView.GetSelectedRows();
 				if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-				RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
-				if (ProductionLine == null) return;
+				RCBContractLine line = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
+				if (line == null) return;
 				try {
-					ProductionLine.SalespersonId = (string)selection.Value;
+					line.SalespersonId = (string)selection.Value;
 					LineItemDetailChange(SalespersonIdGridColumn.FieldName);
 					contractLineGridView.CollapseAllDetails();
 					contractLineGridView.ExpandMasterRow(selectedRows[0], 2);
@@ -489,10 +489,10 @@ namespace RCB {
 		private void ItemClassCodeSelected(DexWindowField selection) {
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
 			if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
-			if (ProductionLine == null) return;
+			RCBContractLine line = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			if (line == null) return;
 			try {
-				ProductionLine.ItemClassCode = (string)selection.Value;
+				line.ItemClassCode = (string)selection.Value;
 				contractLineGridView.CollapseAllDetails();
 				contractLineGridView.ExpandMasterRow(selectedRows[0], 2);
 			} catch (ActivityLockException) {
@@ -516,10 +516,10 @@ namespace RCB {
 		private void shipMethodSelected(DexWindowField selection) {
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
 			if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
-			if (ProductionLine == null) return;
+			RCBContractLine line = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			if (line == null) return;
 			try {
-				ProductionLine.ShippingMethodId = (string)selection.Value;
+				line.ShippingMethodId = (string)selection.Value;
 				LineItemDetailChange(ShippingMethodIdGridColumn.FieldName);
 				contractLineGridView.CollapseAllDetails();
 				contractLineGridView.ExpandMasterRow(selectedRows[0], 2);
@@ -541,10 +541,10 @@ namespace RCB {
 		private void taxSheduleSelected(DexWindowField selection) {
 			int[] selectedRows = contractLineGridView.GetSelectedRows();
 			if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-			RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
-			if (ProductionLine == null) return;
+			RCBContractLine line = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
+			if (line == null) return;
 			try {
-				ProductionLine.TaxScheduleId = (string)selection.Value;
+				line.TaxScheduleId = (string)selection.Value;
 				LineItemDetailChange(TaxScheduleIdGridColumn.FieldName);
 				contractLineGridView.CollapseAllDetails();
 				contractLineGridView.ExpandMasterRow(selectedRows[0], 2);
@@ -579,11 +579,11 @@ namespace RCB {
 					int[] selectedRows = contractLineGridView.GetSelectedRows();
 					if ((selectedRows == null) || (selectedRows.Length != 1)) return;
 
-					RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
-					if (ProductionLine == null) return;
+					RCBContractLine line = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
+					if (line == null) return;
 
 					TerritoryLookup.Open(this.HostApplication,
-						ProductionLine.SalesTerritoryId,
+						line.SalesTerritoryId,
 						salesTerritorySelected);
 					break;
 			}
@@ -595,10 +595,10 @@ namespace RCB {
 			if (_contract.SalesTerritoryId != (string)selection.Value) {
 				int[] selectedRows = contractLineGridView.GetSelectedRows();
 				if ((selectedRows == null) || (selectedRows.Length != 1)) return;
-				RCBContractLine ProductionLine = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
-				if (ProductionLine == null) return;
+				RCBContractLine line = (RCBContractLine)contractLineGridView.GetRow(selectedRows[0]);
+				if (line == null) return;
 				try {
-					ProductionLine.SalesTerritoryId = (string)selection.Value;
+					line.SalesTerritoryId = (string)selection.Value;
 					LineItemDetailChange(SalesTerritoryIdGridColumn.FieldName);
 					contractLineGridView.CollapseAllDetails();
 					contractLineGridView.ExpandMasterRow(selectedRows[0], 2);

@@ -615,7 +615,7 @@ namespace RCB
       /// Reloads whatever number is now in the contract number box after the copy window fires.
       /// Load failures are ignored and the current binding is left as it is.
       /// </summary>
-      private void copyButton_Click(object sender, EventArgs argroupBox)
+      private void copyButton_Click(object sender, EventArgs e)
       {
           try
           {

@@ -478,7 +478,7 @@ namespace RCB
             }
         }
 
-        private void copyButton_Click( object sender, EventArgs groupBox )
+        private void copyButton_Click( object sender, EventArgs e )
         {
             try
             {
