@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using System.IO;
-using System.Globalization;
 using System.Collections.Generic;
 using System.ComponentModel;
 
@@ -901,12 +900,16 @@ namespace RCB
                 script.Append(", \r\n");
                 script.AppendDate(_contract.BillingStartDate);
                 script.Append(", \r\n");
-                // Amounts are appended with ToString using the invariant culture, so the decimal
-                // separator is always a period.
-                script.Append(_contract.HashSubTotal.ToString(CultureInfo.InvariantCulture) + ", \r\n");
-                script.Append(_contract.FreightAmount.ToString(CultureInfo.InvariantCulture) + ", \r\n");
-                script.Append(_contract.MiscellaneousAmount.ToString(CultureInfo.InvariantCulture) + ", \r\n");
-                script.Append(_contract.HashTotalCost.ToString(CultureInfo.InvariantCulture) + "; \r\n");
+                // Amounts go through the script's decimal Append, which writes them in the invariant
+                // culture, so the decimal separator is always a period.
+                script.Append(_contract.HashSubTotal);
+                script.Append(", \r\n");
+                script.Append(_contract.FreightAmount);
+                script.Append(", \r\n");
+                script.Append(_contract.MiscellaneousAmount);
+                script.Append(", \r\n");
+                script.Append(_contract.HashTotalCost);
+                script.Append("; \r\n");
                 script.Execute(HostApplication.Products[RCBConstants.DexRCBProductId]);
             }
 

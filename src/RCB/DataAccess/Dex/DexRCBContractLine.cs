@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Globalization;
 using Jalvanix.DexToNET;
 using Jalvanix.DexToNET.Handlers;
 
@@ -57,9 +56,9 @@ namespace RCB.DataAccess.Dex
 
                 script.Append("call GetItemDefaults, \r\n");
                 script.AppendEscapedString(this.ItemNumber); script.Append(",");
-                // The quantity is written using Convert.ToString with the invariant culture, so the
-                // decimal separator is always a period.
-                script.Append(Convert.ToString(this.ItemQuantity, CultureInfo.InvariantCulture)); script.Append(",");
+                // The quantity goes through the script's decimal Append, which writes it in the
+                // invariant culture, so the decimal separator is always a period.
+                script.Append(this.ItemQuantity); script.Append(",");
                 script.AppendEscapedString(this.PriceLevelId); script.Append(",");
                 script.AppendEscapedString(this.SiteId); script.Append(",");
                 script.AppendEscapedString(this.UnitOfMeasureId); script.Append(",");
