@@ -164,8 +164,9 @@ namespace RCB {
 					// The entry form stays disabled while the comment window is open; only
 					// commentDetailWindow_Closing enables it again, so the user cannot change the
 					// selected row in between. The closing handler saves to whatever row is
-					// selected when the window closes.
-					this.Enabled = false;
+					// selected when the window closes. A script that aborted opened no window
+					// and leaves the form enabled.
+					this.Enabled = !CommentWindow.IsOpen;
 					this.Refresh();
 				}
 			} catch (Exception e) {

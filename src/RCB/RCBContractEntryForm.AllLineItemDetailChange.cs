@@ -58,9 +58,9 @@ namespace RCB
                 // The non-inventory flag is set and its change event fired before the other
                 // fields. That way the window switches mode before the item fields below are
                 // written into it.
+                window.Fields["ME_Non_Inventory_Item"].Value = line.ItemIsNonInventory;
                 if (line.ItemIsNonInventory)
                 {
-                    window.Fields["ME_Non_Inventory_Item"].Value = line.ItemIsNonInventory;
                     window.Fields["ME_Non_Inventory_Item"].OnChange();
                 }
                 window.Fields["Item Description"].Value = line.ItemDescription;

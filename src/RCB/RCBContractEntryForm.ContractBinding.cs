@@ -49,9 +49,9 @@ namespace RCB
 
             lineItemForm.Fields["Item Number"].Value = selectedLine.ItemNumber;
 
+            lineItemForm.Fields["ME_Non_Inventory_Item"].Value = selectedLine.ItemIsNonInventory;
             if (selectedLine.ItemIsNonInventory)
             {
-                lineItemForm.Fields["ME_Non_Inventory_Item"].Value = selectedLine.ItemIsNonInventory;
                 lineItemForm.Fields["ME_Non_Inventory_Item"].OnChange();
             }
 

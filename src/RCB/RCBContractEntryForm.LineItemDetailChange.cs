@@ -56,9 +56,10 @@ namespace RCB {
             LineItemDetailWindow.Fields["Item Number"].Value = lineItemDetail.ItemNumber;
             // OnChange runs the host field's change script as if the user had edited it, so the
             // window switches to its non-inventory behaviour before the remaining fields are
-            // filled. When the flag is false, neither the field nor its script is touched.
+            // filled. The flag is always written, so a window still open from another line does not
+            // keep that line's flag; its script runs only when the flag is true.
+            LineItemDetailWindow.Fields["ME_Non_Inventory_Item"].Value = lineItemDetail.ItemIsNonInventory;
             if (lineItemDetail.ItemIsNonInventory) {
-                LineItemDetailWindow.Fields["ME_Non_Inventory_Item"].Value = lineItemDetail.ItemIsNonInventory;
                 LineItemDetailWindow.Fields["ME_Non_Inventory_Item"].OnChange();
 
             }

@@ -47,11 +47,10 @@ namespace RCB
             overlay.Fields["Currency ID"].Value = _contract.CurrencyId;
             overlay.Fields["Line Item Sequence"].Value = dataSourceItem.LineSequence;
             overlay.Fields["Item Number"].Value = dataSourceItem.ItemNumber;
-            // The non-inventory flag is set, and its change script run, only when it is true. For
-            // an inventory item the field keeps the value it opened with.
+            // The non-inventory flag is always set; its change script runs only when it is true.
+            overlay.Fields["ME_Non_Inventory_Item"].Value = dataSourceItem.ItemIsNonInventory;
             if (dataSourceItem.ItemIsNonInventory)
             {
-                overlay.Fields["ME_Non_Inventory_Item"].Value = dataSourceItem.ItemIsNonInventory;
                 overlay.Fields["ME_Non_Inventory_Item"].OnChange();
             }
             overlay.Fields["Item Description"].Value = dataSourceItem.ItemDescription;

@@ -606,7 +606,7 @@ namespace RCB
                 script.Append("call OPEN of form ME_Contract_Comments, ME_CONTRACT_ENTRY, l_comment, l_comment_text;\r\n");
                 script.Append("set 'Comment Text' of window ME_Contract_Comments of form ME_Contract_Comments to l_comment_text;\r\n"); //if the comment exist this will set the comment text stored in contract at the entry (to match potentially changed description)
                 script.Execute(HostApplication.Products[RCB.DataAccess.RCBConstants.DexRCBProductId]);
-                this.Enabled = false;
+                this.Enabled = !CommentWindow.IsOpen;
                 this.Refresh();
             }
         }

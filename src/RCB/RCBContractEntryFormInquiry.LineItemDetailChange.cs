@@ -56,12 +56,12 @@ namespace RCB
             lineItemDetailWindow.Fields["Currency ID"].Value = _contract.CurrencyId;
             lineItemDetailWindow.Fields["Line Item Sequence"].Value = line.LineSequence;
             lineItemDetailWindow.Fields["Item Number"].Value = line.ItemNumber;
-            // The non-inventory flag and its change script are set only when true, and before the
+            // The non-inventory flag is set, and its change script run when true, before the
             // other item fields, so the window handles a non-inventory item before price and
-            // quantity are written. A false value is not written here.
+            // quantity are written. A false value is written too, so no earlier line's flag stays.
+            lineItemDetailWindow.Fields["ME_Non_Inventory_Item"].Value = line.ItemIsNonInventory;
             if (line.ItemIsNonInventory)
             {
-                lineItemDetailWindow.Fields["ME_Non_Inventory_Item"].Value = line.ItemIsNonInventory;
                 lineItemDetailWindow.Fields["ME_Non_Inventory_Item"].OnChange();
             }
             lineItemDetailWindow.Fields["Item Description"].Value = line.ItemDescription;
@@ -249,9 +249,9 @@ namespace RCB
             lineItemDetailWindow.Fields["Currency ID"].Value = _contract.CurrencyId;
             lineItemDetailWindow.Fields["Line Item Sequence"].Value = line.LineSequence;
             lineItemDetailWindow.Fields["Item Number"].Value = line.ItemNumber;
+            lineItemDetailWindow.Fields["ME_Non_Inventory_Item"].Value = line.ItemIsNonInventory;
             if (line.ItemIsNonInventory)
             {
-                lineItemDetailWindow.Fields["ME_Non_Inventory_Item"].Value = line.ItemIsNonInventory;
                 lineItemDetailWindow.Fields["ME_Non_Inventory_Item"].OnChange();
             }
             lineItemDetailWindow.Fields["Item Description"].Value = line.ItemDescription;

@@ -573,8 +573,8 @@ namespace RCB
                     script.Execute(HostApplication.Products[RCBConstants.DexRCBProductId]);
 
                     // The form stays disabled while the host comment window is open; its closing
-                    // handler is expected to enable it again.
-                    Enabled = false;
+                    // handler is expected to enable it again. An aborted script opened no window.
+                    Enabled = !CommentWindow.IsOpen;
                     Refresh();
                 }
 			}

@@ -72,11 +72,10 @@ namespace RCB
 			liWin.Fields["Currency ID"].Value = _contract.CurrencyId;
 			liWin.Fields["Line Item Sequence"].Value = row.LineSequence;
 			liWin.Fields["Item Number"].Value = row.ItemNumber;
-			// The non-inventory flag is written and its change script is fired only when true. A
-			// false value leaves the window's own default in place.
+			// The non-inventory flag is always written; its change script is fired only when true.
+			liWin.Fields["ME_Non_Inventory_Item"].Value = row.ItemIsNonInventory;
 			if (row.ItemIsNonInventory)
 			{
-				liWin.Fields["ME_Non_Inventory_Item"].Value = row.ItemIsNonInventory;
 				liWin.Fields["ME_Non_Inventory_Item"].OnChange();
 			}
 			liWin.Fields["Item Description"].Value = row.ItemDescription;

@@ -466,8 +466,8 @@ namespace RCB {
                 script.Append("set 'Comment Text' of window ME_Contract_Comments of form ME_Contract_Comments to l_comment_text;\r\n");
                 script.Execute(HostApplication.Products[RCBConstants.DexRCBProductId]);
                 // This form stays disabled while the comment window is open; commentWindow_Closing
-                // enables it again.
-                base.Enabled = false;
+                // enables it again. An aborted script opened no window.
+                base.Enabled = !CommentWindow.IsOpen;
                 Refresh();
             }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using Jalvanix.DexToNET;
@@ -21,6 +22,9 @@ namespace RCB
 {
     class RCBFormUtils
     {
+        // The handlers MakeCurrencyEdit and MakeQuantityEdit last gave each editor.
+        private static readonly ConditionalWeakTable<RepositoryItemTextEdit, Delegate[]> _numericHandlers = new ConditionalWeakTable<RepositoryItemTextEdit, Delegate[]>();
+
         public static void SetFieldProperties(TextEdit field, short maxLength, FormatOptions options)
         {
             SetFieldProperties(field, maxLength);
@@ -45,11 +49,11 @@ namespace RCB
 
             if ((options & FormatOptions.AlignRight) == FormatOptions.AlignRight)
             {
-                field.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+                field.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
             }
             else
             {
-                field.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Far;
+                field.Properties.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
             }
         }
 
@@ -472,11 +476,6 @@ namespace RCB
                 };
 
 
-            // Removing before adding is meant to keep one handler on the editor when this method
-            // is called again on the same editor.
-            editor.ParseEditValue -= conversion;
-            editor.ParseEditValue += conversion;
-
             // Blocking the minus key stops a negative from being typed. The parse handler above
             // still flips the sign of a pasted or preset negative.
             KeyEventHandler preventMinus = delegate(object s, KeyEventArgs args)
@@ -491,9 +490,7 @@ namespace RCB
                 }
             };
 
-            // The same remove-then-add pattern is used for the key handler.
-            editor.KeyDown -= preventMinus.Invoke;
-            editor.KeyDown += preventMinus.Invoke;
+            ReplaceNumericHandlers(editor, conversion, preventMinus);
         }
 
         /// <summary>
@@ -685,9 +682,6 @@ namespace RCB
                     }
                 };
 
-            editor.ParseEditValue -= conversion;
-            editor.ParseEditValue += conversion;
-
             KeyEventHandler preventMinus = delegate(object s, KeyEventArgs args)
             {
                 if (!allowNegatives)
@@ -700,8 +694,25 @@ namespace RCB
                 }
             };
 
-            editor.KeyDown -= preventMinus.Invoke;
-            editor.KeyDown += preventMinus.Invoke;
+            ReplaceNumericHandlers(editor, conversion, preventMinus);
+        }
+
+        /// <summary>
+        /// Takes the parse and key handlers an earlier call gave the editor off again before the new
+        /// ones are added, so the editor keeps one of each and the last call's rules.
+        /// </summary>
+        private static void ReplaceNumericHandlers(RepositoryItemTextEdit editor, ConvertEditValueEventHandler conversion, KeyEventHandler preventMinus)
+        {
+            Delegate[] previous;
+            if (_numericHandlers.TryGetValue(editor, out previous))
+            {
+                editor.ParseEditValue -= (ConvertEditValueEventHandler)previous[0];
+                editor.KeyDown -= (KeyEventHandler)previous[1];
+                _numericHandlers.Remove(editor);
+            }
+            editor.ParseEditValue += conversion;
+            editor.KeyDown += preventMinus;
+            _numericHandlers.Add(editor, new Delegate[] { conversion, preventMinus });
         }
 
         public static void SetFieldEdited(HyperLinkEdit hyperLinkEdit)

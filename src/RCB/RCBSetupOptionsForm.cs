@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
@@ -163,9 +162,7 @@ namespace RCB
             {
                 control.DataBindings["EditValue"].WriteValue();
             }
-            // Validate() clears every error before it checks, and it does not run every check the
-            // setters run, so an error a setter recorded is taken as it stands.
-            bool valid = !_options.DataExceptions.Any() && _options.Validate();
+            bool valid = _options.Validate();
             DataBinding_BindingComplete(null, new BindingCompleteEventArgs(null, BindingCompleteState.Success, BindingCompleteContext.DataSourceUpdate));
             if (!valid)
             {

@@ -153,6 +153,8 @@ namespace UI.Tests.Entry
                 contractClass.Description = "Service contracts";
                 ThisApplication.RCBDataSession.ContractClasses.Save(contractClass);
                 RCBContractEntryForm form = Open(host);
+                // Loading sets up the ID fields without the AlignRight option: their text is left-aligned.
+                Assert.Equal(DevExpress.Utils.HorzAlignment.Near, ((TextEdit)AddInHost.Get(form, "customerIdTextbox")).Properties.Appearance.TextOptions.HAlignment);
                 var lookups = new[]
                 {
                     // edit, host lookup form (and window), its scrolling window and field, the value picked, the contract's property

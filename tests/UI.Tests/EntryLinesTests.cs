@@ -248,11 +248,47 @@ namespace UI.Tests.Lines
                 Assert.Equal("EAST", line.SiteId);
                 Assert.True(form.Enabled);
 
+                // A tax schedule picked for the line runs the detail window over it; the window,
+                // still open from a non-inventory line, takes back this line's own flag.
+                foreach (string schedule in new[] { "EXEMPT", "STDTAX" })
+                {
+                    line.ItemIsNonInventory = schedule == "EXEMPT";
+                    ((GridView)AddInHost.Get(form, "contractLineGridView")).ExpandMasterRow(0, 2);
+                    DataGridView detail = (DataGridView)AddInHost.Get(AddInHost.Get(form, "contractLineItemDetailGridView"), "Grid");
+                    detail.CurrentCell = detail.Rows[0].Cells[detail.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == "TaxScheduleId").Index];
+                    detail.BeginEdit(true);
+                    Press((ButtonEdit)detail.EditingControl, "lookup");
+                    Select(host, 0, "Tax_Schedule_Lookup", "Tax_Schedule_Lookup_Scroll", "Tax Schedule ID", schedule);
+                }
+                Assert.Equal("STDTAX", line.TaxScheduleId);
+                Assert.False(line.ItemIsNonInventory);
+
                 // Its delete flag removes the line.
                 Press((ButtonEdit)Edit(form, 0, "ItemNumber"), "expansion");
                 host.Runtime.SetFieldValue(504, LineItem, Detail, "(L) DeleteLineFromRCE", true);
                 host.Runtime.RunFieldChange(504, LineItem, Detail, "(L) DeleteLineFromRCE");
                 Assert.Equal(0, Contract(form).Lines.Count);
+            }
+        }
+
+        [Fact]
+        public void AnAmountEditMadeAgainKeepsOnlyTheLastNegativesRule()
+        {
+            using (var host = new AddInHost())
+            {
+                LannoTro.GPFramework.Currency currency = ThisApplication.GPSession.CurrentCompany.FunctionalCurrency;
+                Type utils = typeof(ThisApplication).Assembly.GetType("RCB.RCBFormUtils");
+                foreach (string method in new[] { "MakeCurrencyEdit", "MakeQuantityEdit" })
+                {
+                    var edit = new TextEdit();
+                    var make = utils.GetMethod(method, new[] { typeof(TextEdit), typeof(LannoTro.GPFramework.Currency), typeof(int), typeof(bool) });
+                    make.Invoke(null, new object[] { edit, currency, 2, false });
+                    make.Invoke(null, new object[] { edit, currency, 2, true });
+
+                    ((Control)AddInHost.Get(edit, "InnerControl")).Text = "-5";
+
+                    Assert.Equal(-5m, edit.EditValue);
+                }
             }
         }
 

@@ -1518,6 +1518,10 @@ namespace RCB.DataAccess
       isValid &= ValidateTrackCustomerCardChanges();
       isValid &= ValidateTrackItemCardChanges(); 
       isValid &= ValidateBillingCycleType();
+      isValid &= ValidateRoundingTo();
+      isValid &= ValidateRoundHow();
+      isValid &= ValidateProrateTo();
+      isValid &= ValidateProrateHow();
       isValid &= ValidateUserDefinedTextLabel1();
       isValid &= ValidateUserDefinedTextLabel2();
       isValid &= ValidateUserDefinedTextLabel3();
@@ -1534,6 +1538,14 @@ namespace RCB.DataAccess
       isValid &= ValidateUserDefinedCheckBoxLabel2();
       isValid &= ValidateUserDefinedCheckBoxLabel3();
       isValid &= ValidateUserDefinedCheckBoxLabel4();
+      isValid &= ValidateUserDefinedTextLabel01();
+      isValid &= ValidateUserDefinedTextLabel02();
+      isValid &= ValidateUserDefinedDateLabel01();
+      isValid &= ValidateUserDefinedDateLabel02();
+      isValid &= ValidateUserDefinedNumericLabel01();
+      isValid &= ValidateUserDefinedNumericLabel02();
+      isValid &= ValidateUserDefinedCBLabel01();
+      isValid &= ValidateUserDefinedCBLabel02();
       // When any check failed, one extra error with an empty field name is added for the object as
       // a whole, naming the setup options.
       if (!isValid)

@@ -82,6 +82,7 @@ namespace RCB.DataAccess.Dex {
 			dr["ProrateHow"] = (short)ProrateHow.Months;
 			dr["ProrateTo"] = (short)ProrateTo.Nearest;
 			dr["ROUNDTO"] = (short)RoundingTo.Nearest;
+			dr["ROUNDHOW"] = (short)RoundHow.Multiple;
 			dr["RNDGAMNT"] = 0.01d;
 			dr["User_Defined_Prompt01"] = "";
 			dr["User_Defined_Prompt02"] = "";
